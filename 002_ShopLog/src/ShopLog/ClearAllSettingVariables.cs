@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace stockManagement
+{
+    class ClearAllSettingVariables
+    {
+        public static void clearApplicationSettingVariables()
+        {
+        
+        }
+    }
+}

@@ -206,7 +206,7 @@ ORDER BY SM.SaleId DESC";
 
         private void btnExport_Click(object sender, EventArgs e)
         {
-            string storage = Settings.Default.StorageLocation ?? "";
+            string storage = Properties.Settings.Default.StorageLocation ?? "";
             storage = storage.Trim();
 
             if (storage == "")
@@ -302,10 +302,10 @@ ORDER BY SM.SaleId DESC";
 
         private void getDataFromSettingTimer_Tick(object sender, EventArgs e)
         {
-            if (Settings.Default.datagridreadytorefresh == 1)
+            if (Properties.Settings.Default.datagridreadytorefresh == 1)
             {
                 FillGrid();
-                Settings.Default.datagridreadytorefresh = 0;
+                Properties.Settings.Default.datagridreadytorefresh = 0;
 
             }
         }
@@ -313,7 +313,7 @@ ORDER BY SM.SaleId DESC";
         private void AlISales_FormClosing(object sender, FormClosingEventArgs e)
         {
             getDataFromSettingTimer.Stop();
-            Settings.Default.datagridreadytorefresh = 0;
+            Properties.Settings.Default.datagridreadytorefresh = 0;
         }
 
         private void btnPrint_Click(object sender, EventArgs e)

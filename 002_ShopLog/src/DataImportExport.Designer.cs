@@ -262,9 +262,9 @@ namespace stockManagement
                                     object unitId = CatalogImportRepository.GetOrCreateUnit(conn, tran, unitName);
                                     decimal retailPrice = ExcelHelper.GetDecimalValue(workbook, row, colMap, "RetailPrice");
                                     decimal mrp = ExcelHelper.GetDecimalValue(workbook, row, colMap, "MRP");
-                                    decimal? purchasePrice = ExcelHelper.GetDecimalValueNullable(workbook, row, colMap, "PurchasePrice");
-                                    decimal? wholesalePrice = ExcelHelper.GetDecimalValueNullable(workbook, row, colMap, "WholesalePrice");
-                                    decimal? gstPercentage = ExcelHelper.GetDecimalValueNullable(workbook, row, colMap, "GSTPercentage");
+                                    decimal purchasePrice = ExcelHelper.GetDecimalValueNullable(workbook, row, colMap, "PurchasePrice");
+                                    decimal wholesalePrice = ExcelHelper.GetDecimalValueNullable(workbook, row, colMap, "WholesalePrice");
+                                    decimal gstPercentage = ExcelHelper.GetDecimalValueNullable(workbook, row, colMap, "GSTPercentage");
                                     decimal currentStock = ExcelHelper.GetDecimalValue(workbook, row, colMap, "CurrentStock");
                                     decimal minimumStock = ExcelHelper.GetDecimalValue(workbook, row, colMap, "MinimumStock");
                                     string productCode2 = ExcelHelper.GetExcelValue(workbook, row, colMap, "ProductCode");

@@ -326,7 +326,7 @@ ORDER BY
 
         private void btnExport_Click(object sender, EventArgs e)
         {
-            string location = (Settings.Default.StorageLocation ?? "").Trim();
+            string location = (Properties.Settings.Default.StorageLocation ?? "").Trim();
 
             if (location == "")
             {

@@ -1100,7 +1100,7 @@ namespace stockManagement
                     MessageBox.Show(
                         AppLanguage.T("Product added successfully."));
 
-                    Settings.Default.datagridreadytorefresh = 1;
+                    Properties.Settings.Default.datagridreadytorefresh = 1;
                 }
             }
             catch (Exception ex)
@@ -1245,7 +1245,7 @@ namespace stockManagement
                     MessageBox.Show(
                         AppLanguage.T("Product updated successfully."));
 
-                    Settings.Default.datagridreadytorefresh = 1;
+                    Properties.Settings.Default.datagridreadytorefresh = 1;
                 }
             }
             catch (Exception ex)
@@ -1265,12 +1265,12 @@ namespace stockManagement
             if (ProductId == 0)
             {
                 InsertProduct();
-                Settings.Default.datagridreadytorefresh = 1;
+                Properties.Settings.Default.datagridreadytorefresh = 1;
             }
             else
             {
                 UpdateProduct();
-                Settings.Default.datagridreadytorefresh = 1;
+                Properties.Settings.Default.datagridreadytorefresh = 1;
             }
             ClearForm();
 

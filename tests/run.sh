@@ -1,0 +1,20 @@
+#!/bin/bash
+# Builds everything (ShopLog.sln) and runs all tests under Mono inside Xvfb.
+# Ends with the line "N passed, N failed"; exits non-zero when the build or a test fails.
+set -o pipefail
+cd "$(dirname "$0")/.."
+dotnet build ShopLog.sln -v q -nologo || { echo "0 passed, 1 failed"; exit 1; }
+# SqlClient's Windows (SSPI) login under Mono goes through gss-ntlmssp, which needs a user file (any values).
+export NTLM_USER_FILE="${NTLM_USER_FILE:-/tmp/shoplog-ntlm-user}"
+[ -f "$NTLM_USER_FILE" ] || echo "WORKGROUP:shoplog:shoplog" > "$NTLM_USER_FILE"
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+out=$(mktemp)
+xvfb-run -a mono "$runner" tests/ShopLog.Tests/bin/Debug/net48/ShopLog.Tests.dll "$@" 2>&1 | tee "$out"
+rc=$?
+total=$(grep -oE "Total: [0-9]+" "$out" | grep -oE "[0-9]+" | tail -1)
+failed=$(grep -oE "Failed: [0-9]+" "$out" | grep -oE "[0-9]+" | tail -1)
+errors=$(grep -oE "Errors: [0-9]+" "$out" | grep -oE "[0-9]+" | tail -1)
+total=${total:-0}; failed=$(( ${failed:-0} + ${errors:-0} ))
+[ "$total" -gt 0 ] || { failed=1; rc=1; }
+echo "$(( total - ${failed} < 0 ? 0 : total - failed )) passed, $failed failed"
+[ $rc -eq 0 ] && [ "$failed" -eq 0 ]

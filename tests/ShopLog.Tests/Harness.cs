@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using Melvalix.Core;
 using Xunit;
@@ -95,4 +98,44 @@ namespace ShopLog.Tests
 
     [CollectionDefinition("db")]
     public class DbCollection : ICollectionFixture<SqlServerFixture> { }
+
+    /// <summary>
+    /// Runs a step that opens modal dialogs (message boxes or the program's own) and answers each one by
+    /// clicking the next button text of <paramref name="clicks"/> ("OK" once they run out). Returns what
+    /// each dialog said: a message box's text, else the dialog's title.
+    /// </summary>
+    public static class Modal
+    {
+        public static List<string> Answer(Action step, params string[] clicks)
+        {
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            Form last = null;
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (dialog == null || dialog == last) return;
+                last = dialog;
+                var text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                seen.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
+                string click = seen.Count <= clicks.Length ? clicks[seen.Count - 1] : "OK";
+                Button button = Find<Button>(dialog).FirstOrDefault(b => b.Text.Replace("&", "") == click);
+                if (button != null) button.PerformClick(); else dialog.Close();
+            };
+            timer.Start();
+            try { step(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return seen;
+        }
+
+        /// <summary>Every control of type T inside a form or control.</summary>
+        public static IEnumerable<T> Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T t) yield return t;
+                foreach (T inner in Find<T>(c)) yield return inner;
+            }
+        }
+    }
 }

@@ -28,7 +28,7 @@ namespace Melvalix.Core
             }
             catch (Exception ex)
             {
-                Notify.Show(ex.Message, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, CoreConfig.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

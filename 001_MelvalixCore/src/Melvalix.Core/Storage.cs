@@ -27,7 +27,8 @@ namespace Melvalix.Core
         {
             if (path == "")
             {
-                Notify.Show(CoreConfig.T("Please choose a folder."), MessageBoxIcon.Warning);
+                MessageBox.Show(CoreConfig.T("Please choose a folder."), CoreConfig.ProductName,
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
             try
@@ -39,8 +40,8 @@ namespace Melvalix.Core
             }
             catch (Exception ex)
             {
-                Notify.Show(string.Format(CoreConfig.T("This folder cannot be written to. Please choose another one.\n\n{0}"),
-                    ex.Message), MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(CoreConfig.T("This folder cannot be written to. Please choose another one.\n\n{0}"),
+                    ex.Message), CoreConfig.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             CoreConfig.SetStorageLocation(path);

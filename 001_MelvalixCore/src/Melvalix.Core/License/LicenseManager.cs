@@ -5,13 +5,10 @@ using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Net;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-
-[assembly: InternalsVisibleTo("ShopLog.Tests")]
 
 namespace Melvalix.Core
 {
@@ -30,6 +27,9 @@ namespace Melvalix.Core
         /// <summary>The clock; tests set it.</summary>
         internal static Func<DateTimeOffset> Now = () => DateTimeOffset.Now;
 
+        /// <summary>The licence server's address: appSettings "LicenseServerUrl" (e.g. http://localhost:18090/); tests set it.</summary>
+        internal static Func<string> ServerUrl = () => ConfigurationManager.AppSettings["LicenseServerUrl"];
+
         internal static string FilePath =>
             Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                 @"Melvalix\MySoftware", CoreConfig.LicenseFileName);
@@ -45,13 +45,14 @@ namespace Melvalix.Core
                 int daysLeft;
                 LicenseData d = Check(out daysLeft);
                 if (d.IsPaid || daysLeft > 0) return true;
-                Notify.Show(string.Format(CoreConfig.T("The trial period of {0} has ended. Please enter your product key to continue."),
-                    CoreConfig.ProductName), MessageBoxIcon.Information);
+                MessageBox.Show(string.Format(CoreConfig.T("The trial period of {0} has ended. Please enter your product key to continue."),
+                    CoreConfig.ProductName), CoreConfig.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return Activate(d);
             }
             catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
-                Notify.Show(string.Format(CoreConfig.T("The license file cannot be written.\n\n{0}"), ex.Message), MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(CoreConfig.T("The license file cannot be written.\n\n{0}"), ex.Message),
+                    CoreConfig.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
         }
@@ -66,7 +67,8 @@ namespace Melvalix.Core
             }
             catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
-                Notify.Show(string.Format(CoreConfig.T("The license file cannot be written.\n\n{0}"), ex.Message), MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(CoreConfig.T("The license file cannot be written.\n\n{0}"), ex.Message),
+                    CoreConfig.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
         }
@@ -99,8 +101,8 @@ namespace Melvalix.Core
             string tier, message;
             if (!AskServer(key, out tier, out message))
             {
-                Notify.Show(CoreConfig.T("The product key was not accepted.") + (message != "" ? "\n\n" + message : ""),
-                    MessageBoxIcon.Warning);
+                MessageBox.Show(CoreConfig.T("The product key was not accepted.") + (message != "" ? "\n\n" + message : ""),
+                    CoreConfig.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
             d.IsPaid = true;
@@ -109,8 +111,8 @@ namespace Melvalix.Core
             d.LastOnlineCheck = Now();
             Save(d);
             CoreConfig.SetTrialDaysRemaining(0);
-            Notify.Show(string.Format(CoreConfig.T("Thank you. {0} is activated ({1})."), CoreConfig.ProductName,
-                CoreConfig.T(d.Tier)), MessageBoxIcon.Information);
+            MessageBox.Show(string.Format(CoreConfig.T("Thank you. {0} is activated ({1})."), CoreConfig.ProductName,
+                CoreConfig.T(d.Tier)), CoreConfig.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return true;
         }
 
@@ -127,7 +129,7 @@ namespace Melvalix.Core
         }
 
         private static int DaysLeft(LicenseData d, DateTimeOffset now) =>
-            d.IsPaid ? 0 : Math.Max(0, d.TrialDays - (int)(now - d.TrialStart).TotalDays);
+            d.IsPaid ? 0 : Math.Max(0, d.TrialDays - Math.Max(0, (int)(now - d.TrialStart).TotalDays));
 
         private static string Fields(LicenseData d) =>
             "MachineGuid=" + d.MachineGuid + "\n"
@@ -206,13 +208,13 @@ namespace Melvalix.Core
         private static bool AskServer(string key, out string tier, out string message)
         {
             tier = null;
-            string url = ConfigurationManager.AppSettings["LicenseServerUrl"];
+            string url = ServerUrl();
             if (string.IsNullOrEmpty(url))
             {
                 message = CoreConfig.T("The license server address (LicenseServerUrl) is not configured.");
                 return false;
             }
-            string answer;
+            string answer, error = "";
             try
             {
                 using (var web = new WebClient())
@@ -225,6 +227,7 @@ namespace Melvalix.Core
             catch (WebException ex) when (ex.Response != null)
             {
                 using (var reader = new StreamReader(ex.Response.GetResponseStream())) answer = reader.ReadToEnd();
+                error = ex.Message;
             }
             catch (Exception ex)
             {
@@ -232,7 +235,7 @@ namespace Melvalix.Core
                 return false;
             }
             tier = JsonString(answer, "tier");
-            message = JsonString(answer, "message") ?? "";
+            message = JsonString(answer, "message") ?? error;
             return Regex.IsMatch(answer, "\"valid\"\\s*:\\s*true");
         }
 

@@ -7,9 +7,11 @@ dotnet build ShopLog.sln -v q -nologo || { echo "0 passed, 1 failed"; exit 1; }
 # SqlClient's Windows (SSPI) login under Mono goes through gss-ntlmssp, which needs a user file (any values).
 export NTLM_USER_FILE="${NTLM_USER_FILE:-/tmp/shoplog-ntlm-user}"
 [ -f "$NTLM_USER_FILE" ] || echo "WORKGROUP:shoplog:shoplog" > "$NTLM_USER_FILE"
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+# The runner sits beside the tests, so that Application.StartupPath is the build output (with its Files/ folder).
+bin=tests/ShopLog.Tests/bin/Debug/net48
+cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* "$bin/"
 out=$(mktemp)
-xvfb-run -a mono "$runner" tests/ShopLog.Tests/bin/Debug/net48/ShopLog.Tests.dll "$@" 2>&1 | tee "$out"
+xvfb-run -a mono "$bin/xunit.console.exe" "$bin/ShopLog.Tests.dll" "$@" 2>&1 | tee "$out"
 rc=$?
 total=$(grep -oE "Total: [0-9]+" "$out" | grep -oE "[0-9]+" | tail -1)
 failed=$(grep -oE "Failed: [0-9]+" "$out" | grep -oE "[0-9]+" | tail -1)

@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using System.Text.RegularExpressions;
 using Melvalix.Core;
 using Xunit;
 
@@ -17,25 +16,28 @@ namespace ShopLog.Tests
     /// <summary>Configures Melvalix.Core as Program.Main does, once per test run.</summary>
     public static class Host
     {
+        /// <summary>The settings Program.Main gives CoreConfig.</summary>
+        public static readonly CoreSettings Settings = new CoreSettings
+        {
+            DatabaseName = "ShoplogDB",
+            StandaloneConnectionName = "stockManagement.Properties.Settings.StockStandaloneConnectionString",
+            MultiPcConnectionName = "stockManagement.Properties.Settings.StockMultiplePCConnectionString",
+            CredentialFileName = "sqlcred.dat",
+            SchemaScriptFileName = "shoplogdb_script.sql",
+            FolderPrefix = "ShopLog-",
+            PcType = () => stockManagement.Properties.Settings.Default.PCType,
+            ServerPcName = () => stockManagement.Properties.Settings.Default.serverPCname,
+            StorageLocation = () => stockManagement.Properties.Settings.Default.StorageLocation,
+            Translate = stockManagement.AppLanguage.T,
+            ProductName = "ShopLog",
+            LicenseFileName = "license_shoplog.dat",
+            StorageLocationChanged = path => stockManagement.Properties.Settings.Default.StorageLocation = path,
+            TrialDaysRemainingChanged = days => stockManagement.Properties.Settings.Default.TrialDaysRemaining = days
+        };
+
         static Host()
         {
-            CoreConfig.Initialize(new CoreSettings
-            {
-                DatabaseName = "ShoplogDB",
-                StandaloneConnectionName = "stockManagement.Properties.Settings.StockStandaloneConnectionString",
-                MultiPcConnectionName = "stockManagement.Properties.Settings.StockMultiplePCConnectionString",
-                CredentialFileName = "sqlcred.dat",
-                SchemaScriptFileName = "shoplogdb_script.sql",
-                FolderPrefix = "ShopLog-",
-                PcType = () => stockManagement.Properties.Settings.Default.PCType,
-                ServerPcName = () => stockManagement.Properties.Settings.Default.serverPCname,
-                StorageLocation = () => stockManagement.Properties.Settings.Default.StorageLocation,
-                Translate = stockManagement.AppLanguage.T,
-                ProductName = "ShopLog",
-                LicenseFileName = "license_shoplog.dat",
-                StorageLocationChanged = path => stockManagement.Properties.Settings.Default.StorageLocation = path,
-                TrialDaysRemainingChanged = days => stockManagement.Properties.Settings.Default.TrialDaysRemaining = days
-            });
+            CoreConfig.Initialize(Settings);
         }
 
         public static void Init() { }
@@ -61,7 +63,7 @@ namespace ShopLog.Tests
 
     /// <summary>
     /// Starts the SQL Server stand-in (stubs/SqlServer) on a fresh data folder and creates ShoplogDB
-    /// from the program's schema script by running its GO batches.
+    /// from the program's schema script, as the start does (DatabaseRestore.EnsureServerDatabaseExists).
     /// </summary>
     public sealed class SqlServerFixture : IDisposable
     {
@@ -79,14 +81,7 @@ namespace ShopLog.Tests
             });
             if (server.StandardOutput.ReadLine() != "READY") throw new Exception("SQL Server stand-in did not start");
             server.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
-            using (var con = new SqlConnection(@"Data Source=.\SQLEXPRESS;Initial Catalog=master;Integrated Security=True"))
-            {
-                con.Open();
-                string script = File.ReadAllText(Path.Combine(Host.Root, "002_ShopLog/src/Files/shoplogdb_script.sql"));
-                foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
-                    if (batch.Trim() != "")
-                        using (var cmd = new SqlCommand(batch, con)) cmd.ExecuteNonQuery();
-            }
+            DatabaseRestore.EnsureServerDatabaseExists();
         }
 
         public void Dispose()

@@ -13,6 +13,8 @@ cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* "$bin/"
 out=$(mktemp)
 xvfb-run -a mono "$bin/xunit.console.exe" "$bin/ShopLog.Tests.dll" "$@" 2>&1 | tee "$out"
 rc=$?
+# A run that died leaves its SQL Server stand-in (data under the tests' temp folder) behind: end it.
+pkill -f "SqlServerStandIn.dll [0-9]+ $(dirname "$(mktemp -u)")/shoplog-tests/" || true
 total=$(grep -oE "Total: [0-9]+" "$out" | grep -oE "[0-9]+" | tail -1)
 failed=$(grep -oE "Failed: [0-9]+" "$out" | grep -oE "[0-9]+" | tail -1)
 errors=$(grep -oE "Errors: [0-9]+" "$out" | grep -oE "[0-9]+" | tail -1)

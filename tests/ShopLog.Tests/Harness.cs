@@ -77,10 +77,11 @@ namespace ShopLog.Tests
             int port = 14330 + new Random().Next(1000);
             server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port + " \"" + DataFolder + "\"")
             {
-                UseShellExecute = false, RedirectStandardOutput = true
+                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
             });
             if (server.StandardOutput.ReadLine() != "READY") throw new Exception("SQL Server stand-in did not start");
             server.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
+            server.StandardError.BaseStream.CopyToAsync(Stream.Null);
             DatabaseRestore.EnsureServerDatabaseExists();
         }
 

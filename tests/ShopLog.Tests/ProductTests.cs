@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Melvalix.Core;
+using stockManagement;
+using Xunit;
+
+namespace ShopLog.Tests
+{
+    [Collection("db")]
+    public class ProductTests
+    {
+        static T Get<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
+
+        static object Scalar(string sql, params object[] args)
+        {
+            using (var con = new SqlConnection(ConnectionHelper.GetConnectionString()))
+            using (var cmd = new SqlCommand(sql, con))
+            {
+                for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
+                con.Open();
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        /// <summary>
+        /// Like Modal.Answer, for steps whose dialogs must be filled in: each dialog gets the next answer, a button
+        /// text or an action on the dialog (run after the timer tick, so that it may open dialogs of its own).
+        /// </summary>
+        static List<string> Drive(Action step, params object[] answers)
+        {
+            var seen = new List<string>();
+            var handled = new HashSet<Form>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (dialog == null || !handled.Add(dialog)) return;
+                var text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                seen.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
+                object answer = seen.Count <= answers.Length ? answers[seen.Count - 1] : "OK";
+                Button button = Modal.Find<Button>(dialog).FirstOrDefault(b => b.Text.Replace("&", "") == answer as string);
+                if (answer is Action<Form> act) dialog.BeginInvoke(new Action(() => act(dialog)));
+                else if (button != null) dialog.BeginInvoke(new Action(button.PerformClick));
+                else dialog.Close();
+            };
+            timer.Start();
+            try { step(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return seen;
+        }
+
+        static int NewLookup(string table, string key, string name) =>
+            Convert.ToInt32(Scalar("INSERT INTO " + table + " (" + key + "Name, IsActive, CreatedDate) OUTPUT INSERTED." + key + "Id VALUES (@p0, 1, GETDATE())", name));
+
+        static int NewProduct(string name, string code, string barcode, int categoryId, int unitId) =>
+            Convert.ToInt32(Scalar(@"INSERT INTO Products (ProductCode, ProductName, CategoryId, UnitId, Barcode, GSTPercentage, RetailPrice, PriceIncludesGST, IsActive, CreatedDate)
+OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE())", code, name, categoryId, unitId, barcode));
+
+        [Fact]
+        public void ProductWithANewCategoryIsAddedThenEditedAndSavedUnchanged()
+        {
+            string name = Unique("Soap"), category = Unique("Cat"), unit = Unique("Unit");
+            using (var form = new addEditProduct())
+            {
+                form.Show();
+                Get<TextBox>(form, "txtProductName").Text = name;
+                Get<ComboBox>(form, "cmbCategory").Text = category;
+                Get<ComboBox>(form, "cmbUnit").Text = unit;
+                Get<TextBox>(form, "txtRetailPrice").Text = "120";
+                Get<ComboBox>(form, "cmbGST").SelectedItem = "18";
+                var said = Drive(() => Get<Button>(form, "btnSave").PerformClick(), "Yes", "Yes", "OK");
+                Assert.Equal(3, said.Count);
+                Assert.Equal("Product added successfully.", said[2]);
+            }
+
+            int id = Convert.ToInt32(Scalar("SELECT ProductId FROM Products WHERE ProductName = @p0", name));
+            Assert.Equal(category, Scalar("SELECT C.CategoryName FROM Products P JOIN Categories C ON P.CategoryId = C.CategoryId WHERE P.ProductId = @p0", id));
+            Assert.Equal(18m, Scalar("SELECT GSTPercentage FROM Products WHERE ProductId = @p0", id));
+
+            using (var form = new addEditProduct { ProductId = id })
+            {
+                form.Show();
+                Assert.Equal("18", Get<ComboBox>(form, "cmbGST").Text);
+                var said = Drive(() => Get<Button>(form, "btnSave").PerformClick());
+                Assert.Equal(new[] { "Product updated successfully." }, said);
+            }
+            Assert.NotEqual(DBNull.Value, Scalar("SELECT ModifiedDate FROM Products WHERE ProductId = @p0", id));
+            Assert.Equal(120m, Scalar("SELECT RetailPrice FROM Products WHERE ProductId = @p0", id));
+        }
+
+        [Fact]
+        public void ApparelVariantsOfAProductAreGeneratedAndListed()
+        {
+            object vertical = Scalar("SELECT TOP 1 ShopVertical FROM ShopDetails ORDER BY ShopId");
+            Scalar("UPDATE ShopDetails SET ShopVertical = 'Apparel'");
+            try
+            {
+                string name = Unique("Shirt"), style = Unique("ST").Replace(" ", "");
+                int id = NewProduct(name, Unique("C"), "", NewLookup("Categories", "Category", Unique("Cat")), NewLookup("Units", "Unit", Unique("U")));
+                int rows = 0;
+
+                using (var form = new addEditProduct { ProductId = id })
+                {
+                    form.Show();
+                    Assert.True(Get<Button>(form, "btnAddVariant").Visible);
+                    var said = Drive(() => Get<Button>(form, "btnAddVariant").PerformClick(), (Action<Form>)(gv =>
+                    {
+                        Get<TextBox>(gv, "txtStyleCode").Text = style;
+                        Get<TextBox>(gv, "txtSizes").Text = "S, M";
+                        Get<TextBox>(gv, "txtColors").Text = "Red";
+                        Get<Button>(gv, "btnGenerate").PerformClick();
+                    }), "Yes", "OK");
+                    Assert.Equal("Product attached to the style, plus 1 new product(s) created successfully.", said.Last());
+                    Assert.Equal("Style: " + style + "   |   Size: S   |   Color: Red", Get<Label>(form, "lblStyleInfo").Text);
+
+                    Drive(() => Get<Button>(form, "btnViewVariants").PerformClick(), (Action<Form>)(vv =>
+                    {
+                        rows = Get<DataGridView>(vv, "dgVariants").Rows.Count;
+                        Get<Button>(vv, "btnClose").PerformClick();
+                    }));
+                }
+
+                Assert.Equal(2, rows);
+                using (var view = new ViewStyleVariants { StyleCode = style })
+                {
+                    view.Show();
+                    var grid = Get<DataGridView>(view, "dgVariants");
+                    Assert.Equal(new[] { name, name + " - M / Red" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ProductName"].Value));
+                    Assert.Equal(new object[] { "M", "Red", 250m }, new[] { "Size", "Color", "RetailPrice" }.Select(c => grid.Rows[1].Cells[c].Value));
+                }
+                Assert.Empty(Application.OpenForms.Cast<Form>().Where(f => f.Name == "GrayEffectForm" && f.Visible));
+            }
+            finally
+            {
+                Scalar("UPDATE ShopDetails SET ShopVertical = @p0", vertical);
+            }
+        }
+
+        [Fact]
+        public void BarcodeStickersArePreviewedWithCopiesAndACodeBecomesABarcode()
+        {
+            string tag = Unique("Stk").Replace(" ", "");
+            int category = NewLookup("Categories", "Category", tag), unit = NewLookup("Units", "Unit", tag);
+            int withBarcode = NewProduct(tag + " A", tag + "A", tag + "-BC", category, unit);
+            int withoutBarcode = NewProduct(tag + " B", tag + "B", "", category, unit);
+            string report = null;
+
+            using (var products = new AlIProducts())
+            {
+                products.Show();
+                Get<TextBox>(products, "txtSearch").Text = tag;
+                Assert.Equal(2, Get<DataGridView>(products, "dgProducts").Rows.Count);
+
+                var said = Drive(() => Get<Button>(products, "btnBarcode").PerformClick(), (Action<Form>)(pb =>
+                {
+                    Get<TextBox>(pb, "txtSearch").Text = tag;
+                    var grid = Get<DataGridView>(pb, "dgProducts");
+                    int copies = 2;
+                    foreach (DataGridViewRow row in grid.Rows)
+                    {
+                        row.Cells["colSelect"].Value = true;
+                        row.Cells["colCopies"].Value = copies++;
+                    }
+                    Get<Button>(pb, "btnPreview").PerformClick();
+                    report = Get<TextBox>(pb, "reportText").Text;
+                    Get<Button>(pb, "btnClose").PerformClick();
+                }), "OK");
+                Assert.Equal("1 product(s) had no barcode.\n\nTheir Product Code is now saved as the barcode, so these stickers also scan in Sale and Purchase.", said[1]);
+            }
+
+            Assert.Contains("Report: stockManagement.PrintTemplates.Barcode38x25.rdlc", report);
+            Assert.Contains("ShowPrice = True", report);
+            Assert.Contains("Data source: DataSet1", report);
+            Assert.Contains("(5 rows)", report);
+            Assert.Equal(2, report.Split('\n').Count(l => l.Contains(tag + " A\t" + tag + "-BC\t")));
+            Assert.Equal(3, report.Split('\n').Count(l => l.Contains(tag + " B\t" + tag + "B\t")));
+            Assert.Equal(tag + "B", Scalar("SELECT Barcode FROM Products WHERE ProductId = @p0", withoutBarcode));
+        }
+
+        [Fact]
+        public void ProductsCustomersAndSuppliersAreImportedFromTemplates()
+        {
+            string dir = Host.TempDir();
+            var badColumn = new Dictionary<string, string> { { "Products", "RetailPrice" }, { "Customers", "CreditDays" }, { "Suppliers", "CreditDays" } };
+            foreach (string type in badColumn.Keys)
+            {
+                string template = Path.Combine(dir, type + "_template.xlsx"), file = Path.Combine(dir, type + ".xlsx");
+                string first = Unique(type), second = Unique(type);
+                using (var form = new DataImportExport())
+                {
+                    form.Show();
+                    Get<ComboBox>(form, "cmbDataType").SelectedItem = type;
+                    Drive(() => Get<Button>(form, "btnTemplate").PerformClick(), (Action<Form>)(save =>
+                    {
+                        Modal.Find<ComboBox>(save).First(c => c.Text.EndsWith(".xlsx")).Text = template;
+                        Modal.Find<Button>(save).First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+                    }), "OK");
+
+                    // the template's example row, three times: new, duplicate, and with a bad number
+                    XlsxReader sheet = XlsxReader.Open(template);
+                    string[] headers = Enumerable.Range(1, sheet.ColumnCount).Select(c => sheet.Text(1, c)).ToArray();
+                    Assert.Equal(ExcelHeaderValidator.GetTemplateHeaders(type), headers);
+                    var writer = new XlsxWriter(type);
+                    for (int c = 1; c <= headers.Length; c++)
+                    {
+                        writer.SetHeader(1, c, headers[c - 1]);
+                        for (int r = 2; r <= 4; r++) writer.Set(r, c, c == 1 ? (r < 4 ? first : second) : sheet.Text(2, c));
+                    }
+                    writer.Set(4, Array.IndexOf(headers, badColumn[type]) + 1, "abc");
+                    writer.Save(file);
+
+                    Get<TextBox>(form, "txtFilePath").Text = file;
+                    var said = Drive(() => Get<Button>(form, "btnImport").PerformClick());
+                    Assert.EndsWith("Imported : 1\nSkipped : 1\nFailed : 1", said.Single());
+                    var failed = Get<DataGridView>(form, "dgFailedRows");
+                    Assert.Equal(new object[] { 4, second }, new[] { "Row", "Item" }.Select(c => failed.Rows[0].Cells[c].Value));
+                    Assert.Contains(badColumn[type], (string)failed.Rows[0].Cells["Reason"].Value);
+                }
+                string table = type == "Products" ? "Products WHERE ProductName" : type + " WHERE " + type.TrimEnd('s') + "Name";
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM " + table + " = @p0", first));
+                Assert.Equal(0, Scalar("SELECT COUNT(*) FROM " + table + " = @p0", second));
+            }
+        }
+    }
+}

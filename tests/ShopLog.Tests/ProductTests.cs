@@ -27,6 +27,8 @@ namespace ShopLog.Tests
             }
         }
 
+        static void Open(Form form) => Assert.Empty(Drive(form.Show));
+
         static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         /// <summary>
@@ -69,7 +71,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
             string name = Unique("Soap"), category = Unique("Cat"), unit = Unique("Unit");
             using (var form = new addEditProduct())
             {
-                form.Show();
+                Open(form);
                 Get<TextBox>(form, "txtProductName").Text = name;
                 Get<ComboBox>(form, "cmbCategory").Text = category;
                 Get<ComboBox>(form, "cmbUnit").Text = unit;
@@ -86,7 +88,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
 
             using (var form = new addEditProduct { ProductId = id })
             {
-                form.Show();
+                Open(form);
                 Assert.Equal("18", Get<ComboBox>(form, "cmbGST").Text);
                 var said = Drive(() => Get<Button>(form, "btnSave").PerformClick());
                 Assert.Equal(new[] { "Product updated successfully." }, said);
@@ -108,7 +110,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
 
                 using (var form = new addEditProduct { ProductId = id })
                 {
-                    form.Show();
+                    Open(form);
                     Assert.True(Get<Button>(form, "btnAddVariant").Visible);
                     var said = Drive(() => Get<Button>(form, "btnAddVariant").PerformClick(), (Action<Form>)(gv =>
                     {
@@ -130,12 +132,12 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                 Assert.Equal(2, rows);
                 using (var view = new ViewStyleVariants { StyleCode = style })
                 {
-                    view.Show();
+                    Open(view);
                     var grid = Get<DataGridView>(view, "dgVariants");
                     Assert.Equal(new[] { name, name + " - M / Red" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ProductName"].Value));
                     Assert.Equal(new object[] { "M", "Red", 250m }, new[] { "Size", "Color", "RetailPrice" }.Select(c => grid.Rows[1].Cells[c].Value));
                 }
-                Assert.Empty(Application.OpenForms.Cast<Form>().Where(f => f.Name == "GrayEffectForm" && f.Visible));
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Name == "GrayEffectForm" && f.Visible);
             }
             finally
             {
@@ -154,7 +156,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
 
             using (var products = new AlIProducts())
             {
-                products.Show();
+                Open(products);
                 Get<TextBox>(products, "txtSearch").Text = tag;
                 Assert.Equal(2, Get<DataGridView>(products, "dgProducts").Rows.Count);
 
@@ -195,7 +197,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                 string first = Unique(type), second = Unique(type);
                 using (var form = new DataImportExport())
                 {
-                    form.Show();
+                    Open(form);
                     Get<ComboBox>(form, "cmbDataType").SelectedItem = type;
                     Drive(() => Get<Button>(form, "btnTemplate").PerformClick(), (Action<Form>)(save =>
                     {

@@ -54,7 +54,15 @@ namespace ShopLog.Tests
             };
             timer.Start();
             try { step(); }
-            finally { timer.Stop(); timer.Dispose(); }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+                // Dialogs shown with ShowDialog() are not disposed by their callers; left to the finalizer,
+                // Mono's Form.Dispose lays out their already-finalized owner and the run dies.
+                foreach (Form dialog in handled.Concat(Application.OpenForms.Cast<Form>().Where(f => f.Name == "GrayEffectForm").ToList()))
+                    dialog.Dispose();
+            }
             return seen;
         }
 

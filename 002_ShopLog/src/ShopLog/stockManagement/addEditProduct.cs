@@ -748,7 +748,7 @@ namespace stockManagement
                                     dr["MRP"]));
 
                         cmbGST.Text =
-                            dr["GSTPercentage"].ToString();
+                            Convert.ToDecimal(dr["GSTPercentage"]).ToString("0.##");
 
                         txtHSNCode.Text =
                             dr["HSNCode"].ToString();

@@ -180,9 +180,11 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                     }
                     Get<Button>(pb, "btnPreview").PerformClick();
                     report = Get<TextBox>(pb, "reportText").Text;
+                    Get<Button>(pb, "btnPrint").PerformClick();
                     Get<Button>(pb, "btnClose").PerformClick();
-                }), "OK");
+                }), "OK", "Cancel");
                 Assert.Equal("1 product(s) had no barcode.\n\nTheir Product Code is now saved as the barcode, so these stickers also scan in Sale and Purchase.", said[1]);
+                Assert.Equal("Print", said[2]);
             }
 
             Assert.Contains("Report: stockManagement.PrintTemplates.Barcode38x25.rdlc", report);

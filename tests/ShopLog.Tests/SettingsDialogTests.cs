@@ -17,29 +17,10 @@ namespace ShopLog.Tests
     [Collection("db")]
     public class SettingsDialogTests
     {
-        /// <summary>Runs the action while a timer answers each message box it shows; returns the boxes' texts.</summary>
-        internal static List<string> Answering(Action action, DialogResult answer = DialogResult.OK)
-        {
-            var texts = new List<string>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
-                    f.DialogResult = answer;
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Stop(); }
-            return texts;
-        }
-
         private static T Get<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
 
-        private static void Click(Form form, string button, string expectedMessage, DialogResult answer = DialogResult.OK) =>
-            Assert.Equal(new[] { expectedMessage }, Answering(() => Get<Button>(form, button).PerformClick(), answer));
+        private static List<string> Click(Form form, string button, params string[] answers) =>
+            Modal.Answer(() => Get<Button>(form, button).PerformClick(), answers);
 
         /// <summary>Clicks the grid row whose column shows the text, as a user picks a row.</summary>
         private static void ClickRow(Form form, string grid, string column, string text)
@@ -89,7 +70,7 @@ namespace ShopLog.Tests
                 Get<TextBox>(shop, "txtGSTIN").Text = "33ABCDE1234F1Z5";
                 Get<TextBox>(shop, "txtInvoiceFooter").Text = "Thank you, visit again";
                 Get<ComboBox>(shop, "cmbShopVertical").SelectedItem = "Electronics";
-                Click(shop, "btnSave", "Shop details saved successfully.");
+                Assert.Equal(new[] { "Shop details saved successfully." }, Click(shop, "btnSave"));
                 Assert.False(gray.Visible);
 
                 var print = new PrintSettings();
@@ -97,7 +78,7 @@ namespace ShopLog.Tests
                 Assert.Equal("Thermal80", Get<ComboBox>(print, "cmbFormat").Text);
                 Get<ComboBox>(print, "cmbPrinter").Text = "Counter Printer";
                 Get<ComboBox>(print, "cmbFormat").SelectedItem = "A4";
-                Click(print, "btnSave", "Print settings saved successfully.");
+                Assert.Equal(new[] { "Print settings saved successfully." }, Click(print, "btnSave"));
 
                 // The sale bill's query (addEditSale.PrintSale) and its first row.
                 DataRow bill = Query("SELECT ShopId, ShopName, ShopAddress, Mobile1, Mobile2, Email, GSTIN, InvoiceHeader, "
@@ -132,7 +113,7 @@ namespace ShopLog.Tests
             Get<TextBox>(users, "txtPassword").Text = "first-pass";
             Get<CheckBox>(users, "chkSaleScreen").Checked = true;
             Get<CheckBox>(users, "chkCustomersScreen").Checked = true;
-            Click(users, "btnSave", "User added successfully.");
+            Assert.Equal(new[] { "User added successfully." }, Click(users, "btnSave"));
             string row = "SELECT Password, SaleScreen, CustomersScreen, ReportsScreen, SettingsScreen FROM Users WHERE Username = '" + name + "'";
             Assert.Equal(new object[] { "first-pass", true, true, false, false }, Query(row).Rows[0].ItemArray);
 
@@ -142,7 +123,7 @@ namespace ShopLog.Tests
             Get<TextBox>(users, "txtPassword").Text = "second-pass";
             Get<CheckBox>(users, "chkSaleScreen").Checked = false;
             Get<CheckBox>(users, "chkReportsScreen").Checked = true;
-            Click(users, "btnSave", "User updated successfully.");
+            Assert.Equal(new[] { "User updated successfully." }, Click(users, "btnSave"));
             Assert.Equal(new object[] { "second-pass", false, true, true, false }, Query(row).Rows[0].ItemArray);
             users.Close();
         }
@@ -160,7 +141,7 @@ namespace ShopLog.Tests
                 server.Show();
                 Assert.True(Get<RadioButton>(server, "rbStandAlone").Checked);
                 Get<RadioButton>(server, "rbServer").Checked = true;
-                Click(server, "btnSave", "Database settings saved. Please restart the application.");
+                Assert.Equal(new[] { "Database settings saved. Please restart the application." }, Click(server, "btnSave"));
                 string password = Get<TextBox>(server, "txtSaPassword").Text;
                 string[] log = Get<TextBox>(server, "txtLog").Lines;
                 foreach (string step in new[] { "Enable SQL Server logins (mixed mode)", "Set a new sa password", "Enable TCP/IP on port 1433",
@@ -170,6 +151,7 @@ namespace ShopLog.Tests
                 Assert.Contains("Client PCs enter this sa password: " + password, log);
                 Assert.Equal(24, password.Length);
                 Assert.Equal("Server", ShopSettings.Default.PCType);
+                SqlConnection.ClearAllPools(); // the restore ended the pooled sessions
                 ResetConnectionCache();
                 Assert.Equal(1, Scalar("SELECT COUNT(*) FROM Categories WHERE CategoryName = '" + marker + "'"));
                 server.Close();
@@ -178,10 +160,10 @@ namespace ShopLog.Tests
                 var client = new DbSettings();
                 client.Show();
                 Get<RadioButton>(client, "rbClient").Checked = true;
-                Get<TextBox>(client, "txtServerPCName").Text = Environment.MachineName;
+                Get<TextBox>(client, "txtServerPCName").Text = "localhost";
                 Get<TextBox>(client, "txtSaPassword").Text = password;
-                Click(client, "btnSave", "Database settings saved. Please restart the application.");
-                Assert.Equal(new[] { "Client", Environment.MachineName, password },
+                Assert.Equal(new[] { "Database settings saved. Please restart the application." }, Click(client, "btnSave"));
+                Assert.Equal(new[] { "Client", "localhost", password },
                     new[] { ShopSettings.Default.PCType, ShopSettings.Default.serverPCname, SqlCredentialStore.Load() });
                 ResetConnectionCache();
                 Assert.Contains("User ID=sa", ConnectionHelper.GetConnectionString());
@@ -213,7 +195,7 @@ namespace ShopLog.Tests
             var format = new FormatData();
             format.Show();
             Assert.Equal(new[] { "Erase all business data? This cannot be undone.", "Data formatted successfully." },
-                Answering(() => Get<Button>(format, "btnFormat").PerformClick(), DialogResult.Yes));
+                Click(format, "btnFormat", "Yes"));
 
             Assert.Equal(before, Query(kept).Rows[0].ItemArray);
             Assert.Equal(new object[] { 0, 0, 0, 0, 0, 0, 1 }, Query(@"SELECT (SELECT COUNT(*) FROM Products), (SELECT COUNT(*) FROM SaleMaster),
@@ -229,17 +211,17 @@ namespace ShopLog.Tests
                 HeaderText = "Categories", SingularName = "Category" };
             categories.Show();
             Get<TextBox>(categories, "txtName").Text = name;
-            Assert.Empty(Answering(() => Get<Button>(categories, "btnAdd").PerformClick()));
+            Assert.Empty(Click(categories, "btnAdd"));
 
             ClickRow(categories, "dgItems", "colName", name);
             Get<TextBox>(categories, "txtName").Text = name + " renamed";
-            Assert.Empty(Answering(() => Get<Button>(categories, "btnRename").PerformClick()));
+            Assert.Empty(Click(categories, "btnRename"));
             // addEditProduct.LoadCategories' query
             string combo = "SELECT CategoryId, CategoryName FROM Categories WHERE IsActive = 1 ORDER BY CategoryName";
             Assert.Contains(name + " renamed", Query(combo).Rows.Cast<DataRow>().Select(r => r["CategoryName"]));
 
             ClickRow(categories, "dgItems", "colName", name + " renamed");
-            Assert.Empty(Answering(() => Get<Button>(categories, "btnDeactivate").PerformClick()));
+            Assert.Empty(Click(categories, "btnDeactivate"));
             Assert.DoesNotContain(name + " renamed", Query(combo).Rows.Cast<DataRow>().Select(r => r["CategoryName"]));
             Assert.Equal(0, Get<DataGridView>(categories, "dgItems").Rows.Cast<DataGridViewRow>().Count(r => r.Cells["colName"].Value.ToString().StartsWith(name)));
             categories.Close();

@@ -31,10 +31,10 @@ namespace ShopLog.Tests
                 .Invoke(dg, new object[] { new DataGridViewCellEventArgs(dg.Columns[column].Index, row) });
         }
 
-        private static DataTable Query(string sql, string connectionString = null)
+        private static DataTable Query(string sql)
         {
             var dt = new DataTable();
-            using (var con = new SqlConnection(connectionString ?? ConnectionHelper.GetConnectionString()))
+            using (var con = new SqlConnection(ConnectionHelper.GetConnectionString()))
             using (var da = new SqlDataAdapter(sql, con))
                 da.Fill(dt);
             return dt;

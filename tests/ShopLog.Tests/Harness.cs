@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
-using System.Text.RegularExpressions;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Melvalix.Core;
 using Xunit;
 
@@ -14,25 +16,28 @@ namespace ShopLog.Tests
     /// <summary>Configures Melvalix.Core as Program.Main does, once per test run.</summary>
     public static class Host
     {
+        /// <summary>The settings Program.Main gives CoreConfig.</summary>
+        public static readonly CoreSettings Settings = new CoreSettings
+        {
+            DatabaseName = "ShoplogDB",
+            StandaloneConnectionName = "stockManagement.Properties.Settings.StockStandaloneConnectionString",
+            MultiPcConnectionName = "stockManagement.Properties.Settings.StockMultiplePCConnectionString",
+            CredentialFileName = "sqlcred.dat",
+            SchemaScriptFileName = "shoplogdb_script.sql",
+            FolderPrefix = "ShopLog-",
+            PcType = () => stockManagement.Properties.Settings.Default.PCType,
+            ServerPcName = () => stockManagement.Properties.Settings.Default.serverPCname,
+            StorageLocation = () => stockManagement.Properties.Settings.Default.StorageLocation,
+            Translate = stockManagement.AppLanguage.T,
+            ProductName = "ShopLog",
+            LicenseFileName = "license_shoplog.dat",
+            StorageLocationChanged = path => stockManagement.Properties.Settings.Default.StorageLocation = path,
+            TrialDaysRemainingChanged = days => stockManagement.Properties.Settings.Default.TrialDaysRemaining = days
+        };
+
         static Host()
         {
-            CoreConfig.Initialize(new CoreSettings
-            {
-                DatabaseName = "ShoplogDB",
-                StandaloneConnectionName = "stockManagement.Properties.Settings.StockStandaloneConnectionString",
-                MultiPcConnectionName = "stockManagement.Properties.Settings.StockMultiplePCConnectionString",
-                CredentialFileName = "sqlcred.dat",
-                SchemaScriptFileName = "shoplogdb_script.sql",
-                FolderPrefix = "ShopLog-",
-                PcType = () => stockManagement.Properties.Settings.Default.PCType,
-                ServerPcName = () => stockManagement.Properties.Settings.Default.serverPCname,
-                StorageLocation = () => stockManagement.Properties.Settings.Default.StorageLocation,
-                Translate = stockManagement.AppLanguage.T,
-                ProductName = "ShopLog",
-                LicenseFileName = "license_shoplog.dat",
-                StorageLocationChanged = path => stockManagement.Properties.Settings.Default.StorageLocation = path,
-                TrialDaysRemainingChanged = days => stockManagement.Properties.Settings.Default.TrialDaysRemaining = days
-            });
+            CoreConfig.Initialize(Settings);
         }
 
         public static void Init() { }
@@ -58,7 +63,7 @@ namespace ShopLog.Tests
 
     /// <summary>
     /// Starts the SQL Server stand-in (stubs/SqlServer) on a fresh data folder and creates ShoplogDB
-    /// from the program's schema script by running its GO batches.
+    /// from the program's schema script, as the start does (DatabaseRestore.EnsureServerDatabaseExists).
     /// </summary>
     public sealed class SqlServerFixture : IDisposable
     {
@@ -76,14 +81,7 @@ namespace ShopLog.Tests
             });
             if (server.StandardOutput.ReadLine() != "READY") throw new Exception("SQL Server stand-in did not start");
             server.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
-            using (var con = new SqlConnection(@"Data Source=.\SQLEXPRESS;Initial Catalog=master;Integrated Security=True"))
-            {
-                con.Open();
-                string script = File.ReadAllText(Path.Combine(Host.Root, "002_ShopLog/src/Files/shoplogdb_script.sql"));
-                foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
-                    if (batch.Trim() != "")
-                        using (var cmd = new SqlCommand(batch, con)) cmd.ExecuteNonQuery();
-            }
+            DatabaseRestore.EnsureServerDatabaseExists();
         }
 
         public void Dispose()
@@ -95,4 +93,44 @@ namespace ShopLog.Tests
 
     [CollectionDefinition("db")]
     public class DbCollection : ICollectionFixture<SqlServerFixture> { }
+
+    /// <summary>
+    /// Runs a step that opens modal dialogs (message boxes or the program's own) and answers each one by
+    /// clicking the next button text of <paramref name="clicks"/> ("OK" once they run out). Returns what
+    /// each dialog said: a message box's text, else the dialog's title.
+    /// </summary>
+    public static class Modal
+    {
+        public static List<string> Answer(Action step, params string[] clicks)
+        {
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            Form last = null;
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (dialog == null || dialog == last) return;
+                last = dialog;
+                var text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                seen.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
+                string click = seen.Count <= clicks.Length ? clicks[seen.Count - 1] : "OK";
+                Button button = Find<Button>(dialog).FirstOrDefault(b => b.Text.Replace("&", "") == click);
+                if (button != null) button.PerformClick(); else dialog.Close();
+            };
+            timer.Start();
+            try { step(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return seen;
+        }
+
+        /// <summary>Every control of type T inside a form or control.</summary>
+        public static IEnumerable<T> Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T t) yield return t;
+                foreach (T inner in Find<T>(c)) yield return inner;
+            }
+        }
+    }
 }

@@ -49,23 +49,8 @@ namespace ShopLog.Tests
             for (var end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(20)) Application.DoEvents();
         }
 
-        // Clicks the button, answering any message box it raises with `answer`; returns the boxes' captions.
-        static List<string> Click(Button button, string answer = "OK")
-        {
-            var captions = new List<string>();
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                if (box == null) return;
-                captions.Add(box.Text);
-                box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == answer).PerformClick();
-            };
-            timer.Start();
-            try { button.PerformClick(); }
-            finally { timer.Stop(); timer.Dispose(); }
-            return captions;
-        }
+        // Clicks the button, answering the message boxes it raises; returns what they said.
+        static List<string> Click(Button button, params string[] answers) => Modal.Answer(button.PerformClick, answers);
 
         // Runs `act` on the modal form of type T once it shows, while `open` blocks in ShowDialog.
         static void OnModal<T>(Action open, Action<T> act) where T : Form
@@ -105,7 +90,7 @@ namespace ShopLog.Tests
         {
             string dir = Host.TempDir();
             stockManagement.Properties.Settings.Default.StorageLocation = dir;
-            Assert.Single(Click(C<Button>(report, "btnExport")));
+            Assert.StartsWith("Done.", Click(C<Button>(report, "btnExport")).Single());
             string file = Directory.GetFiles(Path.Combine(dir, "ShopLog-Exports"), filePrefix + "_*.xlsx").Single();
             return XlsxReader.Open(file);
         }
@@ -187,7 +172,7 @@ namespace ShopLog.Tests
             Assert.Equal(1, grid.Rows.Count);
             Click(C<Button>(NewExpense(list, "Salary Advance", ravi, "500", "", "advance"), "btnSave"));
             var salary = NewExpense(list, "Salary", ravi, "12000", "600", "salary");
-            Assert.Equal(new[] { "Expense" }, Click(C<Button>(salary, "btnSave")));   // more than the 500 pending
+            Assert.Equal(new[] { "The advance deducted cannot be more than the pending advance (500.00)." }, Click(C<Button>(salary, "btnSave")));
             Assert.False(salary.IsDisposed);
             C<TextBox>(salary, "txtAdvanceDeducted").Text = "300";
             Click(C<Button>(salary, "btnSave"));
@@ -217,7 +202,7 @@ namespace ShopLog.Tests
             });
             int rent = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["Category"].Value) == "Rent").Index;
             OnModal<addEditExpense>(() => DoubleClickRow(list, grid, "dgExpense_MouseDoubleClick", rent),
-                f => Assert.Equal(new[] { "Confirm" }, Click(C<Button>(f, "btnDelete"), "Yes")));
+                f => Assert.Equal(new[] { "Delete this expense?" }, Click(C<Button>(f, "btnDelete"), "Yes")));
             Assert.Equal(2, grid.Rows.Count);
             Assert.Equal("11,500.00", C<Label>(list, "lblTotalExpense").Text);
 

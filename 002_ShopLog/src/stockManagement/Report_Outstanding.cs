@@ -8,8 +8,23 @@ using stockManagement.Properties;
 
 namespace stockManagement
 {
+    /// <summary>Each customer's billed, paid and outstanding amounts (SaleMaster) over the bills of a period.</summary>
+    public class Report_CustomerOutstanding : Report_Outstanding
+    {
+        public Report_CustomerOutstanding() : base("Customer", "Sale") { }
+    }
+
     /// <summary>Each supplier's billed, paid and outstanding amounts (PurchaseMaster) over the bills of a period.</summary>
-    public class Report_SupplierOutstanding : Form
+    public class Report_SupplierOutstanding : Report_Outstanding
+    {
+        public Report_SupplierOutstanding() : base("Supplier", "Purchase") { }
+    }
+
+    /// <summary>
+    /// Billed, paid and outstanding per party (Customers or Suppliers) over the bills (SaleMaster or PurchaseMaster)
+    /// of a period, the ones with a balance first. Named after the report class, as Reports closes it by name.
+    /// </summary>
+    public class Report_Outstanding : Form
     {
         public DataGridView dgOutstanding;
         private Panel panel1;
@@ -31,12 +46,19 @@ namespace stockManagement
         private Label label4;
 
         bool IsLoading = true;
+        private readonly string party;   // "Customer" or "Supplier": the Customers/Suppliers table and its columns
+        private readonly string bill;    // "Sale" or "Purchase": the SaleMaster/PurchaseMaster table and its columns
 
         private System.ComponentModel.IContainer components = null;
 
-        public Report_SupplierOutstanding()
+        protected Report_Outstanding(string party, string bill)
         {
+            this.party = party;
+            this.bill = bill;
             InitializeComponent();
+            Name = GetType().Name;
+            Text = Name;
+            label7.Text = "Search " + party + " or Mobile";
             ApplyLanguage();
         }
 
@@ -49,12 +71,12 @@ namespace stockManagement
             label4.Text = AppLanguage.T("Total Records :");
             btnExport.Text = AppLanguage.T("Export Excel");
             btnPrint.Text = AppLanguage.T("Print");
-            label7.Text = AppLanguage.T("Search Supplier or Mobile");
+            label7.Text = AppLanguage.T("Search " + party + " or Mobile");
             label2.Text = AppLanguage.T("To Date");
             label5.Text = AppLanguage.T("From Date");
         }
 
-        private void Report_SupplierOutstanding_Load(object sender, EventArgs e)
+        private void Report_Outstanding_Load(object sender, EventArgs e)
         {
             // From the first bill on, so every due still open shows until the period is narrowed.
             dtFrom.Value = FirstBillDate();
@@ -68,7 +90,7 @@ namespace stockManagement
             try
             {
                 using (SqlConnection con = new SqlConnection(ConnectionHelper.GetConnectionString()))
-                using (SqlCommand cmd = new SqlCommand("SELECT MIN(PurchaseDate) FROM PurchaseMaster", con))
+                using (SqlCommand cmd = new SqlCommand("SELECT MIN(" + bill + "Date) FROM " + bill + "Master", con))
                 {
                     con.Open();
                     object first = cmd.ExecuteScalar();
@@ -95,29 +117,28 @@ namespace stockManagement
             {
                 using (SqlConnection con = new SqlConnection(ConnectionHelper.GetConnectionString()))
                 {
-                    // Billed, paid and outstanding per supplier over the bills of the period; the ones with a balance first.
                     string sql = @"
 SELECT
-    S.SupplierId,
-    S.SupplierName,
-    S.Mobile1,
-    COUNT(PM.PurchaseId) AS Bills,
-    SUM(PM.NetAmount) AS Billed,
-    SUM(PM.PaidAmount) AS Paid,
-    SUM(PM.BalanceAmount) AS Outstanding
-FROM PurchaseMaster PM
-INNER JOIN Suppliers S
-    ON PM.SupplierId = S.SupplierId
+    P." + party + @"Id,
+    P." + party + @"Name,
+    P.Mobile1,
+    COUNT(B." + bill + @"Id) AS Bills,
+    SUM(B.NetAmount) AS Billed,
+    SUM(B.PaidAmount) AS Paid,
+    SUM(B.BalanceAmount) AS Outstanding
+FROM " + bill + @"Master B
+INNER JOIN " + party + @"s P
+    ON B." + party + "Id = P." + party + @"Id
 WHERE
-    CAST(PM.PurchaseDate AS DATE)
+    CAST(B." + bill + @"Date AS DATE)
         BETWEEN @FromDate AND @ToDate
 AND
 (
-    S.SupplierName LIKE @Search
-    OR ISNULL(S.Mobile1, '') LIKE @Search
+    P." + party + @"Name LIKE @Search
+    OR ISNULL(P.Mobile1, '') LIKE @Search
 )
-GROUP BY S.SupplierId, S.SupplierName, S.Mobile1
-ORDER BY Outstanding DESC, S.SupplierName";
+GROUP BY P." + party + "Id, P." + party + @"Name, P.Mobile1
+ORDER BY Outstanding DESC, P." + party + "Name";
 
                     SqlDataAdapter da = new SqlDataAdapter(sql, con);
                     da.SelectCommand.Parameters.AddWithValue("@FromDate", dtFrom.Value.Date);
@@ -128,8 +149,8 @@ ORDER BY Outstanding DESC, S.SupplierName";
                     da.Fill(dt);
                     dgOutstanding.DataSource = dt;
 
-                    dgOutstanding.Columns["SupplierId"].Visible = false;
-                    dgOutstanding.Columns["SupplierName"].HeaderText = AppLanguage.T("Supplier");
+                    dgOutstanding.Columns[party + "Id"].Visible = false;
+                    dgOutstanding.Columns[party + "Name"].HeaderText = AppLanguage.T(party);
                     dgOutstanding.Columns["Mobile1"].HeaderText = AppLanguage.T("Mobile");
                     dgOutstanding.Columns["Bills"].HeaderText = AppLanguage.T("Bills");
                     dgOutstanding.Columns["Billed"].HeaderText = AppLanguage.T("Billed");
@@ -158,7 +179,7 @@ ORDER BY Outstanding DESC, S.SupplierName";
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, AppLanguage.T("Supplier Outstanding Report"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, AppLanguage.T(party + " Outstanding Report"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -171,13 +192,13 @@ ORDER BY Outstanding DESC, S.SupplierName";
         private void btnExport_Click(object sender, EventArgs e)
         {
             btnExport.Enabled = false;
-            try { ReportParts.Export(dgOutstanding, "Supplier_Outstanding", "SupplierOutstanding", "Supplier Outstanding Report"); }
+            try { ReportParts.Export(dgOutstanding, party + "_Outstanding", party + "Outstanding", party + " Outstanding Report"); }
             finally { btnExport.Enabled = true; }
         }
 
         private void btnPrint_Click(object sender, EventArgs e)
         {
-            GridPrint.Show("Supplier Outstanding Report", dgOutstanding);
+            GridPrint.Show(party + " Outstanding Report", dgOutstanding);
         }
 
         protected override void Dispose(bool disposing)
@@ -252,7 +273,7 @@ ORDER BY Outstanding DESC, S.SupplierName";
             this.txtSearch.Size = new Size(384, 32);
             this.txtSearch.TabIndex = 0;
             this.txtSearch.TextChanged += new EventHandler(this.Filter_Changed);
-            ReportParts.FilterLabel(this.label7, "label7", "Search Supplier or Mobile", 15);
+            ReportParts.FilterLabel(this.label7, "label7", "", 15);
             ReportParts.FilterLabel(this.label5, "label5", "From Date", 432);
             ReportParts.FilterLabel(this.label2, "label2", "To Date", 573);
             ReportParts.DatePicker(this.dtFrom, "dtFrom", 435);
@@ -268,7 +289,7 @@ ORDER BY Outstanding DESC, S.SupplierName";
             this.btnPrint.TabIndex = 5;
             this.btnPrint.Click += new EventHandler(this.btnPrint_Click);
             // 
-            // Report_SupplierOutstanding
+            // Report_Outstanding
             // 
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
@@ -285,9 +306,7 @@ ORDER BY Outstanding DESC, S.SupplierName";
             this.Controls.Add(this.panel1);
             this.Controls.Add(this.dgOutstanding);
             this.FormBorderStyle = FormBorderStyle.None;
-            this.Name = "Report_SupplierOutstanding";
-            this.Text = "Report_SupplierOutstanding";
-            this.Load += new EventHandler(this.Report_SupplierOutstanding_Load);
+            this.Load += new EventHandler(this.Report_Outstanding_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dgOutstanding)).EndInit();
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();

@@ -915,7 +915,7 @@ FROM CustomerPaymentAllocations cpa
 INNER JOIN CustomerPayments cp
     ON cp.PaymentId = cpa.PaymentId
 WHERE cpa.SaleId = @SaleId
-AND ISNULL(cp.Notes, '') <> 'Sale-time payment'";
+AND ISNULL(cp.Notes, '') NOT IN ('Sale-time payment', 'Additional payment during sale edit')";
 
                 using (SqlCommand cmd = new SqlCommand(allocationCheckQuery, con, tran))
                 {

@@ -477,6 +477,7 @@ ORDER BY ProductName";
                 da.SelectCommand.Parameters.AddWithValue("@Search", search);
                 DataTable dt = new DataTable();
                 da.Fill(dt);
+                dgSearchProducts.Visible = true; // a grid first shown after binding rebuilds its rows and loses the Price cells
                 dgSearchProducts.AutoGenerateColumns = false;
                 dgSearchProducts.DataSource = dt;
                 switch (cmbPriceType.Text)

@@ -254,7 +254,7 @@ WHERE A.SaleId = @p0 AND CP.Notes = 'Sale-time payment' AND CP.CustomerId = @p1"
         public void A4PreviewShowsTheBillOnTheReportViewer()
         {
             string barcode = Barcode();
-            Product("Torch " + tag, barcode, 4, 250);
+            Product("Torch " + tag, barcode, 4, 249.6m);
             SetShop("BillPrintFormat", "A4");
             try
             {
@@ -272,7 +272,8 @@ WHERE A.SaleId = @p0 AND CP.Notes = 'Sale-time payment' AND CP.CustomerId = @p1"
                     Assert.Empty(said);
                     Assert.StartsWith("Report: stockManagement.PrintTemplates.SaleInvoiceA4.rdlc", report);
                     Assert.Contains("Data source: ShopDetailsData", report);
-                    Assert.Contains("Auto Generate\t", report);
+                    // Paid is the rounded payable amount (250), so nothing is left to pay.
+                    Assert.Matches("\nAuto Generate\t.*\tWalking Customer\tCash\t.*\t250.00\t0\r?\n", report);
                     Assert.Contains("Torch " + tag + "\t1\t", report);
                 }
             }

@@ -1231,7 +1231,7 @@ WHERE P.Barcode = @Barcode";
             lblPayableAmount.Text =
                 "₹" + roundedGrandTotal.ToString("N2");
 
-            if (!IsEdit)
+            if (!IsEdit && cmbPaymentMode.Text != "Credit")
             {
                 txtPaidAmount.Text = roundedGrandTotal.ToString("N2");
             }
@@ -2849,6 +2849,7 @@ ORDER BY SD.SaleDetailId";
             if (result != DialogResult.Yes)
                 return;
 
+            if (index != currentDraftIndex) SaveCurrentDraft();
             saleDrafts.RemoveAt(index);
 
             for (int i = 0; i < saleDrafts.Count; i++)
@@ -3164,7 +3165,7 @@ FROM ShopDetails";
                     netAmount = 0;
 
                 decimal balance =
-    netAmount - draft.PaidAmount;
+    Math.Max(0, Math.Round(netAmount, 0, MidpointRounding.AwayFromZero) - draft.PaidAmount);
 
                 DataRow masterRow = masterTable.NewRow();
 

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Linq;
 
 namespace stockManagement
 {
@@ -28,10 +29,9 @@ namespace stockManagement
             using (PrintDocument doc = new PrintDocument())
             {
                 string printer = Value(dtShop, "BillPrinterName");
-                if (printer != "")
-                    doc.PrinterSettings.PrinterName = printer;
-                if (!doc.PrinterSettings.IsValid)
-                    throw new Exception(string.Format(AppLanguage.T("Printer not found: {0}"), printer));
+                if (!PrinterSettings.InstalledPrinters.Cast<string>().Contains(printer, StringComparer.OrdinalIgnoreCase))
+                    throw new Exception(string.Format(AppLanguage.T("Selected printer is not available.\r\n\r\nPrinter: {0}\r\n\r\nPlease connect the printer and try again."), printer));
+                doc.PrinterSettings.PrinterName = printer;
 
                 foreach (PaperSize size in doc.PrinterSettings.PaperSizes)
                     if (size.Kind == PaperKind.A4) doc.DefaultPageSettings.PaperSize = size;

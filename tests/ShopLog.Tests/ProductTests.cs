@@ -240,5 +240,81 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                 Assert.Equal(0, Scalar("SELECT COUNT(*) FROM " + table + " = @p0", second));
             }
         }
+
+        static void Call(object target, string method, params object[] args) =>
+            target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+
+        [Fact]
+        public void QuotationIsSavedEditedPrintedAndConvertedToASale()
+        {
+            string tag = Unique("Qt").Replace(" ", "");
+            int category = NewLookup("Categories", "Category", tag), unit = NewLookup("Units", "Unit", tag);
+            int kept = NewProduct(tag + " Kept", tag + "K", tag + "-K", category, unit), removed = NewProduct(tag + " Gone", tag + "G", tag + "-G", category, unit);
+            Scalar("UPDATE Products SET CurrentStock = 10 WHERE ProductId IN (@p0, @p1)", kept, removed);
+            int customer = Convert.ToInt32(Scalar("INSERT INTO Customers (CustomerName, CustomerType) OUTPUT INSERTED.CustomerId VALUES (@p0, 'Retail')", tag));
+            int id;
+
+            using (var form = new addEditQuotation())
+            {
+                Open(form);
+                Get<ComboBox>(form, "cmbCustomer").SelectedValue = customer;
+                foreach (string barcode in new[] { tag + "-K", tag + "-K", tag + "-G" })
+                {
+                    Get<TextBox>(form, "txtSearchProduct").Text = barcode;
+                    Call(form, "txtSearchProduct_KeyDown", form, new KeyEventArgs(Keys.Enter));
+                }
+                Assert.Equal(new[] { "Quotation saved successfully." }, Drive(() => Get<Button>(form, "btnSave").PerformClick()));
+                id = form.QuotationId;
+            }
+            string number = (string)Scalar("SELECT QuotationNo FROM QuotationMaster WHERE QuotationId = @p0", id);
+            Assert.Matches(@"^QT\d\d-\d\d-\d{6}$", number);
+            Assert.Equal(750m, Scalar("SELECT NetAmount FROM QuotationMaster WHERE QuotationId = @p0", id));
+
+            using (var form = new addEditQuotation { IsEdit = true, QuotationId = id })
+            {
+                Open(form);
+                var grid = Get<DataGridView>(form, "dgQuotation");
+                Assert.Equal(2, grid.Rows.Count);
+                Drive(() => Call(form, "dgQuotation_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["colDelete"].Index, 1)), "Yes");
+                var said = Drive(() => Get<Button>(form, "btnSavePrint").PerformClick());
+                Assert.Equal("Quotation updated successfully.", said[0]);
+                // no printer under Mono: the print job stops at the printer, after the save
+                Assert.StartsWith("Could not print the quotation.", said[1]);
+
+                var shop = new System.Data.DataTable();
+                shop.Columns.Add("ShopName");
+                shop.Rows.Add("My Shop");
+                var print = new QuotationA4Print(shop, number, DateTime.Today, DateTime.Today.AddDays(7), tag, grid, 423.73m, 76.27m, 0m, 500m);
+                using (var page = new System.Drawing.Bitmap(827, 1169))
+                using (var g = System.Drawing.Graphics.FromImage(page))
+                {
+                    var e = new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(50, 50, 727, 1069), new System.Drawing.Rectangle(0, 0, 827, 1169), null);
+                    print.PrintPage(null, e);
+                    Assert.False(e.HasMorePages);
+                    Assert.Contains(Enumerable.Range(50, 100).SelectMany(y => Enumerable.Range(50, 727).Select(x => page.GetPixel(x, y).A)), a => a != 0);
+                }
+            }
+            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM QuotationDetails WHERE QuotationId = @p0", id));
+            Assert.Equal(500m, Scalar("SELECT NetAmount FROM QuotationMaster WHERE QuotationId = @p0", id));
+
+            using (var form = new addEditQuotation { IsEdit = true, QuotationId = id })
+            {
+                Open(form);
+                var said = Drive(() => Get<Button>(form, "btnConvertToSale").PerformClick(), "Yes", "OK");
+                Assert.StartsWith("Sale created successfully.", said[1]);
+                Assert.Equal("addEditSale", said[2]);
+            }
+            object sale = Scalar("SELECT ConvertedSaleId FROM QuotationMaster WHERE QuotationId = @p0", id);
+            Assert.Equal("Converted from Quotation " + number, Scalar("SELECT Remark FROM SaleMaster WHERE SaleId = @p0", sale));
+            Assert.Equal(8m, Scalar("SELECT CurrentStock FROM Products WHERE ProductId = @p0", kept));
+            Assert.Equal(10m, Scalar("SELECT CurrentStock FROM Products WHERE ProductId = @p0", removed));
+
+            using (var form = new addEditQuotation { IsEdit = true, QuotationId = id })
+            {
+                Open(form);
+                Assert.False(Get<Button>(form, "btnConvertToSale").Visible);
+                Assert.False(Get<Button>(form, "btnSave").Enabled);
+            }
+        }
     }
 }

@@ -62,13 +62,15 @@ namespace ShopLog.Tests
     }
 
     /// <summary>
-    /// Starts the SQL Server stand-in (stubs/SqlServer) on a fresh data folder and creates ShoplogDB
-    /// from the program's schema script, as the start does (DatabaseRestore.EnsureServerDatabaseExists).
+    /// Starts the SQL Server stand-in (stubs/SqlServer) on a fresh data folder and the program's start
+    /// (Prerequisites), which creates ShoplogDB from the schema script and waits at the login.
     /// </summary>
     public sealed class SqlServerFixture : IDisposable
     {
         private readonly Process server;
         public readonly string DataFolder = Host.TempDir();
+        public readonly stockManagement.Prerequisites Start = new stockManagement.Prerequisites();
+        public readonly bool CreatedByStart;
 
         public SqlServerFixture()
         {
@@ -82,11 +84,24 @@ namespace ShopLog.Tests
             if (server.StandardOutput.ReadLine() != "READY") throw new Exception("SQL Server stand-in did not start");
             server.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
             server.StandardError.BaseStream.CopyToAsync(Stream.Null);
-            DatabaseRestore.EnsureServerDatabaseExists();
+            CreatedByStart = !DatabaseExists();
+            Start.Show();
+            CreatedByStart &= DatabaseExists();
+        }
+
+        private static bool DatabaseExists()
+        {
+            using (var con = new SqlConnection(@"Data Source=.\SQLEXPRESS;Initial Catalog=master;Integrated Security=True"))
+            using (var cmd = new SqlCommand("SELECT COUNT(*) FROM sys.databases WHERE name = 'ShoplogDB'", con))
+            {
+                con.Open();
+                return (int)cmd.ExecuteScalar() == 1;
+            }
         }
 
         public void Dispose()
         {
+            Start.Dispose();
             SqlConnection.ClearAllPools();
             try { server.Kill(); server.WaitForExit(5000); } catch { }
         }
@@ -96,31 +111,41 @@ namespace ShopLog.Tests
     public class DbCollection : ICollectionFixture<SqlServerFixture> { }
 
     /// <summary>
-    /// Runs a step that opens modal dialogs (message boxes or the program's own) and answers each one by
-    /// clicking the next button text of <paramref name="clicks"/> ("OK" once they run out). Returns what
-    /// each dialog said: a message box's text, else the dialog's title.
+    /// Runs a step that opens modal dialogs (message boxes or the program's own) and answers each one with the
+    /// next of <paramref name="answers"/> ("OK" once they run out): a button text to click, or an action on the
+    /// dialog (run after the timer tick, so that it may open dialogs of its own). Returns what each dialog said:
+    /// a message box's text, else the dialog's title.
     /// </summary>
     public static class Modal
     {
-        public static List<string> Answer(Action step, params string[] clicks)
+        public static List<string> Answer(Action step, params object[] answers)
         {
             var seen = new List<string>();
+            var handled = new HashSet<Form>();
             var timer = new Timer { Interval = 100 };
-            Form last = null;
             timer.Tick += (s, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (dialog == null || dialog == last) return;
-                last = dialog;
+                if (dialog == null || !handled.Add(dialog)) return;
                 var text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 seen.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
-                string click = seen.Count <= clicks.Length ? clicks[seen.Count - 1] : "OK";
-                Button button = Find<Button>(dialog).FirstOrDefault(b => b.Text.Replace("&", "") == click);
-                if (button != null) button.PerformClick(); else dialog.Close();
+                object answer = seen.Count <= answers.Length ? answers[seen.Count - 1] : "OK";
+                Button button = Find<Button>(dialog).FirstOrDefault(b => b.Text.Replace("&", "") == answer as string);
+                if (answer is Action<Form> act) dialog.BeginInvoke(new Action(() => act(dialog)));
+                else if (button != null) dialog.BeginInvoke(new Action(button.PerformClick));
+                else dialog.Close();
             };
             timer.Start();
             try { step(); }
-            finally { timer.Stop(); timer.Dispose(); }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+                // Dialogs shown with ShowDialog() are not disposed by their callers; left to the finalizer,
+                // Mono's Form.Dispose lays out their already-finalized owner and the run dies.
+                foreach (Form dialog in handled.Concat(Application.OpenForms.Cast<Form>().Where(f => f.Name == "GrayEffectForm").ToList()))
+                    dialog.Dispose();
+            }
             return seen;
         }
 

@@ -27,44 +27,9 @@ namespace ShopLog.Tests
             }
         }
 
-        static void Open(Form form) => Assert.Empty(Drive(form.Show));
+        static void Open(Form form) => Assert.Empty(Modal.Answer(form.Show));
 
         static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        /// <summary>
-        /// Like Modal.Answer, for steps whose dialogs must be filled in: each dialog gets the next answer, a button
-        /// text or an action on the dialog (run after the timer tick, so that it may open dialogs of its own).
-        /// </summary>
-        static List<string> Drive(Action step, params object[] answers)
-        {
-            var seen = new List<string>();
-            var handled = new HashSet<Form>();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (dialog == null || !handled.Add(dialog)) return;
-                var text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                seen.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
-                object answer = seen.Count <= answers.Length ? answers[seen.Count - 1] : "OK";
-                Button button = Modal.Find<Button>(dialog).FirstOrDefault(b => b.Text.Replace("&", "") == answer as string);
-                if (answer is Action<Form> act) dialog.BeginInvoke(new Action(() => act(dialog)));
-                else if (button != null) dialog.BeginInvoke(new Action(button.PerformClick));
-                else dialog.Close();
-            };
-            timer.Start();
-            try { step(); }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-                // Dialogs shown with ShowDialog() are not disposed by their callers; left to the finalizer,
-                // Mono's Form.Dispose lays out their already-finalized owner and the run dies.
-                foreach (Form dialog in handled.Concat(Application.OpenForms.Cast<Form>().Where(f => f.Name == "GrayEffectForm").ToList()))
-                    dialog.Dispose();
-            }
-            return seen;
-        }
 
         static int NewLookup(string table, string key, string name) =>
             Convert.ToInt32(Scalar("INSERT INTO " + table + " (" + key + "Name, IsActive, CreatedDate) OUTPUT INSERTED." + key + "Id VALUES (@p0, 1, GETDATE())", name));
@@ -85,7 +50,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                 Get<ComboBox>(form, "cmbUnit").Text = unit;
                 Get<TextBox>(form, "txtRetailPrice").Text = "120";
                 Get<ComboBox>(form, "cmbGST").SelectedItem = "18";
-                var said = Drive(() => Get<Button>(form, "btnSave").PerformClick(), "Yes", "Yes", "OK");
+                var said = Modal.Answer(() => Get<Button>(form, "btnSave").PerformClick(), "Yes", "Yes", "OK");
                 Assert.Equal(3, said.Count);
                 Assert.Equal("Product added successfully.", said[2]);
             }
@@ -98,7 +63,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
             {
                 Open(form);
                 Assert.Equal("18", Get<ComboBox>(form, "cmbGST").Text);
-                var said = Drive(() => Get<Button>(form, "btnSave").PerformClick());
+                var said = Modal.Answer(() => Get<Button>(form, "btnSave").PerformClick());
                 Assert.Equal(new[] { "Product updated successfully." }, said);
             }
             Assert.NotEqual(DBNull.Value, Scalar("SELECT ModifiedDate FROM Products WHERE ProductId = @p0", id));
@@ -120,7 +85,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                 {
                     Open(form);
                     Assert.True(Get<Button>(form, "btnAddVariant").Visible);
-                    var said = Drive(() => Get<Button>(form, "btnAddVariant").PerformClick(), (Action<Form>)(gv =>
+                    var said = Modal.Answer(() => Get<Button>(form, "btnAddVariant").PerformClick(), (Action<Form>)(gv =>
                     {
                         Get<TextBox>(gv, "txtStyleCode").Text = style;
                         Get<TextBox>(gv, "txtSizes").Text = "S, M";
@@ -130,7 +95,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                     Assert.Equal("Product attached to the style, plus 1 new product(s) created successfully.", said.Last());
                     Assert.Equal("Style: " + style + "   |   Size: S   |   Color: Red", Get<Label>(form, "lblStyleInfo").Text);
 
-                    Drive(() => Get<Button>(form, "btnViewVariants").PerformClick(), (Action<Form>)(vv =>
+                    Modal.Answer(() => Get<Button>(form, "btnViewVariants").PerformClick(), (Action<Form>)(vv =>
                     {
                         rows = Get<DataGridView>(vv, "dgVariants").Rows.Count;
                         Get<Button>(vv, "btnClose").PerformClick();
@@ -168,7 +133,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                 Get<TextBox>(products, "txtSearch").Text = tag;
                 Assert.Equal(2, Get<DataGridView>(products, "dgProducts").Rows.Count);
 
-                var said = Drive(() => Get<Button>(products, "btnBarcode").PerformClick(), (Action<Form>)(pb =>
+                var said = Modal.Answer(() => Get<Button>(products, "btnBarcode").PerformClick(), (Action<Form>)(pb =>
                 {
                     Get<TextBox>(pb, "txtSearch").Text = tag;
                     var grid = Get<DataGridView>(pb, "dgProducts");
@@ -209,7 +174,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                 {
                     Open(form);
                     Get<ComboBox>(form, "cmbDataType").SelectedItem = type;
-                    Drive(() => Get<Button>(form, "btnTemplate").PerformClick(), (Action<Form>)(save =>
+                    Modal.Answer(() => Get<Button>(form, "btnTemplate").PerformClick(), (Action<Form>)(save =>
                     {
                         Modal.Find<ComboBox>(save).First(c => c.Text.EndsWith(".xlsx")).Text = template;
                         Modal.Find<Button>(save).First(b => b.Text.Replace("&", "") == "Save").PerformClick();
@@ -229,7 +194,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                     writer.Save(file);
 
                     Get<TextBox>(form, "txtFilePath").Text = file;
-                    var said = Drive(() => Get<Button>(form, "btnImport").PerformClick());
+                    var said = Modal.Answer(() => Get<Button>(form, "btnImport").PerformClick());
                     Assert.EndsWith("Imported : 1\nSkipped : 1\nFailed : 1", said.Single());
                     var failed = Get<DataGridView>(form, "dgFailedRows");
                     Assert.Equal(new object[] { 4, second }, new[] { "Row", "Item" }.Select(c => failed.Rows[0].Cells[c].Value));
@@ -263,7 +228,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                     Get<TextBox>(form, "txtSearchProduct").Text = barcode;
                     Call(form, "txtSearchProduct_KeyDown", form, new KeyEventArgs(Keys.Enter));
                 }
-                Assert.Equal(new[] { "Quotation saved successfully." }, Drive(() => Get<Button>(form, "btnSave").PerformClick()));
+                Assert.Equal(new[] { "Quotation saved successfully." }, Modal.Answer(() => Get<Button>(form, "btnSave").PerformClick()));
                 id = form.QuotationId;
             }
             string number = (string)Scalar("SELECT QuotationNo FROM QuotationMaster WHERE QuotationId = @p0", id);
@@ -275,8 +240,8 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                 Open(form);
                 var grid = Get<DataGridView>(form, "dgQuotation");
                 Assert.Equal(2, grid.Rows.Count);
-                Drive(() => Call(form, "dgQuotation_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["colDelete"].Index, 1)), "Yes");
-                var said = Drive(() => Get<Button>(form, "btnSavePrint").PerformClick());
+                Modal.Answer(() => Call(form, "dgQuotation_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["colDelete"].Index, 1)), "Yes");
+                var said = Modal.Answer(() => Get<Button>(form, "btnSavePrint").PerformClick());
                 Assert.Equal("Quotation updated successfully.", said[0]);
                 // no printer under Mono: the print job stops at the printer, after the save
                 Assert.StartsWith("Could not print the quotation.", said[1]);
@@ -300,7 +265,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
             using (var form = new addEditQuotation { IsEdit = true, QuotationId = id })
             {
                 Open(form);
-                var said = Drive(() => Get<Button>(form, "btnConvertToSale").PerformClick(), "Yes", "OK");
+                var said = Modal.Answer(() => Get<Button>(form, "btnConvertToSale").PerformClick(), "Yes", "OK");
                 Assert.StartsWith("Sale created successfully.", said[1]);
                 Assert.Equal("addEditSale", said[2]);
             }

@@ -8,6 +8,13 @@ namespace stockManagement.Properties
 
         public static Settings Default => defaultInstance;
 
+        // Mono saves the settings still at their default as empty values: set every one before saving.
+        protected override void OnSettingsSaving(object sender, global::System.ComponentModel.CancelEventArgs e)
+        {
+            foreach (global::System.Configuration.SettingsProperty property in Properties) this[property.Name] = this[property.Name];
+            base.OnSettingsSaving(sender, e);
+        }
+
         [global::System.Configuration.UserScopedSetting()]
         [global::System.Configuration.DefaultSettingValue("StandAlone")]
         public string PCType

@@ -147,6 +147,7 @@ namespace stockManagement
 
         private void DetectDeviceType()
         {
+            if (Type.GetType("Mono.Runtime") != null) return; // Mono has no power status: shown as a desktop PC
    if (SystemInformation.PowerStatus.BatteryChargeStatus == BatteryChargeStatus.NoSystemBattery)
             {
                 return; // Desktop PC
@@ -189,7 +190,7 @@ namespace stockManagement
 
         private void DateTimeTimer_Tick(object sender, EventArgs e)
         {
-            try
+            if (lblBattery.Visible) try
             {
                 double getpow = Convert.ToDouble(SystemInformation.PowerStatus.BatteryLifePercent) * 100;
                 lblBattery.Text = Convert.ToString(Convert.ToInt32(getpow)) + " %";

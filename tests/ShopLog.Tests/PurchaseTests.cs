@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
@@ -46,7 +47,7 @@ VALUES (@p0, @p0, @p1, @p2, 10, @p3); SELECT CAST(SCOPE_IDENTITY() AS INT);", ba
                 .Invoke(control, new object[] { e });
 
         /// <summary>Opens a new purchase, picks the supplier and date, adds each barcode by Enter with its quantity.</summary>
-        private static addEditPurchase FillPurchase(int supplierId, DateTime date, string paid, params (string Barcode, string Qty)[] lines)
+        internal static addEditPurchase FillPurchase(int supplierId, DateTime date, string paid, params (string Barcode, string Qty)[] lines)
         {
             var form = new addEditPurchase();
             form.Show();
@@ -69,6 +70,23 @@ VALUES (@p0, @p0, @p1, @p2, 10, @p3); SELECT CAST(SCOPE_IDENTITY() AS INT);", ba
             addEditPurchase form = FillPurchase(supplierId, date, paid, lines);
             Assert.Equal(new[] { "Purchase saved successfully." }, Modal.Answer(() => form.btnSave.PerformClick()));
             return form.PurchaseId;
+        }
+
+        /// <summary>Saves the purchase, typing the serials (one a line, 12 months' warranty) into the serial dialog when it asks.</summary>
+        internal static List<string> SaveWithSerials(addEditPurchase form, string serials)
+        {
+            var fill = new Timer { Interval = 20 };
+            fill.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "PurchaseSerials");
+                TextBox box = dialog == null ? null : Find<TextBox>(dialog, "txtSerials");
+                if (box == null || box.Text != "") return;
+                box.Text = serials;
+                Find<TextBox>(dialog, "txtWarranty").Text = "12";
+            };
+            fill.Start();
+            try { return Modal.Answer(() => form.btnSave.PerformClick()); }
+            finally { fill.Stop(); }
         }
 
         private static List<string> Pay(int supplierId, string amount)
@@ -111,23 +129,15 @@ AND BasicAmount = 200 AND GSTAmount = 18 AND NetAmount = 218 AND PaidAmount = 10
                 int supplier = NewSupplier(Unique("Sup"));
                 var phone = NewProduct(1000, 18, trackSerial: true);
                 addEditPurchase form = FillPurchase(supplier, DateTime.Today, null, (phone.Barcode, "2"));
-                var fill = new Timer { Interval = 20 };
-                fill.Tick += (s, e) =>
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "PurchaseSerials");
-                    TextBox box = dialog == null ? null : Find<TextBox>(dialog, "txtSerials");
-                    if (box == null || box.Text != "") return;
-                    box.Text = phone.Barcode + "-1\r\n" + phone.Barcode + "-2";
-                    Find<TextBox>(dialog, "txtWarranty").Text = "12";
-                };
-                fill.Start();
-                try { Assert.Contains("Purchase saved successfully.", Modal.Answer(() => form.btnSave.PerformClick())); }
-                finally { fill.Stop(); }
+                Assert.Contains("Purchase saved successfully.", SaveWithSerials(form, phone.Barcode + "-1\r\n" + phone.Barcode + "-2"));
 
                 Assert.Equal(2, Scalar(@"SELECT COUNT(*) FROM ProductSerials PS INNER JOIN PurchaseDetails PD ON PD.PurchaseDetailId = PS.PurchaseDetailId
 WHERE PS.ProductId = @p0 AND PS.Status = 'Available' AND PS.WarrantyMonths = 12 AND PS.IMEI LIKE @p1 AND PD.PurchaseId = @p2",
                     phone.Id, phone.Barcode + "-%", form.PurchaseId));
                 Assert.Equal(12m, Scalar("SELECT CurrentStock FROM Products WHERE ProductId = @p0", phone.Id));
+                // The sale screen can pick them.
+                Assert.Equal(new[] { phone.Barcode + "-1", phone.Barcode + "-2" },
+                    SaleRepository.GetAvailableSerials(phone.Id).Rows.Cast<DataRow>().Select(r => (string)r["IMEI"]).OrderBy(i => i));
             }
             finally
             {

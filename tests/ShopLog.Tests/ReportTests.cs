@@ -16,11 +16,12 @@ namespace ShopLog.Tests
     [Collection("db")]
     public class ReportTests
     {
-        // Every row here carries Tag in a name, number or description, and the bills fall on D, a day no other test uses.
+        // The parties, product and expenses here carry Tag in their names, and the bills fall on D, a day no other test uses.
         static readonly string Tag = "R9" + Guid.NewGuid().ToString("N").Substring(0, 6);
         static readonly DateTime D = new DateTime(2003, 2, 1).AddDays(new Random().Next(300));
         static bool seeded;
-        static int cust1, cust2, supp1, supp2, product, saleDetail1;
+        static int cust1, cust2, supp1, supp2, product;
+        static string inv1, inv2, invW;
 
         public ReportTests(SqlServerFixture db) { Host.Init(); }
 
@@ -95,7 +96,8 @@ namespace ShopLog.Tests
             return XlsxReader.Open(file);
         }
 
-        // Two customers and two suppliers with bills on D (and one each 40 days later), a walk-in sale, payments and a sold IMEI.
+        // Two customers and two suppliers with bills on D (and one each 40 days later), a walk-in sale, the payments made
+        // with the bills, and a phone IMEI bought (Electronics) and sold, all through the program's purchase and sale saves.
         static void Seed()
         {
             if (seeded) return;
@@ -104,37 +106,38 @@ namespace ShopLog.Tests
             cust2 = Insert("INSERT INTO Customers (CustomerName) VALUES (@p0)", Tag + " Bala");
             supp1 = Insert("INSERT INTO Suppliers (SupplierName) VALUES (@p0)", Tag + " Traders");
             supp2 = Insert("INSERT INTO Suppliers (SupplierName) VALUES (@p0)", Tag + " Wholesale");
-            product = Insert("INSERT INTO Products (ProductName, TrackSerial) VALUES (@p0, 1)", Tag + " Phone");
+            product = Insert("INSERT INTO Products (ProductName, Barcode, PurchasePrice, TrackSerial) VALUES (@p0, @p1, 100, 1)", Tag + " Phone", Tag);
 
-            saleDetail1 = Sale(cust1, D, "-1", 2, 1000, 600);
-            Sale(cust2, D, "-2", 1, 500, 500);
-            Sale(walking, D, "-W", 1, 250, 250);
-            Sale(cust1, D.AddDays(40), "-3", 1, 300, 0);
-            Scalar("INSERT INTO CustomerPayments (CustomerId, PaymentDate, Amount, PaymentMode, Notes) VALUES (@p0, @p1, 600, 'Cash', 'Sale-time payment')", cust1, D);
-            Scalar("INSERT INTO CustomerPayments (CustomerId, PaymentDate, Amount, PaymentMode, Notes) VALUES (@p0, @p1, 500, 'UPI', 'Sale-time payment')", cust2, D);
-            Scalar("INSERT INTO ProductSerials (ProductId, IMEI, WarrantyMonths, Status, SaleDetailId) VALUES (@p0, @p1, 12, 'Sold', @p2)",
-                product, Tag + "IMEI01", saleDetail1);
-
-            Purchase(supp1, D, "-P1", 2000, 1500);
-            Purchase(supp2, D, "-P2", 700, 700);
-            Purchase(supp1, D.AddDays(40), "-P3", 100, 0);
-            Scalar("INSERT INTO SupplierPayments (SupplierId, PaymentDate, Amount, PaymentMode, ReferenceNo) VALUES (@p0, @p1, 1500, 'Cash', 'CHQ1')", supp1, D);
-            Scalar("INSERT INTO SupplierPayments (SupplierId, PaymentDate, Amount, PaymentMode) VALUES (@p0, @p1, 700, 'Cash')", supp2, D);
+            Purchase(supp1, D, 20, 1500);
+            Purchase(supp2, D, 7, 700);
+            object vertical = Scalar("SELECT ShopVertical FROM ShopDetails");
+            Scalar("UPDATE ShopDetails SET ShopVertical = 'Electronics'");
+            try
+            {
+                Purchase(supp1, D.AddDays(40), 1, 0, Tag + "IMEI01");
+                inv1 = Sale(cust1, D, 2, 1000, 600, (int)SaleRepository.GetAvailableSerials(product).Rows[0]["SerialId"]);
+            }
+            finally { Scalar("UPDATE ShopDetails SET ShopVertical = @p0", vertical); }
+            inv2 = Sale(cust2, D, 1, 500, 500);
+            invW = Sale(walking, D, 1, 250, 250);
+            Sale(cust1, D.AddDays(40), 1, 300, 0);
             seeded = true;
         }
 
-        // A one-line sale bill of `product`; returns its SaleDetailId.
-        static int Sale(int customer, DateTime date, string invoice, decimal qty, decimal net, decimal paid)
+        // A one-line sale bill of `product` (GST 0) as the sale screen saves it; returns its invoice number.
+        static string Sale(int customer, DateTime date, decimal qty, decimal net, decimal paid, int serialId = 0)
         {
-            int sale = Insert("INSERT INTO SaleMaster (InvoiceNo, CustomerId, SaleDate, TotalAmount, NetAmount, PaymentMode, PaidAmount, BalanceAmount) "
-                + "VALUES (@p0, @p1, @p2, @p3, @p3, 'Cash', @p4, @p5)", Tag + invoice, customer, date, net, paid, net - paid);
-            return Insert("INSERT INTO SaleDetails (SaleId, ProductId, Quantity, SalePrice, BasicAmount, TotalAmount) VALUES (@p0, @p1, @p2, @p3, @p4, @p4)",
-                sale, product, qty, net / qty, net);
+            var sale = new SaleData { CustomerId = customer, SaleDate = date, BasicAmount = net, TotalAmount = net, NetAmount = net,
+                PaymentMode = "Cash", PaidAmount = paid, BalanceAmount = net - paid, Remark = "" };
+            sale.LineItems.Add(new SaleLineItem { ProductId = product, Quantity = qty, SalePrice = net / qty,
+                SerialIds = serialId > 0 ? new List<int> { serialId } : null });
+            return SaleRepository.SaveSale(sale).InvoiceNo;
         }
 
-        static void Purchase(int supplier, DateTime date, string number, decimal net, decimal paid) =>
-            Insert("INSERT INTO PurchaseMaster (PurchaseNo, InvoiceNo, SupplierId, PurchaseDate, TotalAmount, NetAmount, PaymentMode, PaidAmount, BalanceAmount) "
-                + "VALUES (@p0, @p1, @p2, @p3, @p4, @p4, 'Cash', @p5, @p6)", Tag + number, "S" + number, supplier, date, net, paid, net - paid);
+        // A purchase bill of `qty` units of `product` at 100 through the purchase screen, typing `serial` if it asks for one.
+        static void Purchase(int supplier, DateTime date, decimal qty, decimal paid, string serial = null) =>
+            Assert.Contains("Purchase saved successfully.", PurchaseTests.SaveWithSerials(
+                PurchaseTests.FillPurchase(supplier, date, paid.ToString(), (Tag, qty.ToString())), serial));
 
         // ---- the Expense screen and staff ----
 
@@ -239,9 +242,8 @@ namespace ShopLog.Tests
             Seed();
             var report = Open(new Report_Sale());
             Period(report, D, D);
-            C<TextBox>(report, "txtSearch").Text = Tag;
             var grid = C<DataGridView>(report, "dgSale");
-            Assert.Equal(new[] { Tag + "-W", Tag + "-2", Tag + "-1" }, Enumerable.Range(0, grid.Rows.Count).Select(i => Cell(grid, i, "InvoiceNo")));
+            Assert.Equal(new[] { invW, inv2, inv1 }, Enumerable.Range(0, grid.Rows.Count).Select(i => Cell(grid, i, "InvoiceNo")));
             Assert.Equal(Tag + " Anand", Cell(grid, 2, "CustomerName"));
             Assert.Equal(new[] { "3", "1,750.00", "1,350.00", "400.00" },
                 new[] { "lblTotalRecords", "lblTotalSale", "lblTotalPaid", "lblTotalBalance" }.Select(n => C<Label>(report, n).Text));
@@ -288,7 +290,7 @@ namespace ShopLog.Tests
             Period(report, D, D);
             C<TextBox>(report, "txtSearch").Text = Tag;
             var grid = C<DataGridView>(report, "dgPurchase");
-            Assert.Equal(new[] { Tag + "-P2", Tag + "-P1" }, new[] { Cell(grid, 0, "PurchaseNo"), Cell(grid, 1, "PurchaseNo") });
+            Assert.Equal(new[] { Tag + " Wholesale", Tag + " Traders" }, new[] { Cell(grid, 0, "SupplierName"), Cell(grid, 1, "SupplierName") });
             Assert.Equal(new[] { "2", "2,700.00", "2,200.00", "500.00" },
                 new[] { "lblTotalRecords", "lblTotalPurchase", "lblTotalPaid", "lblTotalBalance" }.Select(n => C<Label>(report, n).Text));
             Assert.Equal(3, Export(report, "PurchaseReport").RowCount);
@@ -301,11 +303,10 @@ namespace ShopLog.Tests
             Seed();
             var report = Open(new Report_Payments());
             Period(report, D, D);
-            C<TextBox>(report, "txtSearch").Text = Tag;
             var grid = C<DataGridView>(report, "dgPayments");
             Assert.Equal(5, grid.Rows.Count);
             Assert.Equal("3,550.00", C<Label>(report, "lblTotalAmount").Text);
-            Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => Convert.ToString(r.Cells["ReferenceNo"].Value) == Tag + "-W");
+            Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => Convert.ToString(r.Cells["ReferenceNo"].Value) == invW);
             C<ComboBox>(report, "cmbPaymentType").SelectedIndex = 2;   // Supplier Payments
             Assert.Equal(new[] { "2", "2,200.00" }, new[] { C<Label>(report, "lblTotalPayments").Text, C<Label>(report, "lblTotalAmount").Text });
             Assert.Equal(3, Export(report, "PaymentReport").RowCount);
@@ -355,7 +356,7 @@ namespace ShopLog.Tests
             Click(C<Button>(lookup, "btnSearch"));
             var grid = C<DataGridView>(lookup, "dgWarranty");
             Assert.Single(grid.Rows.Cast<DataGridViewRow>());
-            Assert.Equal(new[] { Tag + " Phone", Tag + "-1", Tag + " Anand", "12" },
+            Assert.Equal(new[] { Tag + " Phone", inv1, Tag + " Anand", "12" },
                 new[] { "ProductName", "InvoiceNo", "CustomerName", "WarrantyMonths" }.Select(c => Cell(grid, 0, c)));
             Assert.Equal(D.AddMonths(12), Convert.ToDateTime(grid.Rows[0].Cells["WarrantyEnds"].Value));
             Assert.Equal("Warranty Over", Cell(grid, 0, "Status"));

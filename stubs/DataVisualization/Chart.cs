@@ -1,3 +1,6 @@
+// Chart stand-in: Mono's System.Windows.Forms.DataVisualization throws NotImplementedException as soon as a
+// chart area or series is added, and no registry serves a replacement. This library of the same name and
+// namespace has only the chart members ShopLog calls (Home's sparklines, the Trends report) and paints them itself.
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;

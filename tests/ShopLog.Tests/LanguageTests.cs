@@ -1,6 +1,4 @@
-using System.Reflection;
 using System.Windows.Forms;
-using Melvalix.Core;
 using stockManagement;
 using Xunit;
 
@@ -9,20 +7,17 @@ namespace ShopLog.Tests
     public class LanguageTests
     {
         [Theory]
-        [InlineData("Tamil", "பற்றி ShopLog", "சரி", "பதிப்பு ", "மொத்தப் பணியாளர்கள் : 7")]
-        [InlineData("Hindi", "जानकारी ShopLog", "ठीक है", "वर्ज़न ", "कुल कर्मचारी : 7")]
-        public void ScreensShowTheChosenLanguageAndPlaceholdersStillFormat(string language, string title, string ok, string version, string total)
+        [InlineData("Tamil", "வேரியன்ட் பொருட்களை உருவாக்கு", "உருவாக்கு", "மொத்தப் பணியாளர்கள் : 7")]
+        [InlineData("Hindi", "वेरिएंट उत्पाद बनाएँ", "बनाएँ", "कुल कर्मचारी : 7")]
+        public void ScreensShowTheChosenLanguageAndPlaceholdersStillFormat(string language, string title, string generate, string total)
         {
-            Host.Init();
             stockManagement.Properties.Settings.Default.Language = language;
             try
             {
-                using (var form = new AboutUs())
+                using (var form = new GenerateVariantProducts())
                 {
-                    form.Show();
-                    Assert.Equal(title, form.Text);
-                    Assert.Equal(ok, ((Button)form.AcceptButton).Text);
-                    Assert.StartsWith(version, ((Label)typeof(AboutUs).GetField("lblVersion", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text);
+                    Assert.Equal(title, form.Controls.Find("header", true)[0].Text);
+                    Assert.Equal(generate, form.Controls.Find("btnGenerate", true)[0].Text);
                 }
                 Assert.Equal(total, string.Format(AppLanguage.T("Total Employees : {0}"), 7));
             }

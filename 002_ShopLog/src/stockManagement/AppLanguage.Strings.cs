@@ -143,6 +143,7 @@ namespace stockManagement
             Add("Description", "விவரம்", "विवरण");
             Add("Description:", "விவரம்:", "विवरण:");
             Add("Discount", "தள்ளுபடி", "छूट");
+            Add("Do you want to exit ShopLog?", "ShopLog இலிருந்து வெளியேற வேண்டுமா?", "क्या आप ShopLog से बाहर निकलना चाहते हैं?");
             Add("Done.\n\nView ExcelSheet in '{0}' Directory.", "முடிந்தது.\n\nஎக்செல் ஷீட்டை '{0}' கோப்புறையில் பார்க்கவும்.", "हो गया।\n\nExcel शीट '{0}' फ़ोल्डर में देखें।");
             Add("Download Template", "டெம்ப்ளேட் பதிவிறக்கு", "टेम्पलेट डाउनलोड करें");
             Add("EMPLOYEES", "பணியாளர்கள்", "कर्मचारी");
@@ -181,6 +182,7 @@ namespace stockManagement
             Add("Excel file selected.", "எக்செல் கோப்பு தேர்ந்தெடுக்கப்பட்டது.", "Excel फ़ाइल चुनी गई।");
             Add("Excel template created successfully.", "எக்செல் டெம்ப்ளேட் வெற்றிகரமாக உருவாக்கப்பட்டது.", "Excel टेम्पलेट सफलतापूर्वक बना।");
             Add("Existing style - already has: {0}. Base details pre-filled below; only the NEW sizes/colors you enter here will be added to it.", "ஏற்கனவே உள்ள ஸ்டைல் - இதில் உள்ளவை: {0}. அடிப்படை விவரங்கள் கீழே நிரப்பப்பட்டுள்ளன; இங்கு நீங்கள் உள்ளிடும் புதிய சைஸ்/நிறங்கள் மட்டுமே சேர்க்கப்படும்.", "मौजूदा स्टाइल - पहले से है: {0}. मूल विवरण नीचे भरे हुए हैं; यहाँ दर्ज किए गए केवल नए साइज़/रंग ही जोड़े जाएँगे।");
+            Add("Exit", "வெளியேறு", "बाहर निकलें");
             Add("Expense Report", "செலவு அறிக்கை", "खर्च रिपोर्ट");
             Add("Expenses", "செலவுகள்", "खर्च");
             Add("Export Excel", "எக்செல் ஏற்றுமதி", "Excel एक्सपोर्ट");
@@ -247,6 +249,7 @@ namespace stockManagement
             Add("Last 7 days trend", "கடந்த 7 நாள் போக்கு", "पिछले 7 दिन का ट्रेंड");
             Add("Leave Sizes or Colors blank to generate by only the other. One product is created per Size/Color combination, each with its own barcode and stock.", "ஒன்றை மட்டும் வைத்து உருவாக்க சைஸ் அல்லது நிறத்தைக் காலியாக விடவும். ஒவ்வொரு சைஸ்/நிறச் சேர்க்கைக்கும் தனி பார்கோடு மற்றும் இருப்புடன் ஒரு பொருள் உருவாகும்.", "केवल एक से बनाने के लिए साइज़ या रंग खाली छोड़ें। हर साइज़/रंग संयोजन के लिए अपने बारकोड और स्टॉक के साथ एक उत्पाद बनेगा।");
             Add("Left : {0}", "விலகியவர்கள் : {0}", "छोड़ चुके : {0}");
+            Add("Login", "உள்நுழை", "लॉगिन");
             Add("MRP (Optional):", "MRP (விருப்பம்):", "MRP (वैकल्पिक):");
             Add("MRP", "MRP", "MRP");
             Add("Master Data:", "முதன்மைத் தரவு:", "मास्टर डेटा:");
@@ -273,6 +276,7 @@ namespace stockManagement
             Add("No sold item found with this serial number / IMEI.", "இந்த சீரியல் எண் / IMEI உடன் விற்ற பொருள் எதுவும் இல்லை.", "इस सीरियल नंबर / IMEI का कोई बेचा गया आइटम नहीं मिला।");
             Add("No suppliers were imported.", "எந்த சப்ளையரும் இறக்குமதி செய்யப்படவில்லை.", "कोई सप्लायर इम्पोर्ट नहीं हुआ।");
             Add("No variants found for this style.", "இந்த ஸ்டைலுக்கு வேரியன்ட்கள் எதுவும் இல்லை.", "इस स्टाइल के कोई वेरिएंट नहीं मिले।");
+            Add("No", "இல்லை", "नहीं");
             Add("Not enough stock to convert this quotation into a Sale.", "இந்த விலைப்புள்ளியை விற்பனையாக மாற்றப் போதுமான இருப்பு இல்லை.", "इस कोटेशन को बिक्री में बदलने के लिए पर्याप्त स्टॉक नहीं है।");
             Add("Notes", "குறிப்புகள்", "नोट्स");
             Add("OK", "சரி", "ठीक है");
@@ -512,6 +516,7 @@ namespace stockManagement
             Add("Template is not available for the selected data type.", "தேர்ந்தெடுத்த தரவு வகைக்கு டெம்ப்ளேட் இல்லை.", "चुने गए डेटा प्रकार के लिए टेम्पलेट उपलब्ध नहीं है।");
             Add("Thank you. {0} is activated ({1}).", "நன்றி. {0} செயல்படுத்தப்பட்டது ({1}).", "धन्यवाद। {0} एक्टिवेट हो गया ({1})।");
             Add("The advance deducted cannot be more than the pending advance ({0}).", "கழிக்கும் முன்பணம் நிலுவை முன்பணத்தை ({0}) விட அதிகமாக இருக்கக்கூடாது.", "काटा गया एडवांस बाकी एडवांस ({0}) से ज़्यादा नहीं हो सकता।");
+            Add("The database server is not answering. Please check that SQL Server is running.", "டேட்டாபேஸ் சர்வர் பதிலளிக்கவில்லை. SQL Server இயங்குகிறதா எனச் சரிபார்க்கவும்.", "डेटाबेस सर्वर जवाब नहीं दे रहा है। कृपया जाँचें कि SQL Server चल रहा है।");
             Add("The first Size/Color in the list already exists for this style. Reorder the list, or use a different Style Code, then try again.", "பட்டியலில் உள்ள முதல் சைஸ்/நிறம் இந்த ஸ்டைலில் ஏற்கனவே உள்ளது. பட்டியலின் வரிசையை மாற்றவும், அல்லது வேறு ஸ்டைல் குறியீட்டைப் பயன்படுத்தி மீண்டும் முயற்சிக்கவும்.", "सूची का पहला साइज़/रंग इस स्टाइल में पहले से है। सूची का क्रम बदलें, या दूसरा स्टाइल कोड लें, फिर दोबारा कोशिश करें।");
             Add("The license file cannot be written.\n\n{0}", "லைசென்ஸ் கோப்பை எழுத முடியவில்லை.\n\n{0}", "लाइसेंस फ़ाइल नहीं लिखी जा सकी।\n\n{0}");
             Add("The license server address (LicenseServerUrl) is not configured.", "லைசென்ஸ் சர்வர் முகவரி (LicenseServerUrl) அமைக்கப்படவில்லை.", "लाइसेंस सर्वर का पता (LicenseServerUrl) सेट नहीं है।");
@@ -583,8 +588,10 @@ namespace stockManagement
             Add("Warranty Lookup", "வாரண்டி தேடல்", "वारंटी खोज");
             Add("Wholesale Price", "மொத்த விலை", "थोक मूल्य");
             Add("Wholesale Price:", "மொத்த விலை:", "थोक मूल्य:");
+            Add("Wrong user name or password.", "தவறான பயனர் பெயர் அல்லது கடவுச்சொல்.", "गलत यूज़र नाम या पासवर्ड।");
             Add("YOUR PLAN", "உங்கள் திட்டம்", "आपका प्लान");
             Add("Year:", "ஆண்டு:", "वर्ष:");
+            Add("Yes", "ஆம்", "हाँ");
             Add("import format.", "இறக்குமதி வடிவத்துடன் பொருந்தவில்லை.", "इम्पोर्ट फ़ॉर्मेट से मेल नहीं खाती।");
             Add("left", "மீதம்", "बचे");
             Add("your plan", "உங்கள் திட்டம்", "आपका प्लान");

@@ -4,6 +4,10 @@
 set -o pipefail
 cd "$(dirname "$0")/.."
 dotnet build ShopLog.sln -v q -nologo || { echo "0 passed, 1 failed"; exit 1; }
+# The tests start their own SQL Server stand-in; only one can answer for .\SQLEXPRESS (UDP 1434).
+if pgrep -f "SqlServerStandIn.dll" > /dev/null; then
+  echo "A SQL Server stand-in is already running (bash start.sh?): stop it first."; echo "0 passed, 1 failed"; exit 1
+fi
 # SqlClient's Windows (SSPI) login under Mono goes through gss-ntlmssp, which needs a user file (any values).
 export NTLM_USER_FILE="${NTLM_USER_FILE:-/tmp/shoplog-ntlm-user}"
 [ -f "$NTLM_USER_FILE" ] || echo "WORKGROUP:shoplog:shoplog" > "$NTLM_USER_FILE"

@@ -399,18 +399,6 @@ AND ISNULL(SP.Notes, '') <> @Notes", con))
             }
         }
 
-        private bool IsSerialTracked(int productId)
-        {
-            using (SqlConnection con = new SqlConnection(ConnectionHelper.GetConnectionString()))
-            using (SqlCommand cmd = new SqlCommand("SELECT TrackSerial FROM Products WHERE ProductId = @ProductId", con))
-            {
-                cmd.Parameters.AddWithValue("@ProductId", productId);
-                con.Open();
-                object result = cmd.ExecuteScalar();
-                return result == null || result == DBNull.Value || Convert.ToBoolean(result);
-            }
-        }
-
         // Electronics: one serial / IMEI per unit the purchase adds.
         private bool CollectPurchaseSerials()
         {
@@ -418,7 +406,7 @@ AND ISNULL(SP.Notes, '') <> @Notes", con))
             {
                 row.Tag = null;
                 decimal units = CellValue(row, "Quantity") - CellValue(row, "OldQty");
-                if (units <= 0 || !IsSerialTracked(Convert.ToInt32(row.Cells["ProductId"].Value)))
+                if (units <= 0 || !SaleRepository.IsSerialTracked(Convert.ToInt32(row.Cells["ProductId"].Value)))
                     continue;
                 if (units != Math.Floor(units))
                 {

@@ -154,6 +154,8 @@ namespace Microsoft.SqlServer.Management.Smo
             string name = TSql.Name(databaseName);
             ConnectionContext.ExecuteStatement("ALTER DATABASE " + name + " SET SINGLE_USER WITH ROLLBACK IMMEDIATE");
             ConnectionContext.ExecuteStatement("ALTER DATABASE " + name + " SET MULTI_USER");
+            // The ended sessions still sit in this process's SqlClient pool: drop them, so the next Open makes a new one.
+            SqlConnection.ClearAllPools();
         }
     }
 

@@ -85,22 +85,21 @@ WHERE C.CustomerType = 'walking' GROUP BY C.CustomerId, C.CustomerName, C.IsActi
         {
             Assert.Equal("No backup folder was provided.", Assert.Throws<ArgumentException>(() => DatabaseBackup.BackupStandaloneDatabase("")).Message);
             string folder = Host.TempDir();
+            string bak = DatabaseBackup.BackupStandaloneDatabase(folder);
             foreach (bool server in new[] { false, true })
             {
-                string bak = server ? DatabaseBackup.BackupServerDatabase(folder) : DatabaseBackup.BackupStandaloneDatabase(folder);
                 Assert.Matches(@"ShoplogDB_\d{4}-\d\d-\d\d_\d\d-\d\d-\d\d\.bak$", bak);
                 Assert.True(File.Exists(bak));
                 Scalar("INSERT INTO Brands (BrandName) VALUES ('AfterBackup')");
                 if (server) DatabaseRestore.RestoreServerDatabase(bak); else DatabaseRestore.RestoreStandaloneDatabase(bak);
-                SqlConnection.ClearAllPools();
+                // a backup right after the restore, on the program's pooled connections
+                bak = server ? DatabaseBackup.BackupStandaloneDatabase(folder) : DatabaseBackup.BackupServerDatabase(folder);
                 Assert.Equal(0, Scalar("SELECT COUNT(*) FROM Brands WHERE BrandName = 'AfterBackup'"));
-                File.Delete(bak);
             }
 
             Scalar("INSERT INTO Brands (BrandName) VALUES ('Imported')");
             bool backedUp = false;
             DatabaseRestore.ImportStandaloneDataToServer(() => backedUp = true);
-            SqlConnection.ClearAllPools();
             Assert.True(backedUp);
             Assert.Equal(1, Scalar("SELECT COUNT(*) FROM Brands WHERE BrandName = 'Imported'"));
         }

@@ -127,8 +127,7 @@ namespace ShopLog.Tests
             {
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                 if (dialog == null || !handled.Add(dialog)) return;
-                var text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                seen.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
+                seen.Add(IsMessageBox(dialog) ? (string)MessageText(dialog).GetValue(dialog) : dialog.Text);
                 object answer = seen.Count <= answers.Length ? answers[seen.Count - 1] : "OK";
                 Button button = Find<Button>(dialog).FirstOrDefault(b => b.Text.Replace("&", "") == answer as string);
                 if (answer is Action<Form> act) dialog.BeginInvoke(new Action(() => act(dialog)));
@@ -141,13 +140,17 @@ namespace ShopLog.Tests
             {
                 timer.Stop();
                 timer.Dispose();
-                // Dialogs shown with ShowDialog() are not disposed by their callers; left to the finalizer,
-                // Mono's Form.Dispose lays out their already-finalized owner and the run dies.
-                foreach (Form dialog in handled.Concat(Application.OpenForms.Cast<Form>().Where(f => f.Name == "GrayEffectForm").ToList()))
+                // Mono's MessageBox does not dispose its form; left to the finalizer, Mono's Form.Dispose lays out
+                // its already-finalized owner and the run dies. The program disposes its own dialogs.
+                foreach (Form dialog in handled.Where(IsMessageBox).Concat(Application.OpenForms.Cast<Form>().Where(f => f.Name == "GrayEffectForm").ToList()))
                     dialog.Dispose();
             }
             return seen;
         }
+
+        private static FieldInfo MessageText(Form dialog) => dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        private static bool IsMessageBox(Form dialog) => MessageText(dialog) != null;
 
         /// <summary>Every control of type T inside a form or control.</summary>
         public static IEnumerable<T> Find<T>(Control parent) where T : Control

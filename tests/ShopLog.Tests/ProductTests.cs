@@ -85,14 +85,17 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                 {
                     Open(form);
                     Assert.True(Get<Button>(form, "btnAddVariant").Visible);
+                    Form generator = null;
                     var said = Modal.Answer(() => Get<Button>(form, "btnAddVariant").PerformClick(), (Action<Form>)(gv =>
                     {
+                        generator = gv;
                         Get<TextBox>(gv, "txtStyleCode").Text = style;
                         Get<TextBox>(gv, "txtSizes").Text = "S, M";
                         Get<TextBox>(gv, "txtColors").Text = "Red";
                         Get<Button>(gv, "btnGenerate").PerformClick();
                     }), "Yes", "OK");
                     Assert.Equal("Product attached to the style, plus 1 new product(s) created successfully.", said.Last());
+                    Assert.True(generator.IsDisposed);
                     Assert.Equal("Style: " + style + "   |   Size: S   |   Color: Red", Get<Label>(form, "lblStyleInfo").Text);
 
                     Modal.Answer(() => Get<Button>(form, "btnViewVariants").PerformClick(), (Action<Form>)(vv =>

@@ -226,5 +226,23 @@ namespace ShopLog.Tests
             Assert.Equal(0, Get<DataGridView>(categories, "dgItems").Rows.Cast<DataGridViewRow>().Count(r => r.Cells["colName"].Value.ToString().StartsWith(name)));
             categories.Close();
         }
+
+        [Fact]
+        public void DialogsClosedThroughTheirButtonsAreNotLeftToTheFinalizer()
+        {
+            var closed = new List<Form>();
+            Action<Form> close = f => { closed.Add(f); Modal.Find<Button>(f).First(b => b.Name == "btnClose" || f.CancelButton == b).PerformClick(); };
+            UserAccess.Username = "admin";
+            using (var settings = new stockManagement.Settings())
+            {
+                settings.Show();
+                foreach (string button in new[] { "btnShopDetails", "btnUsers", "btnStorage", "btnPrintSettings", "btnDBsettings", "btnFormat", "btnCategories", "btnMinimize" })
+                    Modal.Answer(() => Get<Button>(settings, button).PerformClick(), close);
+            }
+            // a dialog left to the finalizer is disposed there, which lays out its owner off the UI thread and ends the process
+            Assert.Equal(8, closed.Count(f => f.IsDisposed));
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
     }
 }

@@ -33,12 +33,14 @@ namespace ShopLog.Tests
         public void StartCreatesTheDatabaseAndAdminReachesTheDashboard()
         {
             Assert.True(db.CreatedByStart, "created");
-            Assert.Null(LogIn(db.Start, "admin", "nope", "Wrong user name or password."));
-            Form1 main = LogIn(db.Start, "admin", "admin123");
+            var start = new Prerequisites(); // the fixture's own start may already be closed by the exit test
+            start.Show();
+            Assert.Null(LogIn(start, "admin", "nope", "Wrong user name or password."));
+            Form1 main = LogIn(start, "admin", "admin123");
             try
             {
                 Assert.Equal("admin", main.lblUser.Text);
-                Assert.False(db.Start.Visible);
+                Assert.False(start.Visible);
                 Assert.Contains(main.MdiChildren, f => f is Home);
                 foreach (string menu in new[] { "Sale", "Purchase", "Customers", "Supplier", "Products", "Quotation", "Expense", "Reports", "Settings" })
                     Assert.True(Get<Button>(main, "btnMenu" + menu).Enabled, menu);
@@ -65,7 +67,32 @@ namespace ShopLog.Tests
                 Assert.True(main.Visible);
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Name == "GrayEffectForm" && f.Visible);
             }
-            finally { main.Dispose(); }
+            finally { main.Dispose(); start.Dispose(); }
+        }
+
+        [Fact]
+        public void ExitYesEndsTheProgramsMessageLoop()
+        {
+            var start = new Prerequisites();
+            var program = new ApplicationContext(start);
+            bool ended = true;
+            var user = new Timer { Interval = 200 };
+            user.Tick += (s, e) =>
+            {
+                user.Stop();
+                Form1 main = LogIn(start, "admin", "admin123");
+                Modal.Answer(() => Get<Button>(main, "btnClose").PerformClick(), "Yes");
+            };
+            // were the loop left running, end it here so that the run goes on
+            var watchdog = new Timer { Interval = 30000 };
+            watchdog.Tick += (s, e) => { ended = false; program.MainForm = null; Application.ExitThread(); };
+            user.Start();
+            watchdog.Start();
+            Application.Run(program);
+            watchdog.Dispose();
+            user.Dispose();
+            Assert.True(ended);
+            Assert.True(start.IsDisposed);
         }
 
         [Fact]

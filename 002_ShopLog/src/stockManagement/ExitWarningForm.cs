@@ -18,6 +18,15 @@ namespace stockManagement
 
         private void btnYes_Click(object sender, EventArgs e)
         {
+            // Under Mono, Application.Exit() inside this dialog's loop ends only that loop: exit once it has ended.
+            Application.Idle += ExitAfterDialog;
+            Close();
+        }
+
+        private void ExitAfterDialog(object sender, EventArgs e)
+        {
+            if (Modal) return;
+            Application.Idle -= ExitAfterDialog;
             Application.Exit();
         }
 

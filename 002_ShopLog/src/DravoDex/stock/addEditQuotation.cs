@@ -156,7 +156,8 @@ namespace stockManagement
             }
 
             addEditCustomer frm = new addEditCustomer();
-            frm.ShowDialog();
+            using (frm)
+                frm.ShowDialog();
 
             object selectedValue = cmbCustomer.SelectedValue;
             LoadCustomers();
@@ -1112,7 +1113,9 @@ WHERE P.Barcode = @Barcode";
                 string productName = row.Cells["ProductName"].Value.ToString();
 
                 PickSaleSerials picker = new PickSaleSerials(productName, qtyInt, available, existing != null ? existing.SerialIds : null);
-                DialogResult r = picker.ShowDialog();
+                DialogResult r;
+                using (picker)
+                    r = picker.ShowDialog();
 
                 if (r != DialogResult.OK)
                 {

@@ -247,7 +247,8 @@ namespace stockManagement
                 gv.InitialStyleCode = currentStyleCode;
             }
 
-            gv.ShowDialog();
+            using (gv)
+                gv.ShowDialog();
 
             LoadVariantInfo();
         }
@@ -271,7 +272,8 @@ namespace stockManagement
 
             vv.StyleCode = currentStyleCode;
 
-            vv.ShowDialog();
+            using (vv)
+                vv.ShowDialog();
         }
         private void btnClose_Click(object sender, EventArgs e)
         {

@@ -64,7 +64,8 @@ namespace stockManagement
             {
                 MessageBox.Show(AppLanguage.T("Please Choose Storage Location From Setting"));
                 Storage frm = new Storage();
-                frm.ShowDialog();
+                using (frm)
+                    frm.ShowDialog();
             }
 
             pnlShortcutCard.Enabled = UserAccess.CanAccessSale;

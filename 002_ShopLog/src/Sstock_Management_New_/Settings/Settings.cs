@@ -370,7 +370,8 @@ namespace stockManagement
         private void btnMinimize_Click(object sender, EventArgs e)
         {
             Melvalix.Core.AboutUs AboutUs = new Melvalix.Core.AboutUs();
-            AboutUs.ShowDialog();
+            using (AboutUs)
+                AboutUs.ShowDialog();
         }
 
         private void btnHelp_Click(object sender, EventArgs e)
@@ -381,7 +382,8 @@ namespace stockManagement
         private void btnStorage_Click(object sender, EventArgs e)
         {
             Melvalix.Core.Storage Storage1 = new Melvalix.Core.Storage();
-            Storage1.ShowDialog();
+            using (Storage1)
+                Storage1.ShowDialog();
         }
 
         private void btnActivateLicense_Click(object sender, EventArgs e)
@@ -409,7 +411,8 @@ namespace stockManagement
                 grayForm.Opacity = Convert.ToDouble(opac);
             }
             addEditShopDetails Detsils = new addEditShopDetails();
-            Detsils.ShowDialog();
+            using (Detsils)
+                Detsils.ShowDialog();
         }
 
         private void btnPrintSettings_Click(object sender, EventArgs e)
@@ -424,7 +427,8 @@ namespace stockManagement
                 grayForm.Opacity = Convert.ToDouble(opac);
             }
             PrintSettings Setting = new PrintSettings();
-            Setting.ShowDialog();
+            using (Setting)
+                Setting.ShowDialog();
         }
 
         private void btnCredentials_Click(object sender, EventArgs e)
@@ -439,13 +443,15 @@ namespace stockManagement
                 grayForm.Opacity = Convert.ToDouble(opac);
             }
             addEditUsers Users = new addEditUsers();
-            Users.ShowDialog();
+            using (Users)
+                Users.ShowDialog();
         }
 
         private void btnDBsettings_Click(object sender, EventArgs e)
         {
             DbSettings dbForm = new DbSettings();
-            dbForm.ShowDialog();
+            using (dbForm)
+                dbForm.ShowDialog();
         }
 
         private void btnFormat_Click(object sender, EventArgs e)
@@ -460,7 +466,8 @@ namespace stockManagement
                 grayForm.Opacity = Convert.ToDouble(opac);
             }
             FormatData formatData = new FormatData();
-            formatData.ShowDialog();
+            using (formatData)
+                formatData.ShowDialog();
         }
 
         private void btnCategories_Click(object sender, EventArgs e)
@@ -476,7 +483,8 @@ namespace stockManagement
             }
             var t = new Settings_Products { TableName = "Categories", IdColumn = "CategoryId", NameColumn = "CategoryName",
                 HeaderText = "Categories", SingularName = "Category" };
-            t.ShowDialog();
+            using (t)
+                t.ShowDialog();
         }
 
         private void btnBrand_Click(object sender, EventArgs e)
@@ -492,7 +500,8 @@ namespace stockManagement
             }
             var t = new Settings_Products { TableName = "Brands", IdColumn = "BrandId", NameColumn = "BrandName",
                 HeaderText = "Brands", SingularName = "Brand" };
-            t.ShowDialog();
+            using (t)
+                t.ShowDialog();
         }
 
         private void btnUnits_Click(object sender, EventArgs e)
@@ -508,7 +517,8 @@ namespace stockManagement
             }
             var t = new Settings_Products { TableName = "Units", IdColumn = "UnitId", NameColumn = "UnitName",
                 HeaderText = "Units", SingularName = "Unit" };
-            t.ShowDialog();
+            using (t)
+                t.ShowDialog();
         }
 
         private void btnImportExport_Click(object sender, EventArgs e)

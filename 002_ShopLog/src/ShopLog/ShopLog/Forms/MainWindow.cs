@@ -214,7 +214,8 @@ namespace stockManagement
         {
             ShowGrayBackground();
             ExitWarningForm exitmsg = new ExitWarningForm();
-            exitmsg.ShowDialog();
+            using (exitmsg)
+                exitmsg.ShowDialog();
         }
 
         private void btnminimiz_Click(object sender, EventArgs e)

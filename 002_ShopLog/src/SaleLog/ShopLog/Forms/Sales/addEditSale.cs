@@ -328,7 +328,8 @@ namespace stockManagement
                 grayEffectForm.Opacity = Convert.ToDouble(opacity);
             }
             addEditCustomer f = new addEditCustomer();
-            f.ShowDialog();
+            using (f)
+                f.ShowDialog();
             object old = cmbCustomer.SelectedValue;
             LoadCustomers();
             if (old != null)
@@ -377,7 +378,8 @@ namespace stockManagement
                 grayEffectForm.Opacity = Convert.ToDouble(opacity);
             }
             PickVariantProduct form = new PickVariantProduct(this);
-            form.ShowDialog();
+            using (form)
+                form.ShowDialog();
         }
 
         public void AddProductByIdToGrid(int productId, string productName)
@@ -1455,11 +1457,12 @@ AND BalanceAmount > 0";
                 var frm = new PickSaleSerials(productName, qtyInt, available,
                     existing != null ? existing.SerialIds : null);
 
-                if (frm.ShowDialog() != DialogResult.OK)
-                {
-                    grayEffectForm.Hide();
-                    return false;
-                }
+                using (frm)
+                    if (frm.ShowDialog() != DialogResult.OK)
+                    {
+                        grayEffectForm.Hide();
+                        return false;
+                    }
                 row.Tag = new SaleSerialSelection(
                     frm.SelectedSerialIds, frm.SelectedImeis);
             }
@@ -3283,7 +3286,8 @@ FROM ShopDetails";
                         masterTable,
                         detailsTable);
 
-                preview.ShowDialog();
+                using (preview)
+                    preview.ShowDialog();
             }
             catch (Exception ex)
             {

@@ -120,7 +120,7 @@ AND BasicAmount = 200 AND GSTAmount = 18 AND NetAmount = 218 AND PaidAmount = 10
         }
 
         [Fact]
-        public void ElectronicsPurchaseAddsOneAvailableSerialPerUnit()
+        public void ElectronicsPurchaseAddsOneAvailableSerialPerUnitAndKeepsTheSoldOnes()
         {
             object vertical = Scalar("SELECT ShopVertical FROM ShopDetails");
             Scalar("UPDATE ShopDetails SET ShopVertical = 'Electronics'");
@@ -128,7 +128,7 @@ AND BasicAmount = 200 AND GSTAmount = 18 AND NetAmount = 218 AND PaidAmount = 10
             {
                 int supplier = NewSupplier(Unique("Sup"));
                 var phone = NewProduct(1000, 18, trackSerial: true);
-                addEditPurchase form = FillPurchase(supplier, DateTime.Today, null, (phone.Barcode, "2"));
+                addEditPurchase form = FillPurchase(supplier, DateTime.Today, "0", (phone.Barcode, "2"));
                 Assert.Contains("Purchase saved successfully.", SaveWithSerials(form, phone.Barcode + "-1\r\n" + phone.Barcode + "-2"));
 
                 Assert.Equal(2, Scalar(@"SELECT COUNT(*) FROM ProductSerials PS INNER JOIN PurchaseDetails PD ON PD.PurchaseDetailId = PS.PurchaseDetailId
@@ -136,8 +136,22 @@ WHERE PS.ProductId = @p0 AND PS.Status = 'Available' AND PS.WarrantyMonths = 12 
                     phone.Id, phone.Barcode + "-%", form.PurchaseId));
                 Assert.Equal(12m, Scalar("SELECT CurrentStock FROM Products WHERE ProductId = @p0", phone.Id));
                 // The sale screen can pick them.
+                DataTable available = SaleRepository.GetAvailableSerials(phone.Id);
                 Assert.Equal(new[] { phone.Barcode + "-1", phone.Barcode + "-2" },
-                    SaleRepository.GetAvailableSerials(phone.Id).Rows.Cast<DataRow>().Select(r => (string)r["IMEI"]).OrderBy(i => i));
+                    available.Rows.Cast<DataRow>().Select(r => (string)r["IMEI"]).OrderBy(i => i));
+
+                // Both sold: the purchase line cannot drop to one unit; nothing is saved.
+                var sale = new SaleData { CustomerId = (int)Scalar("SELECT MIN(CustomerId) FROM Customers WHERE CustomerType = 'Walking'"), SaleDate = DateTime.Today, BasicAmount = 2000, TotalAmount = 2000, NetAmount = 2000, PaymentMode = "Cash", PaidAmount = 2000, Remark = "" };
+                sale.LineItems.Add(new SaleLineItem { ProductId = phone.Id, Quantity = 2, SalePrice = 1000, SerialIds = available.Rows.Cast<DataRow>().Select(r => (int)r["SerialId"]).ToList() });
+                SaleRepository.SaveSale(sale);
+                var edit = new addEditPurchase { IsEdit = true, PurchaseId = form.PurchaseId };
+                edit.Show();
+                edit.dgPurchase.Rows[0].Cells["Quantity"].Value = "1";
+                Assert.Equal(new[] { "The quantity cannot go below the units whose serial / IMEI is already sold." }, Modal.Answer(() => edit.btnSave.PerformClick()));
+                edit.Close();
+                Assert.Equal(2m, Scalar("SELECT Quantity FROM PurchaseDetails WHERE PurchaseId = @p0", form.PurchaseId));
+                Assert.Equal(10m, Scalar("SELECT CurrentStock FROM Products WHERE ProductId = @p0", phone.Id));
+                Assert.Equal(2, Scalar("SELECT COUNT(*) FROM ProductSerials WHERE ProductId = @p0 AND Status = 'Sold'", phone.Id));
             }
             finally
             {
@@ -154,6 +168,9 @@ WHERE PS.ProductId = @p0 AND PS.Status = 'Available' AND PS.WarrantyMonths = 12 
 
             var form = new addEditPurchase { IsEdit = true, PurchaseId = id };
             form.Show();
+            // below what was already paid: refused, as for a new purchase
+            form.dgPurchase.Rows[0].Cells["Quantity"].Value = "1";
+            Assert.Equal(new[] { "Paid amount cannot be greater than payable amount." }, Modal.Answer(() => form.btnSave.PerformClick()));
             form.dgPurchase.Rows[0].Cells["Quantity"].Value = "3";
             Assert.Equal(new[] { "Purchase updated successfully." }, Modal.Answer(() => form.btnSave.PerformClick()));
 
@@ -163,12 +180,22 @@ WHERE PS.ProductId = @p0 AND PS.Status = 'Available' AND PS.WarrantyMonths = 12 
         }
 
         [Fact]
-        public void EditAfterALaterSupplierPaymentIsRefusedAndEachAnswerSetsTheAction()
+        public void EditAfterASupplierPaymentFromTheSuppliersScreenIsRefusedAndEachAnswerSetsTheAction()
         {
-            int supplier = NewSupplier(Unique("Sup"));
+            string name = Unique("Sup");
+            int supplier = NewSupplier(name);
             var a = NewProduct(100, 0);
             int id = SavePurchase(supplier, DateTime.Today, "0", (a.Barcode, "1"));
-            Assert.Equal(new[] { "Payment saved successfully." }, Pay(supplier, "40"));
+            var list = new AllSuppliers();
+            list.Show();
+            Find<TextBox>(list, "txtSearch").Text = name;
+            Raise(Find<DataGridView>(list, "dgSuppliers"), "OnCellClick", new DataGridViewCellEventArgs(1, 0));
+            Assert.Equal(new[] { "SupplierPayment", "Payment saved successfully." }, Modal.Answer(() => Find<Button>(list, "btnPay").PerformClick(),
+                (Action<Form>)(pay => { Find<TextBox>(pay, "txtAmount").Text = "40"; Find<Button>(pay, "btnSave").PerformClick(); })));
+            list.Close();
+            Assert.Equal(40m, Scalar("SELECT PaidAmount FROM PurchaseMaster WHERE PurchaseId = @p0 AND BalanceAmount = 60", id));
+            Assert.Equal(40m, Scalar(@"SELECT SPA.Amount FROM SupplierPaymentAllocations SPA INNER JOIN SupplierPayments SP ON SP.PaymentId = SPA.PaymentId
+WHERE SP.SupplierId = @p0 AND SPA.PurchaseId = @p1", supplier, id));
 
             foreach (var (click, action) in new[] { ("Yes", PurchaseEditAction.MakePayment), ("No", PurchaseEditAction.CreateNewPurchase), ("Cancel", PurchaseEditAction.None) })
             {

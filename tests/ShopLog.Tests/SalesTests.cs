@@ -195,13 +195,20 @@ WHERE A.SaleId = @p0 AND CP.Notes = 'Sale-time payment' AND CP.CustomerId = @p1"
             said = EditSale(saleId, f => C<TextBox>(f, "txtPaidAmount").Text = "160", out action);
             Assert.Equal(new[] { "Sale updated successfully." }, said);
 
-            // A payment received afterwards blocks the edit; the user picks what to do instead.
-            using (var pay = new CustomerPayment { PreselectedCustomerId = customer })
+            // A payment received afterwards, from the Customers screen, blocks the edit; the user picks what to do instead.
+            using (var list = new AllCustomers())
             {
-                pay.Show();
-                C<TextBox>(pay, "txtAmount").Text = "10";
-                C<Button>(pay, "btnSave").PerformClick();
+                list.Show();
+                C<TextBox>(list, "txtSearch").Text = "Meena " + tag;
+                Modal.Answer(() => C<Button>(list, "btnReceivePayment").PerformClick(), (Action<Form>)(pay =>
+                {
+                    C<TextBox>(pay, "txtAmount").Text = "10";
+                    C<Button>(pay, "btnSave").PerformClick();
+                }));
             }
+            Assert.Equal(new[] { 170m, 30m }, new[] { master("PaidAmount"), master("BalanceAmount") });
+            Assert.Equal(10m, Dec(@"SELECT A.Amount FROM CustomerPayments CP INNER JOIN CustomerPaymentAllocations A ON A.PaymentId = CP.PaymentId
+WHERE CP.CustomerId = @p0 AND CP.Amount = 10 AND A.SaleId = @p1", customer, saleId));
             said = EditSale(saleId, f => { }, out action, "Yes");
             Assert.StartsWith("This bill cannot be edited because a customer payment has already been received", said.Single());
             Assert.Equal(SaleEditAction.ReceivePayment, action);

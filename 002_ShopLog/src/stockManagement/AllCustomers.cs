@@ -16,6 +16,7 @@ namespace stockManagement
         private TextBox txtSearch;
         private Panel panel3;
         private Button btnAdd;
+        private Button btnReceivePayment;
         private Label label2;
         public DataGridView dgCustomers;
         private Timer getDataFromSettingTimer;
@@ -38,6 +39,7 @@ namespace stockManagement
 
             header.Text = AppLanguage.T("Customers");
             btnAdd.Text = AppLanguage.T("ADD CUSTOMER");
+            btnReceivePayment.Text = AppLanguage.T("RECEIVE PAYMENT");
             label1.Text = AppLanguage.T("Search Customer Name or Mobile");
             label2.Text = AppLanguage.T("* Click on customer in following table to edit its details");
             label5.Text = AppLanguage.T("Total Records :");
@@ -107,7 +109,7 @@ ORDER BY CustomerName";
             }
         }
 
-        private void ShowCustomer(int customerId)
+        private static void ShowGrayEffect()
         {
             GrayEffectForm gray = new GrayEffectForm();
             gray.Opacity = 0;
@@ -116,6 +118,11 @@ ORDER BY CustomerName";
             {
                 gray.Opacity = Convert.ToDouble("0." + i.ToString());
             }
+        }
+
+        private void ShowCustomer(int customerId)
+        {
+            ShowGrayEffect();
 
             using (addEditCustomer frm = new addEditCustomer())
             {
@@ -137,6 +144,20 @@ ORDER BY CustomerName";
         private void btnAdd_Click(object sender, EventArgs e)
         {
             ShowCustomer(0);
+        }
+
+        // Receives a payment from the selected customer against their unpaid bills.
+        private void btnReceivePayment_Click(object sender, EventArgs e)
+        {
+            ShowGrayEffect();
+
+            using (CustomerPayment frm = new CustomerPayment())
+            {
+                if (dgCustomers.CurrentRow != null)
+                    frm.PreselectedCustomerId = Convert.ToInt32(dgCustomers.CurrentRow.Cells["CustomerId"].Value);
+                frm.ShowDialog();
+            }
+            fillgrid();
         }
 
         private void AllCustomers_FormClosing(object sender, FormClosingEventArgs e)
@@ -165,6 +186,7 @@ ORDER BY CustomerName";
             this.txtSearch = new TextBox();
             this.panel3 = new Panel();
             this.btnAdd = new Button();
+            this.btnReceivePayment = new Button();
             this.label2 = new Label();
             this.dgCustomers = new DataGridView();
             this.getDataFromSettingTimer = new Timer(this.components);
@@ -222,6 +244,7 @@ ORDER BY CustomerName";
             this.panel3.Controls.Add(this.lblClose);
             this.panel3.Controls.Add(this.pictureBoxCancel);
             this.panel3.Controls.Add(this.btnAdd);
+            this.panel3.Controls.Add(this.btnReceivePayment);
             this.panel3.Dock = DockStyle.Top;
             this.panel3.Name = "panel3";
             this.panel3.Size = new Size(1166, 124);
@@ -243,6 +266,21 @@ ORDER BY CustomerName";
             this.btnAdd.TextAlign = ContentAlignment.MiddleRight;
             this.btnAdd.UseVisualStyleBackColor = false;
             this.btnAdd.Click += new EventHandler(this.btnAdd_Click);
+            // 
+            // btnReceivePayment
+            // 
+            this.btnReceivePayment.BackColor = Color.White;
+            this.btnReceivePayment.Cursor = Cursors.Hand;
+            this.btnReceivePayment.FlatStyle = FlatStyle.Flat;
+            this.btnReceivePayment.Font = new Font("Calibri Light", 15F);
+            this.btnReceivePayment.ForeColor = Color.FromArgb(52, 58, 64);
+            this.btnReceivePayment.Location = new Point(214, 37);
+            this.btnReceivePayment.Name = "btnReceivePayment";
+            this.btnReceivePayment.Size = new Size(198, 78);
+            this.btnReceivePayment.TabIndex = 2;
+            this.btnReceivePayment.Text = "RECEIVE PAYMENT";
+            this.btnReceivePayment.UseVisualStyleBackColor = false;
+            this.btnReceivePayment.Click += new EventHandler(this.btnReceivePayment_Click);
             // 
             // label2
             // 

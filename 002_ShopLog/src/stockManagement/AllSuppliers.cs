@@ -39,6 +39,7 @@ namespace stockManagement
         private CheckBox chkActive;
         private Button btnSave;
         private Button btnNew;
+        private Button btnPay;
         private IContainer components = null;
 
         public AllSuppliers()
@@ -55,6 +56,7 @@ namespace stockManagement
             chkActive.Text = AppLanguage.T("Active");
             btnSave.Text = AppLanguage.T("SAVE");
             btnNew.Text = AppLanguage.T("NEW");
+            btnPay.Text = AppLanguage.T("PAY SUPPLIER");
             for (int i = 0; i < fieldLabels.Count; i++)
                 fieldLabels[i].Text = AppLanguage.T(Fields[i, 1]);
         }
@@ -229,6 +231,25 @@ VALUES
             Close();
         }
 
+        // Pays the selected supplier against their unpaid purchases.
+        private void btnPay_Click(object sender, EventArgs e)
+        {
+            GrayEffectForm gray = new GrayEffectForm();
+            gray.Opacity = 0;
+            gray.Show();
+            for (int i = 0; i < 10; i++)
+            {
+                gray.Opacity = Convert.ToDouble("0." + i.ToString());
+            }
+
+            using (SupplierPayment frm = new SupplierPayment())
+            {
+                frm.PreselectedSupplierId = selectedSupplierId;
+                frm.ShowDialog();
+            }
+            FillGrid();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -253,6 +274,7 @@ VALUES
             chkActive = new CheckBox();
             btnSave = new Button();
             btnNew = new Button();
+            btnPay = new Button();
             panel1.SuspendLayout();
             ((ISupportInitialize)dgSuppliers).BeginInit();
             SuspendLayout();
@@ -262,6 +284,7 @@ VALUES
             panel1.BackColor = Color.FromArgb(52, 58, 64);
             panel1.Controls.Add(header);
             panel1.Controls.Add(btnClose);
+            panel1.Controls.Add(btnPay);
             panel1.Dock = DockStyle.Top;
             panel1.Name = "panel1";
             panel1.Size = new Size(1166, 54);
@@ -283,6 +306,19 @@ VALUES
             btnClose.TabIndex = 40;
             btnClose.UseVisualStyleBackColor = false;
             btnClose.Click += new EventHandler(btnClose_Click);
+            btnPay.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            btnPay.BackColor = Color.White;
+            btnPay.Cursor = Cursors.Hand;
+            btnPay.FlatStyle = FlatStyle.Flat;
+            btnPay.Font = new Font("Calibri Light", 12F);
+            btnPay.ForeColor = Color.FromArgb(52, 58, 64);
+            btnPay.Location = new Point(890, 8);
+            btnPay.Name = "btnPay";
+            btnPay.Size = new Size(200, 36);
+            btnPay.TabIndex = 41;
+            btnPay.Text = "PAY SUPPLIER";
+            btnPay.UseVisualStyleBackColor = false;
+            btnPay.Click += new EventHandler(btnPay_Click);
             //
             // label1 / txtSearch
             //

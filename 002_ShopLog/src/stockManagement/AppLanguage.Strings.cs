@@ -285,6 +285,7 @@ namespace stockManagement
             Add("Outstanding from customers", "வாடிக்கையாளர்களிடமிருந்து நிலுவை", "ग्राहकों से बकाया");
             Add("Outstanding", "நிலுவை", "बकाया");
             Add("Owed to suppliers", "சப்ளையர்களுக்குச் செலுத்த வேண்டியது", "सप्लायरों को देय");
+            Add("PAY SUPPLIER", "சப்ளையருக்குப் பணம் செலுத்து", "सप्लायर को भुगतान करें");
             Add("PAYABLE AMOUNT", "செலுத்த வேண்டிய தொகை", "देय राशि");
             Add("PAYMENT", "பேமெண்ட்", "भुगतान");
             Add("PAYMENTS", "பேமெண்ட்கள்", "भुगतान");
@@ -397,6 +398,7 @@ namespace stockManagement
             Add("Quotation updated successfully.", "விலைப்புள்ளி வெற்றிகரமாகப் புதுப்பிக்கப்பட்டது.", "कोटेशन सफलतापूर्वक अपडेट हुआ।");
             Add("Quotation", "விலைப்புள்ளி", "कोटेशन");
             Add("Quotations", "விலைப்புள்ளிகள்", "कोटेशन");
+            Add("RECEIVE PAYMENT", "பேமெண்ட் பெறு", "भुगतान लें");
             Add("RESTORE", "ரீஸ்டோர்", "रीस्टोर");
             Add("RETURN", "ரிட்டர்ன்", "रिटर्न");
             Add("Raw printing needs the Windows print spooler, which is not available here.\r\n\r\nPrinter: {0}", "நேரடி பிரிண்டிங்கிற்கு Windows print spooler தேவை, அது இங்கு இல்லை.\r\n\r\nபிரிண்டர்: {0}", "रॉ प्रिंटिंग के लिए Windows print spooler चाहिए, जो यहाँ उपलब्ध नहीं है।\r\n\r\nप्रिंटर: {0}");
@@ -522,6 +524,7 @@ namespace stockManagement
             Add("The license server address (LicenseServerUrl) is not configured.", "லைசென்ஸ் சர்வர் முகவரி (LicenseServerUrl) அமைக்கப்படவில்லை.", "लाइसेंस सर्वर का पता (LicenseServerUrl) सेट नहीं है।");
             Add("The license server could not be reached.\n\n{0}", "லைசென்ஸ் சர்வரை அணுக முடியவில்லை.\n\n{0}", "लाइसेंस सर्वर से संपर्क नहीं हो सका।\n\n{0}");
             Add("The product key was not accepted.", "ப்ராடக்ட் கீ ஏற்கப்படவில்லை.", "प्रोडक्ट की स्वीकार नहीं हुई।");
+            Add("The quantity cannot go below the units whose serial / IMEI is already sold.", "சீரியல் / IMEI ஏற்கனவே விற்கப்பட்ட அலகுகளை விட அளவைக் குறைக்க முடியாது.", "जिन इकाइयों का सीरियल / IMEI पहले ही बिक चुका है, मात्रा उनसे कम नहीं हो सकती।");
             Add("The selected storage folder no longer exists.\n\nPlease choose the storage location again from Settings.", "தேர்ந்தெடுத்த சேமிப்பு கோப்புறை இப்போது இல்லை.\n\nஅமைப்புகளில் சேமிப்பு இடத்தை மீண்டும் தேர்ந்தெடுக்கவும்.", "चुना गया स्टोरेज फ़ोल्डर अब मौजूद नहीं है।\n\nकृपया सेटिंग्स से स्टोरेज लोकेशन फिर से चुनें।");
             Add("The trial period of {0} has ended. Please enter your product key to continue.", "{0} இன் சோதனைக் காலம் முடிந்தது. தொடர உங்கள் ப்ராடக்ட் கீயை உள்ளிடவும்.", "{0} की ट्रायल अवधि खत्म हो गई है। जारी रखने के लिए अपनी प्रोडक्ट की दर्ज करें।");
             Add("These products already exist - nothing was created:\n\n{0}\n\nRename the Style Name/Style Code or adjust Sizes/Colors, then try again.", "இந்தப் பொருட்கள் ஏற்கனவே உள்ளன - எதுவும் உருவாக்கப்படவில்லை:\n\n{0}\n\nஸ்டைல் பெயர்/ஸ்டைல் குறியீட்டை மாற்றவும் அல்லது சைஸ்/நிறங்களைச் சரிசெய்து, மீண்டும் முயற்சிக்கவும்.", "ये उत्पाद पहले से मौजूद हैं - कुछ नहीं बनाया गया:\n\n{0}\n\nस्टाइल का नाम/स्टाइल कोड बदलें या साइज़/रंग ठीक करें, फिर दोबारा कोशिश करें।");

@@ -371,7 +371,7 @@ WHERE PD.PurchaseId = @PurchaseId", con);
                 txtPaidAmount.Focus();
                 return false;
             }
-            if (!IsEdit && paid > GrandTotal)
+            if (paid > GrandTotal)
             {
                 MessageBox.Show(AppLanguage.T("Paid amount cannot be greater than payable amount."));
                 txtPaidAmount.Focus();
@@ -654,7 +654,8 @@ VALUES (@PaymentId, @PurchaseId, @Amount)", con, tran);
             cmd.ExecuteNonQuery();
         }
 
-        // Units taken off a line take their unsold serials with them, newest first.
+        // Units taken off a line take their unsold serials with them, newest first; a line with serials
+        // cannot lose more units than it has unsold serials.
         private static void RemoveSerials(SqlConnection con, SqlTransaction tran, int detailId, decimal count)
         {
             SqlCommand cmd = new SqlCommand(@"
@@ -666,6 +667,13 @@ ORDER BY SerialId DESC", con, tran);
             cmd.Parameters.AddWithValue("@PurchaseDetailId", detailId);
             DataTable dt = new DataTable();
             new SqlDataAdapter(cmd).Fill(dt);
+            if (dt.Rows.Count < count)
+            {
+                cmd = new SqlCommand("SELECT COUNT(*) FROM ProductSerials WHERE PurchaseDetailId = @PurchaseDetailId", con, tran);
+                cmd.Parameters.AddWithValue("@PurchaseDetailId", detailId);
+                if (Convert.ToInt32(cmd.ExecuteScalar()) > 0)
+                    throw new InvalidOperationException(AppLanguage.T("The quantity cannot go below the units whose serial / IMEI is already sold."));
+            }
             foreach (DataRow r in dt.Rows)
             {
                 cmd = new SqlCommand("DELETE FROM ProductSerials WHERE SerialId = @SerialId", con, tran);

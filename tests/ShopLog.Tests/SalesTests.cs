@@ -214,6 +214,12 @@ WHERE CP.CustomerId = @p0 AND CP.Amount = 10 AND A.SaleId = @p1", customer, sale
             Assert.Equal(SaleEditAction.ReceivePayment, action);
             EditSale(saleId, f => { }, out action, "No");
             Assert.Equal(SaleEditAction.CreateNewBill, action);
+            // Save & Print on a refused edit prints nothing: no printer message follows the refusal.
+            using (var f = new addEditSale { IsEdit = true, SaleId = saleId })
+            {
+                f.Show();
+                Assert.StartsWith("This bill cannot be edited", Modal.Answer(() => f.btnSavePrint.PerformClick(), "Cancel").Single());
+            }
             Assert.Equal(170m, master("PaidAmount"));
         }
 

@@ -35,7 +35,7 @@ namespace ShopLog.Tests
             Assert.True(db.CreatedByStart, "created");
             var start = new Prerequisites(); // the fixture's own start may already be closed by the exit test
             start.Show();
-            Assert.Null(LogIn(start, "admin", "nope", "Wrong user name or password."));
+            Assert.Null(LogIn(start, "admin", "ADMIN123", "Wrong user name or password.")); // the password's case counts
             Form1 main = LogIn(start, "admin", "admin123");
             try
             {

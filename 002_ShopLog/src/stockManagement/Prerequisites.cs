@@ -57,14 +57,15 @@ namespace stockManagement
         {
             DataTable user = new DataTable();
             using (SqlConnection con = new SqlConnection(ConnectionHelper.GetConnectionString()))
-            using (SqlDataAdapter sda = new SqlDataAdapter("SELECT Username FROM Users WHERE Username=@Username AND Password=@Password", con))
+            using (SqlDataAdapter sda = new SqlDataAdapter("SELECT Username, Password FROM Users WHERE Username=@Username AND Password=@Password", con))
             {
                 sda.SelectCommand.Parameters.AddWithValue("@Username", txtUsername.Text.Trim());
                 sda.SelectCommand.Parameters.AddWithValue("@Password", txtPassword.Text);
                 sda.Fill(user);
             }
 
-            if (user.Rows.Count == 0)
+            // The server compares without case: the password must match exactly.
+            if (user.Rows.Count == 0 || (string)user.Rows[0]["Password"] != txtPassword.Text)
             {
                 MessageBox.Show(AppLanguage.T("Wrong user name or password."), AppLanguage.T("Login"),
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);

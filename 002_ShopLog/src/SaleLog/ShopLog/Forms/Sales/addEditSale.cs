@@ -22,6 +22,7 @@ namespace stockManagement
         public SaleEditAction RequestedAction { get; private set; }
         private List<int> originalSaleDetailIds = new List<int>();
         private bool returnBlinkState = false;
+        private bool saleUpdated = false;
 
         public addEditSale()
         {
@@ -2159,6 +2160,7 @@ WHERE SD.SaleId = @SaleId";
                         return;
 
                     default:
+                        saleUpdated = true;
                         MessageBox.Show(
                             AppLanguage.T("Sale updated successfully."),
                             AppLanguage.T("Success"),
@@ -3329,7 +3331,7 @@ FROM ShopDetails";
             {
                 UpdateSale();
 
-                if (SaleId > 0)
+                if (saleUpdated)
                 {
                     PrintSale(SaleId);
                 }

@@ -54,7 +54,6 @@ static class Catalog
     public static readonly JsonSerializerOptions Json = new() { IncludeFields = true };
     public static readonly string MachineName = Environment.MachineName.ToUpperInvariant();
     public static string ServerName => MachineName + "\\SQLEXPRESS";
-    public const string Version = "Microsoft SQL Server 2019 (RTM) - 15.0.2000.5 (X64) \n\tSep 24 2019 13:48:23 \n\tCopyright (C) 2019 Microsoft Corporation\n\tExpress Edition (64-bit) (SQL Server stand-in on SQLite)\n";
 
     public static void Init(string folder)
     {

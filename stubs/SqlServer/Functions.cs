@@ -1,6 +1,6 @@
 // SQL Server stand-in (SQL Server can't run on these machines): this file adds T-SQL behaviour to SQLite.
-// It registers the case-insensitive collation CI, T-SQL LIKE, exact decimal arithmetic and SUM/AVG (System.Decimal),
-// date functions on local time (GETDATE, DATEADD, DATEDIFF, DATEPART), and the conversions used by CAST/CONVERT.
+// It registers the case-insensitive collation CI, T-SQL LIKE, exact decimal arithmetic and SUM (System.Decimal),
+// date functions on local time (GETDATE, DATEADD), and the conversions used by CAST/CONVERT.
 // Decimal values are stored as REAL but every operation on them goes through System.Decimal and is rounded to
 // the SQL Server result scale, so sums such as 0.1 + 0.2 come back as exactly 0.30.
 using System.Globalization;
@@ -35,40 +35,18 @@ static class Functions
         c.CreateFunction("imod", (object a, object b) => a is null || b is null ? null : ToLong(b) == 0 ? throw Err(8134, "Divide by zero error encountered.") : (object)(ToLong(a) % ToLong(b)), true);
         c.CreateFunction("fdiv", (object a, object b) => a is null || b is null ? null : ToDouble(b) == 0 ? throw Err(8134, "Divide by zero error encountered.") : (object)(ToDouble(a) / ToDouble(b)), true);
         c.CreateFunction("dround", (object v, long p, long s) => DRound(v, (int)p, (int)s), true);
-        c.CreateFunction("round2", (object v, long n) => v is null ? null : (object)(double)RoundTo(ToDec(v), (int)n), true);
         c.CreateFunction("tonum", (object v) => v is null ? null : v is string s ? (object)ParseNum(s) : v, true);
         c.CreateFunction("toint", (object v, string tname) => ToInt(v, tname), true);
         c.CreateFunction("tobit", (object v) => ToBit(v), true);
         c.CreateFunction("dt", (object v) => v is null ? null : ParseDate(v).ToString(DtFormat, Inv), true);
         c.CreateFunction("todate", (object v) => v is null ? null : ParseDate(v).ToString(DateFormat, Inv), true);
         c.CreateFunction("getdate", () => DateTime.Now.ToString(DtFormat, Inv), false);
-        c.CreateFunction("getutcdate", () => DateTime.UtcNow.ToString(DtFormat, Inv), false);
         c.CreateFunction("dateadd", (string part, object n, object d) => DateAdd(part, n, d), true);
         c.CreateFunction("datediff", (string part, object a, object b) => DateDiff(part, a, b), true);
-        c.CreateFunction("datepart", (string part, object d) => d is null ? null : (object)DatePart(part, ParseDate(d)), true);
-        c.CreateFunction("datename", (string part, object d) => d is null ? null : DateName(part, ParseDate(d)), true);
-        c.CreateFunction("eomonth", (object d) => { if (d is null) return null; var x = ParseDate(d); return new DateTime(x.Year, x.Month, DateTime.DaysInMonth(x.Year, x.Month)).ToString(DateFormat, Inv); }, true);
         c.CreateFunction("tostr", (object v, string kind, long scale, long style) => ToStr(v, kind, (int)scale, (int)style), true);
         c.CreateFunction("chklen", (object v, long n, string table, string col) => ChkLen(v, (int)n, table, col), true);
-        c.CreateFunction("fmt", (object v, string f, string kind) => Fmt(v, f, kind), true);
         c.CreateFunction("upper", (string s) => s?.ToUpperInvariant(), true);
-        c.CreateFunction("lower", (string s) => s?.ToLowerInvariant(), true);
-        c.CreateFunction("treplace", (string s, string a, string b) => s is null || a is null || b is null ? null : a.Length == 0 ? s : s.Replace(a, b, StringComparison.OrdinalIgnoreCase), true);
-        c.CreateFunction("charindex", (string a, string b, long start) => a is null || b is null ? null : (object)(long)(Math.Max(0, b.IndexOf(a, (int)Math.Clamp(start - 1, 0, b.Length), StringComparison.OrdinalIgnoreCase)) + (b.IndexOf(a, (int)Math.Clamp(start - 1, 0, b.Length), StringComparison.OrdinalIgnoreCase) >= 0 ? 1 : 0)), true);
-        c.CreateFunction("tright", (string s, long n) => s is null ? null : n >= s.Length ? s : s.Substring(s.Length - (int)Math.Max(0, n)), true);
-        c.CreateFunction("replicate", (string s, long n) => s is null ? null : string.Concat(Enumerable.Repeat(s, (int)Math.Max(0, n))), true);
-        c.CreateFunction("treverse", (string s) => s is null ? null : new string(s.Reverse().ToArray()), true);
-        c.CreateFunction("tceiling", (object v) => v is null ? null : v is long ? v : (object)(double)Math.Ceiling(ToDec(v)), true);
-        c.CreateFunction("tfloor", (object v) => v is null ? null : v is long ? v : (object)(double)Math.Floor(ToDec(v)), true);
-        c.CreateFunction("tpower", (object a, object b) => a is null || b is null ? null : (object)Math.Pow(ToDouble(a), ToDouble(b)), true);
-        c.CreateFunction("tsqrt", (object a) => a is null ? null : (object)Math.Sqrt(ToDouble(a)), true);
-        c.CreateFunction("newid", () => Guid.NewGuid().ToString().ToUpperInvariant(), false);
-        c.CreateFunction("isnumeric", (object v) => v is null ? 0L : v is long or double ? 1L : decimal.TryParse(Convert.ToString(v, Inv), NumberStyles.Float, Inv, out _) ? 1L : 0L, true);
-        c.CreateFunction("isdate", (object v) => v is string s && TryParseDate(s, out _) ? 1L : 0L, true);
-        c.CreateFunction("sserror", new Func<long, string, object>((n, msg) => throw Err((int)n, msg)), true);
         c.CreateAggregate("dsum", (decimal?)null, (decimal? acc, object v) => v is null ? acc : (acc ?? 0m) + ToDec(v), acc => acc.HasValue ? (object)(double)acc.Value : null, true);
-        c.CreateAggregate("davg", (s: 0m, n: 0L), ((decimal s, long n) acc, object v) => v is null ? acc : (acc.s + ToDec(v), acc.n + 1), acc => acc.n == 0 ? null : (object)(double)(acc.s / acc.n), true);
-        c.CreateAggregate("iavg", (s: 0L, n: 0L), ((long s, long n) acc, object v) => v is null ? acc : (acc.s + ToLong(v), acc.n + 1), acc => acc.n == 0 ? null : (object)(acc.s / acc.n), true);
     }
 
     // ------------------------------------------------------------------ numbers
@@ -222,18 +200,6 @@ static class Functions
         }
     }
 
-    static object Fmt(object v, string f, string kind)
-    {
-        if (v is null || f is null) return null;
-        try
-        {
-            if (kind is "dt" or "date") return ParseDate(v).ToString(f, Inv);
-            if (kind is "i") return ToLong(v).ToString(f, Inv);
-            return ToDec(v).ToString(f, Inv);
-        }
-        catch (FormatException) { return null; }
-    }
-
     // ------------------------------------------------------------------ dates
     static readonly string[] DateFormats =
     {
@@ -301,16 +267,4 @@ static class Functions
         };
     }
     static DateTime Trunc(DateTime d, long unit) => new(d.Ticks - d.Ticks % unit);
-
-    static long DatePart(string part, DateTime d) => Part(part) switch
-    {
-        "year" => d.Year, "quarter" => (d.Month - 1) / 3 + 1, "month" => d.Month, "dayofyear" => d.DayOfYear, "day" => d.Day,
-        "week" => Inv.Calendar.GetWeekOfYear(d, CalendarWeekRule.FirstDay, DayOfWeek.Sunday), "weekday" => (int)d.DayOfWeek + 1,
-        "hour" => d.Hour, "minute" => d.Minute, "second" => d.Second, _ => d.Millisecond
-    };
-
-    static string DateName(string part, DateTime d) => Part(part) switch
-    {
-        "month" => d.ToString("MMMM", Inv), "weekday" => d.ToString("dddd", Inv), var p => DatePart(p, d).ToString(Inv)
-    };
 }

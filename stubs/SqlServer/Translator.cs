@@ -2,8 +2,8 @@
 // Every expression is translated together with its SQL Server type (from the declared column types, the
 // parameter declarations and SQL Server's typing rules), so results go back with SQL Server's column types,
 // string '+' becomes '||', decimal arithmetic goes through exact functions, dates compare as dates and
-// string comparisons use the case-insensitive collation. sys.* and INFORMATION_SCHEMA views are built from
-// the catalogue into temporary tables when a query names them.
+// string comparisons use the case-insensitive collation. The views sys.databases and sys.master_files are built
+// from the catalogue into temporary tables when a query names them.
 using System.Globalization;
 using System.Text;
 using Microsoft.Data.Sqlite;
@@ -209,7 +209,7 @@ sealed partial class Translator
         }
         else if (SysViews.IsSystem(ts.Name))
         {
-            var (tmp, cols) = SysViews.Materialize(ts.Name, s, Conn, Db, Tables);
+            var (tmp, cols) = SysViews.Materialize(ts.Name, Conn);
             src.Alias = ts.Alias ?? ts.Name[^1]; src.SqlRef = Q(src.Alias); src.Cols = cols;
             sql = "temp." + Q(tmp) + " AS " + src.SqlRef;
         }
@@ -351,18 +351,7 @@ sealed partial class Translator
     {
         switch (name)
         {
-            case "@@IDENTITY": return (Bind(s.LastIdentity.HasValue ? (double)s.LastIdentity.Value : null), SqlType.Dec(38, 0));
-            case "@@ROWCOUNT": return (Bind(s.RowCount), SqlType.Int);
-            case "@@ERROR": return (Bind((long)s.LastError), SqlType.Int);
-            case "@@TRANCOUNT": return (Bind(s.InTran ? 1L : 0L), SqlType.Int);
-            case "@@SPID": return (Bind((long)s.Spid), SqlType.SmallInt);
             case "@@SERVERNAME": return (Bind(Catalog.ServerName), SqlType.NVarChar(128));
-            case "@@SERVICENAME": return (Bind("SQLEXPRESS"), SqlType.NVarChar(128));
-            case "@@VERSION": return (Bind(Catalog.Version), SqlType.NVarChar(300));
-            case "@@LANGUAGE": return (Bind("us_english"), SqlType.NVarChar(128));
-            case "@@MAX_PRECISION": return (Bind(38L), SqlType.TinyInt);
-            case "@@DATEFIRST": return (Bind(7L), SqlType.TinyInt);
-            case "@@OPTIONS": return (Bind(5496L), SqlType.Int);
         }
         throw new SqlError(137, $"Must declare the scalar variable \"{name}\".", 15, 2);
     }

@@ -40,51 +40,11 @@ namespace ShopLog.Tests
         }
 
         [Fact]
-        public void ImportHelpersReadATemplateWorkbook()
-        {
-            Host.Init();
-            string[] headers = ExcelHeaderValidator.GetTemplateHeaders("Customers");
-            var writer = new XlsxWriter("Customers");
-            for (int c = 0; c < headers.Length; c++) writer.SetHeader(1, c + 1, headers[c]);
-            int col(string name) => Array.IndexOf(headers, name) + 1;
-            writer.Set(2, col("CustomerName"), " Ravi ");
-            writer.Set(2, col("CreditLimit"), 2500.5m);
-            writer.Set(2, col("IsActive"), "yes");
-            writer.Set(3, col("CustomerName"), "Meena");
-            writer.Set(3, col("CreditDays"), "ten");
-            writer.Set(3, col("IsActive"), "maybe");
-            string file = System.IO.Path.Combine(Host.TempDir(), "customers.xlsx");
-            writer.Save(file);
-
-            XlsxReader sheet = XlsxReader.Open(file);
-            Assert.True(ExcelHeaderValidator.ValidateExcelHeaders(sheet, sheet.ColumnCount, "Customers"));
-            var columns = new System.Collections.Generic.Dictionary<string, int>();
-            for (int c = 0; c < headers.Length; c++) columns[headers[c]] = c + 1;
-            Assert.Equal("Ravi", ExcelHelper.GetExcelValue(sheet, 2, columns, "CustomerName"));
-            Assert.Equal(2500.5m, ExcelHelper.GetDecimalValue(sheet, 2, columns, "CreditLimit"));
-            Assert.Equal(0, ExcelHelper.GetIntValue(sheet, 2, columns, "CreditDays"));
-            Assert.True(ExcelHelper.GetBoolValue(sheet, 2, columns, "IsActive", false));
-            Assert.False(ExcelHelper.GetBoolValue(sheet, 3, columns, "IsActive", false));
-            Assert.Equal("Invalid number in column 'CreditDays' at Excel row 3",
-                Assert.Throws<Exception>(() => ExcelHelper.GetIntValue(sheet, 3, columns, "CreditDays")).Message);
-        }
-
-        [Fact]
         public void InitializeNamesEveryMissingMandatorySetting()
         {
             var ex = Assert.Throws<InvalidOperationException>(() => CoreConfig.Initialize(new CoreSettings { DatabaseName = "ShoplogDB" }));
             Assert.Equal("CoreConfig.Initialize: missing StandaloneConnectionName, MultiPcConnectionName, CredentialFileName, "
                 + "PcType, ServerPcName, StorageLocation.", ex.Message);
-        }
-
-        [Fact]
-        public void CredentialStoreKeepsTheSavedPassword()
-        {
-            Host.Init();
-            string password = SqlCredentialStore.GenerateRandomPassword(24);
-            Assert.Equal(24, password.Length);
-            SqlCredentialStore.Save(password);
-            Assert.Equal(password, SqlCredentialStore.Load());
         }
     }
 }

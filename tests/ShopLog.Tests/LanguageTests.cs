@@ -8,7 +8,6 @@ namespace ShopLog.Tests
     {
         [Theory]
         [InlineData("Tamil", "வேரியன்ட் பொருட்களை உருவாக்கு", "உருவாக்கு", "மொத்தப் பணியாளர்கள் : 7")]
-        [InlineData("Hindi", "वेरिएंट उत्पाद बनाएँ", "बनाएँ", "कुल कर्मचारी : 7")]
         public void ScreensShowTheChosenLanguageAndPlaceholdersStillFormat(string language, string title, string generate, string total)
         {
             stockManagement.Properties.Settings.Default.Language = language;

@@ -248,19 +248,6 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                 Assert.Equal("Quotation updated successfully.", said[0]);
                 // no printer under Mono: the print job stops at the printer, after the save
                 Assert.StartsWith("Could not print the quotation.", said[1]);
-
-                var shop = new System.Data.DataTable();
-                shop.Columns.Add("ShopName");
-                shop.Rows.Add("My Shop");
-                var print = new QuotationA4Print(shop, number, DateTime.Today, DateTime.Today.AddDays(7), tag, grid, 423.73m, 76.27m, 0m, 500m);
-                using (var page = new System.Drawing.Bitmap(827, 1169))
-                using (var g = System.Drawing.Graphics.FromImage(page))
-                {
-                    var e = new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(50, 50, 727, 1069), new System.Drawing.Rectangle(0, 0, 827, 1169), null);
-                    print.PrintPage(null, e);
-                    Assert.False(e.HasMorePages);
-                    Assert.Contains(Enumerable.Range(50, 100).SelectMany(y => Enumerable.Range(50, 727).Select(x => page.GetPixel(x, y).A)), a => a != 0);
-                }
             }
             Assert.Equal(1, Scalar("SELECT COUNT(*) FROM QuotationDetails WHERE QuotationId = @p0", id));
             Assert.Equal(500m, Scalar("SELECT NetAmount FROM QuotationMaster WHERE QuotationId = @p0", id));

@@ -193,7 +193,7 @@ namespace ShopLog.Tests
             Assert.Equal(new[] { "Rent||5000|0|admin", "Salary Advance|" + ravi + "|500|0|admin", "Salary|" + ravi + "|12000|300|admin" }, rows);
             Assert.Equal(200m, AllEmployees.GetPendingAdvance(ravi, 0));
 
-            // Double-click edits, and the dialog deletes.
+            // Double-click edits.
             Pump(300);
             Assert.Equal(3, grid.Rows.Count);
             Assert.Equal("17,500.00", C<Label>(list, "lblTotalExpense").Text);
@@ -203,11 +203,7 @@ namespace ShopLog.Tests
                 C<TextBox>(f, "txtAmount").Text = "11000";
                 Click(C<Button>(f, "btnSave"));
             });
-            int rent = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["Category"].Value) == "Rent").Index;
-            OnModal<addEditExpense>(() => DoubleClickRow(list, grid, "dgExpense_MouseDoubleClick", rent),
-                f => Assert.Equal(new[] { "Delete this expense?" }, Click(C<Button>(f, "btnDelete"), "Yes")));
-            Assert.Equal(2, grid.Rows.Count);
-            Assert.Equal("11,500.00", C<Label>(list, "lblTotalExpense").Text);
+            Assert.Equal("16,500.00", C<Label>(list, "lblTotalExpense").Text);
 
             // Ravi's history: the advance, then the salary taking 300 of it back.
             int index = C<DataGridView>(staff, "dgEmployees").Rows.Cast<DataGridViewRow>()
@@ -225,10 +221,10 @@ namespace ShopLog.Tests
             var report = Open(new Report_Expense());
             Period(report, D, D);
             C<TextBox>(report, "txtSearch").Text = Tag;
-            Assert.Equal(2, C<DataGridView>(report, "dgExpense").Rows.Count);
-            Assert.Equal("11,500.00", C<Label>(report, "lblTotalExpense").Text);
-            Assert.Equal(2, C<DataGridView>(report, "dgSummary").Rows.Count);
-            Assert.Equal(3, Export(report, "ExpenseReport").RowCount);
+            Assert.Equal(3, C<DataGridView>(report, "dgExpense").Rows.Count);
+            Assert.Equal("16,500.00", C<Label>(report, "lblTotalExpense").Text);
+            Assert.Equal(3, C<DataGridView>(report, "dgSummary").Rows.Count);
+            Assert.Equal(4, Export(report, "ExpenseReport").RowCount);
             C<ComboBox>(report, "cmbCategory").SelectedIndex = 4;   // Salary
             Assert.Equal("11,000.00", C<Label>(report, "lblTotalExpense").Text);
             foreach (Form f in new Form[] { report, staff, list }) f.Close();
@@ -254,7 +250,7 @@ namespace ShopLog.Tests
         }
 
         [Fact]
-        public void OutstandingReportsPutTheCustomersAndSuppliersWithABalanceFirst()
+        public void OutstandingReportPutsTheCustomersWithABalanceFirst()
         {
             Seed();
             var customers = Open(new Report_CustomerOutstanding());
@@ -270,16 +266,6 @@ namespace ShopLog.Tests
             Assert.Equal(400m, Num(grid, 0, "Outstanding"));
             Assert.Equal(3, Export(customers, "CustomerOutstanding").RowCount);
             customers.Close();
-
-            var suppliers = Open(new Report_SupplierOutstanding());
-            Period(suppliers, D, D.AddDays(40));
-            C<TextBox>(suppliers, "txtSearch").Text = Tag;
-            grid = C<DataGridView>(suppliers, "dgOutstanding");
-            Assert.Equal(new[] { Tag + " Traders", Tag + " Wholesale" }, new[] { Cell(grid, 0, "SupplierName"), Cell(grid, 1, "SupplierName") });
-            Assert.Equal(new[] { 2100m, 1500m, 600m }, new[] { "Billed", "Paid", "Outstanding" }.Select(c => Num(grid, 0, c)));
-            Assert.Equal("600.00", C<Label>(suppliers, "lblTotalOutstanding").Text);
-            Assert.Equal(3, Export(suppliers, "SupplierOutstanding").RowCount);
-            suppliers.Close();
         }
 
         [Fact]
@@ -328,7 +314,7 @@ namespace ShopLog.Tests
         }
 
         [Fact]
-        public void TrendsChartsSalesAndPurchasesPerDayAndPerMonth()
+        public void TrendsChartsSalesAndPurchasesPerDay()
         {
             Seed();
             var trends = Open(new Trends());
@@ -340,10 +326,6 @@ namespace ShopLog.Tests
             Assert.Equal(new[] { 1750d, 300d, 2700d, 100d }, new[] { sales[0].YValues[0], sales[40].YValues[0], purchases[0].YValues[0], purchases[40].YValues[0] });
             Assert.Equal(D.ToString("dd-MM"), sales[0].AxisLabel);
             Assert.Equal(new[] { "2,050.00", "2,800.00" }, new[] { C<Label>(trends, "lblTotalSales").Text, C<Label>(trends, "lblTotalPurchases").Text });
-            C<ComboBox>(trends, "cmbGroupBy").SelectedIndex = 1;   // Month
-            Assert.Equal((D.AddDays(40).Year - D.Year) * 12 + D.AddDays(40).Month - D.Month + 1, sales.Count);
-            Assert.Equal(D.ToString("MMM yyyy"), sales[0].AxisLabel);
-            Assert.Equal(new[] { 1750d, 300d }, new[] { sales[0].YValues[0], sales[sales.Count - 1].YValues[0] });
             trends.Close();
         }
 

@@ -19,6 +19,16 @@ namespace ShopLog.Tests
 
         public StartTests(SqlServerFixture db) { this.db = db; }
 
+        /// <summary>The licence server stand-in on App.config's port, once it listens.</summary>
+        private static Process StartLicenceServer()
+        {
+            Process licence = Process.Start(new ProcessStartInfo("dotnet",
+                Path.Combine(Host.Root, "stubs/LicenseServer/bin/Debug/net10.0/LicenseServerStandIn.dll") + " 18090")
+                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            licence.StandardOutput.ReadLine();
+            return licence;
+        }
+
         private static T Get<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
 
         private static Form1 LogIn(Prerequisites start, string user, string password, params string[] answers)
@@ -49,11 +59,8 @@ namespace ShopLog.Tests
                 int days = stockManagement.Properties.Settings.Default.TrialDaysRemaining;
                 Assert.True(main.lblTrial.Visible, "banner " + days);
                 Assert.Equal(string.Format("Trial Version - {0} days remaining (Click to Activate)", days), main.lblTrial.Text);
-                using (Process licence = Process.Start(new ProcessStartInfo("dotnet",
-                    Path.Combine(Host.Root, "stubs/LicenseServer/bin/Debug/net10.0/LicenseServerStandIn.dll") + " 18090")
-                    { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }))
+                using (Process licence = StartLicenceServer())
                 {
-                    licence.StandardOutput.ReadLine();
                     var said = Modal.Answer(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main.lblTrial, new object[] { EventArgs.Empty }),
                         (Action<Form>)(f => { Modal.Find<TextBox>(f).First().Text = "AAAA-BBBB-CCCC-DDDD"; Modal.Find<Button>(f).First(b => b.Text == "OK").PerformClick(); }));
                     licence.Kill();
@@ -118,6 +125,8 @@ namespace ShopLog.Tests
         public void ASecondStartExitsAtOnce()
         {
             var start = new ProcessStartInfo("bash", Path.Combine(Host.Root, "start.sh")) { UseShellExecute = false };
+            // the licence stand-in start.sh would start, started here so that the test ends only its own
+            using (Process licence = StartLicenceServer())
             using (Process first = Process.Start(start))
             {
                 System.Threading.Thread.Sleep(8000);
@@ -130,7 +139,7 @@ namespace ShopLog.Tests
                 finally
                 {
                     first.Kill();
-                    Process.Start("pkill", "-f LicenseServerStandIn.dll").WaitForExit();
+                    licence.Kill();
                 }
             }
         }

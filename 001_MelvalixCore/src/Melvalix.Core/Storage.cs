@@ -5,8 +5,7 @@ using System.Windows.Forms;
 namespace Melvalix.Core
 {
     /// <summary>
-    /// Shows the storage folder and lets the user choose another one; a folder is saved
-    /// (CoreConfig.SetStorageLocation) only when a file can be written in it.
+    /// Shows the storage folder and lets the user choose another one, saved with CoreConfig.SetStorageLocation.
     /// </summary>
     public class Storage : Form
     {
@@ -22,26 +21,13 @@ namespace Melvalix.Core
             txtPath.Text = CoreConfig.StorageLocation;
         }
 
-        /// <summary>Saves the folder when it can be written; otherwise says why and saves nothing.</summary>
-        internal bool SaveFolder(string path)
+        /// <summary>Saves the chosen folder; asks for one when none is chosen.</summary>
+        private bool SaveFolder(string path)
         {
             if (path == "")
             {
                 MessageBox.Show(CoreConfig.T("Please choose a folder."), CoreConfig.ProductName,
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return false;
-            }
-            try
-            {
-                Directory.CreateDirectory(path);
-                string probe = Path.Combine(path, "write_test_" + Guid.NewGuid().ToString("N") + ".tmp");
-                File.WriteAllText(probe, "");
-                File.Delete(probe);
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(string.Format(CoreConfig.T("This folder cannot be written to. Please choose another one.\n\n{0}"),
-                    ex.Message), CoreConfig.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             CoreConfig.SetStorageLocation(path);

@@ -8,7 +8,7 @@ using Melvalix.Core;
 
 namespace stockManagement
 {
-    /// <summary>The Expense screen: expenses by period and category; add, edit (double-click) and delete; the way to Employees.</summary>
+    /// <summary>The Expense screen: expenses by period and category; add and edit (double-click); the way to Employees.</summary>
     public class AllExpenses : Form
     {
         private ToolTip toolTip1;
@@ -55,7 +55,7 @@ namespace stockManagement
             label7.Text = AppLanguage.T("Category");
             label4.Text = AppLanguage.T("From Date");
             label3.Text = AppLanguage.T("To Date");
-            label2.Text = AppLanguage.T("* Double-click an expense in the following table to edit or delete it");
+            label2.Text = AppLanguage.T("* Double-click an expense in the following table to edit it");
             label5.Text = AppLanguage.T("Total Records :");
             label6.Text = AppLanguage.T("Total Expense :");
         }
@@ -373,7 +373,7 @@ ORDER BY X.ExpenseDate DESC, X.ExpenseId DESC";
             this.label2.Location = new Point(885, 150);
             this.label2.Name = "label2";
             this.label2.Size = new Size(250, 45);
-            this.label2.Text = "* Double-click an expense in the following table to edit or delete it";
+            this.label2.Text = "* Double-click an expense in the following table to edit it";
             // 
             // dgExpense
             // 

@@ -17,7 +17,7 @@ namespace stockManagement
             Add("* Click on purchase in following table to edit its details", "* விவரங்களைத் திருத்த கீழே உள்ள அட்டவணையில் கொள்முதலைக் கிளிக் செய்யவும்", "* विवरण बदलने के लिए नीचे दी गई तालिका में खरीद पर क्लिक करें");
             Add("* Double click on product in following table to edit its details", "* விவரங்களைத் திருத்த கீழே உள்ள அட்டவணையில் பொருளை இருமுறை கிளிக் செய்யவும்", "* विवरण बदलने के लिए नीचे दी गई तालिका में उत्पाद पर डबल क्लिक करें");
             Add("* Double click on quotation in following table to edit its details", "* விவரங்களைத் திருத்த கீழே உள்ள அட்டவணையில் விலைப்புள்ளியை இருமுறை கிளிக் செய்யவும்", "* विवरण बदलने के लिए नीचे दी गई तालिका में कोटेशन पर डबल क्लिक करें");
-            Add("* Double-click an expense in the following table to edit or delete it", "* திருத்த அல்லது நீக்க கீழே உள்ள அட்டவணையில் செலவை இருமுறை கிளிக் செய்யவும்", "* बदलने या हटाने के लिए नीचे दी गई तालिका में खर्च पर डबल क्लिक करें");
+            Add("* Double-click an expense in the following table to edit it", "* திருத்த கீழே உள்ள அட்டவணையில் செலவை இருமுறை கிளிக் செய்யவும்", "* बदलने के लिए नीचे दी गई तालिका में खर्च पर डबल क्लिक करें");
             Add("ABOUT US", "எங்களைப் பற்றி", "हमारे बारे में");
             Add("ACTIVATE", "செயல்படுத்து", "एक्टिवेट करें");
             Add("ADD CUSTOMER", "வாடிக்கையாளர் சேர்", "ग्राहक जोड़ें");
@@ -127,7 +127,6 @@ namespace stockManagement
             Add("Customer", "வாடிக்கையாளர்", "ग्राहक");
             Add("Customers, Suppliers, Users, Quotation, Expense and Staff Salary need an upgrade.", "வாடிக்கையாளர்கள், சப்ளையர்கள், பயனர்கள், விலைப்புள்ளி, செலவு மற்றும் பணியாளர் சம்பளத்துக்கு அப்கிரேடு தேவை.", "ग्राहक, सप्लायर, यूज़र, कोटेशन, खर्च और स्टाफ़ वेतन के लिए अपग्रेड ज़रूरी है।");
             Add("DB SETTINGS", "DB அமைப்புகள்", "DB सेटिंग्स");
-            Add("DELETE", "நீக்கு", "हटाएँ");
             Add("DOWNLOAD TEMPLATE", "டெம்ப்ளேட் பதிவிறக்கு", "टेम्पलेट डाउनलोड करें");
             Add("Dashboard loading failed.", "டாஷ்போர்டு ஏற்றுவதில் தோல்வி.", "डैशबोर्ड लोड नहीं हो सका।");
             Add("Dashboard", "டாஷ்போர்டு", "डैशबोर्ड");
@@ -136,10 +135,7 @@ namespace stockManagement
             Add("Database settings saved. Please restart the application.", "டேட்டாபேஸ் அமைப்புகள் சேமிக்கப்பட்டன. மென்பொருளை மீண்டும் தொடங்கவும்.", "डेटाबेस सेटिंग्स सेव हो गईं। कृपया सॉफ़्टवेयर फिर से शुरू करें।");
             Add("Date", "தேதி", "तारीख");
             Add("Date:", "தேதி:", "तारीख:");
-            Add("Day", "நாள்", "दिन");
             Add("Delete - Remove selected bill item", "Delete - தேர்ந்த பில் பொருளை நீக்கு", "Delete - चुना हुआ बिल आइटम हटाएँ");
-            Add("Delete this expense?", "இந்தச் செலவை நீக்கவா?", "यह खर्च हटाएँ?");
-            Add("Delete user {0}?", "பயனர் {0} ஐ நீக்கவா?", "यूज़र {0} को हटाएँ?");
             Add("Description", "விவரம்", "विवरण");
             Add("Description:", "விவரம்:", "विवरण:");
             Add("Discount", "தள்ளுபடி", "छूट");
@@ -260,7 +256,6 @@ namespace stockManagement
             Add("Mobile 2", "மொபைல் 2", "मोबाइल 2");
             Add("Mobile", "மொபைல்", "मोबाइल");
             Add("Modified On:", "மாற்றிய தேதி:", "बदलाव की तारीख:");
-            Add("Month", "மாதம்", "महीना");
             Add("Monthly Salary:", "மாதச் சம்பளம்:", "मासिक वेतन:");
             Add("Multi-PC needs an upgrade to Pro.", "Multi-PC க்கு Pro அப்கிரேடு தேவை.", "Multi-PC के लिए Pro में अपग्रेड ज़रूरी है।");
             Add("NEW", "புதியது", "नया");
@@ -331,7 +326,6 @@ namespace stockManagement
             Add("Please select a category.", "வகையைத் தேர்ந்தெடுக்கவும்.", "कृपया श्रेणी चुनें।");
             Add("Please select a customer.", "வாடிக்கையாளரைத் தேர்ந்தெடுக்கவும்.", "कृपया ग्राहक चुनें।");
             Add("Please select a print format in Shop Details.", "கடை விவரங்களில் பிரிண்ட் வடிவத்தைத் தேர்ந்தெடுக்கவும்.", "कृपया दुकान विवरण में प्रिंट फ़ॉर्मेट चुनें।");
-            Add("Please select a user.", "பயனரைத் தேர்ந்தெடுக்கவும்.", "कृपया यूज़र चुनें।");
             Add("Please select a valid Excel file.", "சரியான எக்செல் கோப்பைத் தேர்ந்தெடுக்கவும்.", "कृपया सही Excel फ़ाइल चुनें।");
             Add("Please select a {0}.", "{0} ஐத் தேர்ந்தெடுக்கவும்.", "कृपया {0} चुनें।");
             Add("Please select an Excel file.", "எக்செல் கோப்பைத் தேர்ந்தெடுக்கவும்.", "कृपया Excel फ़ाइल चुनें।");
@@ -486,7 +480,6 @@ namespace stockManagement
             Add("ShopLog could not create the Exports folder inside the selected storage location:\n\n{0}", "தேர்ந்தெடுத்த சேமிப்பு இடத்தில் ShopLog ஆல் Exports கோப்புறையை உருவாக்க முடியவில்லை:\n\n{0}", "ShopLog चुनी गई स्टोरेज लोकेशन में Exports फ़ोल्डर नहीं बना सका:\n\n{0}");
             Add("Show / hide menu", "மெனுவைக் காட்டு / மறை", "मेनू दिखाएँ / छिपाएँ");
             Add("Show employees who left", "விலகிய பணியாளர்களைக் காட்டு", "छोड़ चुके कर्मचारी दिखाएँ");
-            Add("Show per", "இதன்படி காட்டு", "इसके अनुसार दिखाएँ");
             Add("Size", "சைஸ்", "साइज़");
             Add("Sizes (comma-separated):", "சைஸ்கள் (காற்புள்ளியால் பிரிக்கவும்):", "साइज़ (कॉमा से अलग करें):");
             Add("Skipped", "தவிர்க்கப்பட்டவை", "छोड़े गए");
@@ -533,7 +526,6 @@ namespace stockManagement
             Add("This computer connects to the Main Computer for its data.\nPlease restore on the Main Computer instead.", "இந்தக் கணினி தரவுக்காக மெயின் கணினியுடன் இணைகிறது.\nமெயின் கணினியில் ரீஸ்டோர் செய்யவும்.", "यह कंप्यूटर डेटा के लिए मेन कंप्यूटर से जुड़ता है।\nकृपया मेन कंप्यूटर पर रीस्टोर करें।");
             Add("This computer connects to the Main Computer for its data.\nPlease take a backup from the Main Computer instead.", "இந்தக் கணினி தரவுக்காக மெயின் கணினியுடன் இணைகிறது.\nமெயின் கணினியில் பேக்கப் எடுக்கவும்.", "यह कंप्यूटर डेटा के लिए मेन कंप्यूटर से जुड़ता है।\nकृपया मेन कंप्यूटर से बैकअप लें।");
             Add("This erases every sale, purchase, payment, quotation, expense, product, customer and supplier. Users, shop details, staff, categories, brands and units are kept. Take a backup first.", "இது அனைத்து விற்பனை, கொள்முதல், பேமெண்ட், விலைப்புள்ளி, செலவு, பொருள், வாடிக்கையாளர் மற்றும் சப்ளையர் தரவையும் அழிக்கும். பயனர்கள், கடை விவரங்கள், பணியாளர்கள், வகைகள், பிராண்டுகள் மற்றும் அலகுகள் வைக்கப்படும். முதலில் பேக்கப் எடுக்கவும்.", "इससे सारी बिक्री, खरीद, भुगतान, कोटेशन, खर्च, उत्पाद, ग्राहक और सप्लायर मिट जाएँगे। यूज़र, दुकान विवरण, स्टाफ़, श्रेणियाँ, ब्रांड और यूनिट बने रहेंगे। पहले बैकअप ले लें।");
-            Add("This folder cannot be written to. Please choose another one.\n\n{0}", "இந்தக் கோப்புறையில் எழுத முடியாது. வேறொன்றைத் தேர்ந்தெடுக்கவும்.\n\n{0}", "इस फ़ोल्डर में लिखा नहीं जा सकता। कृपया दूसरा चुनें।\n\n{0}");
             Add("This import type is not implemented yet.", "இந்த இறக்குமதி வகை இன்னும் கிடைக்கவில்லை.", "यह इम्पोर्ट प्रकार अभी उपलब्ध नहीं है।");
             Add("This product will be added to the style '{0}' as {1}, plus {2} new product(s) will be created. Continue?", "இந்தப் பொருள் '{0}' ஸ்டைலில் {1} ஆகச் சேர்க்கப்படும், மேலும் {2} புதிய பொருள்(கள்) உருவாக்கப்படும். தொடரவா?", "यह उत्पाद स्टाइल '{0}' में {1} के रूप में जोड़ा जाएगा, साथ ही {2} नए उत्पाद बनेंगे। जारी रखें?");
             Add("This product will be added to the style '{0}' as {1}. Continue?", "இந்தப் பொருள் '{0}' ஸ்டைலில் {1} ஆகச் சேர்க்கப்படும். தொடரவா?", "यह उत्पाद स्टाइल '{0}' में {1} के रूप में जोड़ा जाएगा। जारी रखें?");

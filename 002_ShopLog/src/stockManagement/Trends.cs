@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
@@ -9,7 +8,7 @@ using Melvalix.Core;
 
 namespace stockManagement
 {
-    /// <summary>Dashboard &amp; Trends: sales and purchase totals per day or per month over a period, as a column chart.</summary>
+    /// <summary>Dashboard &amp; Trends: sales and purchase totals per day over a period, as a column chart.</summary>
     public class Trends : Form
     {
         public Chart chartTrends;
@@ -18,8 +17,6 @@ namespace stockManagement
         private Label label3;
         private Label lblTotalSales;
         private Label label6;
-        private ComboBox cmbGroupBy;
-        private Label label1;
         private Label label2;
         private DateTimePicker dtTo;
         private Label label5;
@@ -40,11 +37,8 @@ namespace stockManagement
             if (AppLanguage.IsEnglish) return;
             label6.Text = AppLanguage.T("Total Sales :");
             label3.Text = AppLanguage.T("Total Purchases :");
-            label1.Text = AppLanguage.T("Show per");
             label2.Text = AppLanguage.T("To Date");
             label5.Text = AppLanguage.T("From Date");
-            cmbGroupBy.Items[0] = AppLanguage.T("Day");
-            cmbGroupBy.Items[1] = AppLanguage.T("Month");
             chartTrends.Series["Sales"].LegendText = AppLanguage.T("Sales");
             chartTrends.Series["Purchases"].LegendText = AppLanguage.T("Purchases");
         }
@@ -53,7 +47,6 @@ namespace stockManagement
         {
             dtFrom.Value = DateTime.Today.AddDays(-29);
             dtTo.Value = DateTime.Today;
-            cmbGroupBy.SelectedIndex = 0;
             IsLoading = false;
             FillChart();
         }
@@ -72,7 +65,6 @@ namespace stockManagement
             {
                 DateTime fromDate = dtFrom.Value.Date;
                 DateTime toDate = dtTo.Value.Date;
-                bool perMonth = cmbGroupBy.SelectedIndex == 1;
 
                 DataTable sales, purchases;
                 using (SqlConnection con = new SqlConnection(ConnectionHelper.GetConnectionString()))
@@ -82,23 +74,17 @@ namespace stockManagement
                     purchases = GetDailyTotals(con, "PurchaseMaster", "PurchaseDate", fromDate, toDate);
                 }
 
-                // One bar per day (or month) of the period, zero where nothing was billed.
-                List<DateTime> periods = new List<DateTime>();
-                for (DateTime d = perMonth ? new DateTime(fromDate.Year, fromDate.Month, 1) : fromDate; d <= toDate;
-                     d = perMonth ? d.AddMonths(1) : d.AddDays(1))
-                    periods.Add(d);
-
                 Series salesSeries = chartTrends.Series["Sales"];
                 Series purchaseSeries = chartTrends.Series["Purchases"];
                 salesSeries.Points.Clear();
                 purchaseSeries.Points.Clear();
                 decimal totalSales = 0, totalPurchases = 0;
-                foreach (DateTime period in periods)
+                // One bar per day of the period, zero where nothing was billed.
+                for (DateTime day = fromDate; day <= toDate; day = day.AddDays(1))
                 {
-                    DateTime periodEnd = perMonth ? period.AddMonths(1) : period.AddDays(1);
-                    decimal sale = SumBetween(sales, period, periodEnd);
-                    decimal purchase = SumBetween(purchases, period, periodEnd);
-                    string label = period.ToString(perMonth ? "MMM yyyy" : "dd-MM");
+                    decimal sale = SumBetween(sales, day, day.AddDays(1));
+                    decimal purchase = SumBetween(purchases, day, day.AddDays(1));
+                    string label = day.ToString("dd-MM");
                     salesSeries.Points.AddXY(label, (double)sale);
                     purchaseSeries.Points.AddXY(label, (double)purchase);
                     totalSales += sale;
@@ -169,8 +155,6 @@ namespace stockManagement
             this.label3 = new Label();
             this.lblTotalSales = new Label();
             this.label6 = new Label();
-            this.cmbGroupBy = new ComboBox();
-            this.label1 = new Label();
             this.label2 = new Label();
             this.dtTo = new DateTimePicker();
             this.label5 = new Label();
@@ -236,16 +220,6 @@ namespace stockManagement
             ReportParts.DatePicker(this.dtTo, "dtTo", 159);
             this.dtTo.TabIndex = 1;
             this.dtTo.ValueChanged += new EventHandler(this.Filter_Changed);
-            ReportParts.FilterLabel(this.label1, "label1", "Show per", 297);
-            this.cmbGroupBy.Anchor = AnchorStyles.Top;
-            this.cmbGroupBy.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.cmbGroupBy.Font = new Font("Calibri Light", 15F);
-            this.cmbGroupBy.Items.AddRange(new object[] { "Day", "Month" });
-            this.cmbGroupBy.Location = new Point(300, 44);
-            this.cmbGroupBy.Name = "cmbGroupBy";
-            this.cmbGroupBy.Size = new Size(132, 32);
-            this.cmbGroupBy.TabIndex = 2;
-            this.cmbGroupBy.SelectedIndexChanged += new EventHandler(this.Filter_Changed);
             // 
             // Trends
             // 
@@ -253,8 +227,6 @@ namespace stockManagement
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.FromArgb(245, 246, 248);
             this.ClientSize = new Size(1012, 584);
-            this.Controls.Add(this.cmbGroupBy);
-            this.Controls.Add(this.label1);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.dtTo);
             this.Controls.Add(this.label5);

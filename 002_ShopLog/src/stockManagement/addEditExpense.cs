@@ -9,7 +9,7 @@ using stockManagement.Properties;
 namespace stockManagement
 {
     /// <summary>
-    /// Adds, edits or deletes one row of Expenses. 'Salary' and 'Salary Advance' are for an employee;
+    /// Adds or edits one row of Expenses. 'Salary' and 'Salary Advance' are for an employee;
     /// a 'Salary' may take back part of the employee's pending advance (AdvanceDeducted).
     /// </summary>
     public class addEditExpense : Form
@@ -41,7 +41,6 @@ namespace stockManagement
         private Label label6;
         private TextBox txtDescription;
         private Button btnSave;
-        private Button btnDelete;
 
         private bool IsLoading = true;
         private System.ComponentModel.IContainer components = null;
@@ -63,7 +62,6 @@ namespace stockManagement
             label5.Text = AppLanguage.T("Advance Deducted:");
             label6.Text = AppLanguage.T("Description:");
             btnSave.Text = AppLanguage.T("SAVE");
-            btnDelete.Text = AppLanguage.T("DELETE");
         }
 
         private string SelectedCategory
@@ -79,7 +77,6 @@ namespace stockManagement
         private void addEditExpense_Load(object sender, EventArgs e)
         {
             header.Text = AppLanguage.T(IsEdit ? "Edit Expense" : "Add Expense");
-            btnDelete.Visible = IsEdit;
             try
             {
                 using (SqlConnection con = new SqlConnection(ConnectionHelper.GetConnectionString()))
@@ -245,29 +242,6 @@ VALUES
             }
         }
 
-        private void btnDelete_Click(object sender, EventArgs e)
-        {
-            if (MessageBox.Show(AppLanguage.T("Delete this expense?"), AppLanguage.T("Confirm"),
-                    MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
-                return;
-            try
-            {
-                using (SqlConnection con = new SqlConnection(ConnectionHelper.GetConnectionString()))
-                using (SqlCommand cmd = new SqlCommand("DELETE FROM Expenses WHERE ExpenseId = @ExpenseId", con))
-                {
-                    cmd.Parameters.AddWithValue("@ExpenseId", ExpenseId);
-                    con.Open();
-                    cmd.ExecuteNonQuery();
-                }
-                Properties.Settings.Default.datagridreadytorefresh = 1;
-                Close();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message, AppLanguage.T("Expense"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
-        }
-
         private void btnClose_Click(object sender, EventArgs e)
         {
             Close();
@@ -328,7 +302,6 @@ VALUES
             this.label6 = new Label();
             this.txtDescription = new TextBox();
             this.btnSave = new Button();
-            this.btnDelete = new Button();
             this.panel1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -412,14 +385,11 @@ VALUES
             this.txtDescription.Size = new Size(300, 70);
             this.txtDescription.TabIndex = 5;
             // 
-            // btnSave / btnDelete
+            // btnSave
             // 
             SaveButton(this.btnSave, "btnSave", "SAVE", Color.FromArgb(255, 128, 0), Resources.save_white, 340);
             this.btnSave.TabIndex = 6;
             this.btnSave.Click += new EventHandler(this.btnSave_Click);
-            SaveButton(this.btnDelete, "btnDelete", "DELETE", Color.FromArgb(192, 57, 43), Resources.delete1, 180);
-            this.btnDelete.TabIndex = 7;
-            this.btnDelete.Click += new EventHandler(this.btnDelete_Click);
             // 
             // addEditExpense
             // 
@@ -427,7 +397,6 @@ VALUES
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.FromArgb(245, 246, 248);
             this.ClientSize = new Size(520, 460);
-            this.Controls.Add(this.btnDelete);
             this.Controls.Add(this.btnSave);
             this.Controls.Add(this.txtDescription);
             this.Controls.Add(this.label6);

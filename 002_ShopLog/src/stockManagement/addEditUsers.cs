@@ -35,7 +35,6 @@ namespace stockManagement
         private CheckBox[] chkScreens;
         private Button btnNew;
         private Button btnSave;
-        private Button btnDelete;
         private int userId;
 
         public addEditUsers()
@@ -134,35 +133,6 @@ namespace stockManagement
                 }
                 MessageBox.Show(AppLanguage.T(userId == 0 ? "User added successfully." : "User updated successfully."),
                     AppLanguage.T("Users"), MessageBoxButtons.OK, MessageBoxIcon.Information);
-                btnNew.PerformClick();
-                LoadUsers();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message);
-            }
-        }
-
-        private void btnDelete_Click(object sender, EventArgs e)
-        {
-            if (userId == 0)
-            {
-                MessageBox.Show(AppLanguage.T("Please select a user."), AppLanguage.T("Users"),
-                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                return;
-            }
-            if (MessageBox.Show(string.Format(AppLanguage.T("Delete user {0}?"), txtUsername.Text), AppLanguage.T("Users"),
-                    MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
-                return;
-            try
-            {
-                using (SqlConnection con = new SqlConnection(ConnectionHelper.GetConnectionString()))
-                {
-                    SqlCommand cmd = new SqlCommand("DELETE FROM Users WHERE UserId = @UserId", con);
-                    cmd.Parameters.AddWithValue("@UserId", userId);
-                    con.Open();
-                    cmd.ExecuteNonQuery();
-                }
                 btnNew.PerformClick();
                 LoadUsers();
             }
@@ -306,7 +276,6 @@ namespace stockManagement
 
             this.btnNew = NewButton("btnNew", "NEW", Color.FromArgb(90, 98, 108), Resources.add_person_white_24, 310, this.btnNew_Click);
             this.btnSave = NewButton("btnSave", "SAVE", Color.FromArgb(30, 144, 255), Resources.save_white, 475, this.btnSave_Click);
-            this.btnDelete = NewButton("btnDelete", "DELETE", Color.FromArgb(192, 57, 43), Resources.recycle_bin, 640, this.btnDelete_Click);
 
             this.BackColor = Color.FromArgb(245, 246, 248);
             this.ClientSize = new Size(800, 520);
@@ -319,7 +288,6 @@ namespace stockManagement
             this.Controls.AddRange(this.chkScreens);
             this.Controls.Add(this.btnNew);
             this.Controls.Add(this.btnSave);
-            this.Controls.Add(this.btnDelete);
             this.Controls.Add(this.panel1);
             this.FormBorderStyle = FormBorderStyle.None;
             this.Name = "addEditUsers";

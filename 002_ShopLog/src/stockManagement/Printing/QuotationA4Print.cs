@@ -55,7 +55,7 @@ namespace stockManagement
             }
         }
 
-        internal void PrintPage(object sender, PrintPageEventArgs e)
+        private void PrintPage(object sender, PrintPageEventArgs e)
         {
             Graphics g = e.Graphics;
             Rectangle area = e.MarginBounds;

@@ -140,9 +140,9 @@ namespace ShopLog.Tests
             {
                 timer.Stop();
                 timer.Dispose();
-                // Mono's MessageBox does not dispose its form; left to the finalizer, Mono's Form.Dispose lays out
-                // its already-finalized owner and the run dies. The program disposes its own dialogs.
-                foreach (Form dialog in handled.Where(IsMessageBox).Concat(Application.OpenForms.Cast<Form>().Where(f => f.Name == "GrayEffectForm").ToList()))
+                // Mono's MessageBox and CommonDialog (file, folder, print) never dispose their forms; left to the finalizer,
+                // Mono's Form.Dispose runs off the UI thread. The program disposes its own dialogs.
+                foreach (Form dialog in handled.Where(d => IsMessageBox(d) || d.GetType().DeclaringType == typeof(CommonDialog)).Concat(Application.OpenForms.Cast<Form>().Where(f => f.Name == "GrayEffectForm").ToList()))
                     dialog.Dispose();
             }
             return seen;

@@ -11,7 +11,7 @@ namespace stockManagement
 {
     /// <summary>
     /// The Users table: the user names and passwords checked at login, and the screens each user may open
-    /// (the *Screen flags Form1 reads). Click a user in the list to edit or delete it; NEW clears the form.
+    /// (the *Screen flags Form1 reads). Click a user in the list to edit it; NEW clears the form.
     /// </summary>
     public class addEditUsers : Form
     {

@@ -31,6 +31,9 @@ namespace Microsoft.SqlServer.Management.Common
                 connection.Open();
         }
 
+        /// <summary>Closes the connection.</summary>
+        public void Disconnect() => connection.Close();
+
         /// <summary>
         /// Runs a script: splits it on lines that are just <c>GO</c> and runs each non-empty batch on the
         /// same open connection. Returns the total of the rows the batches report as affected.

@@ -71,7 +71,7 @@ namespace Microsoft.SqlServer.Management.Smo.Wmi
             }
         }
 
-        public T this[int index] => items[index].Value;
+        internal T this[int index] => items[index].Value;
     }
 
     public sealed class WmiConnectionInfo

@@ -31,8 +31,15 @@ namespace Melvalix.Core
 
             var srv = new Server(serverName);
             srv.ConnectionContext.Connect();
-            srv.Settings.LoginMode = ServerLoginMode.Mixed;
-            srv.Settings.Alter();
+            try
+            {
+                srv.Settings.LoginMode = ServerLoginMode.Mixed;
+                srv.Settings.Alter();
+            }
+            finally
+            {
+                srv.ConnectionContext.Disconnect();
+            }
         }
 
         /// <summary>Random şifre üretir, sa'ya atar, kaydeder. Yeni şifreyi döndürür.</summary>
@@ -75,8 +82,8 @@ GO";
             ServerProtocol prot = serverInstance.ServerProtocols["Tcp"];
 
             prot.IsEnabled = true;
-            prot.IPAddresses[10].IPAddressProperties["TcpDynamicPorts"].Value = "";
-            prot.IPAddresses[10].IPAddressProperties["TcpPort"].Value = "1433";
+            prot.IPAddresses["IPAll"].IPAddressProperties["TcpDynamicPorts"].Value = "";
+            prot.IPAddresses["IPAll"].IPAddressProperties["TcpPort"].Value = "1433";
             prot.Alter();
 
             s.Start();

@@ -231,6 +231,8 @@ namespace Melvalix.Core
         private static bool IsNumber(object v)
         {
             TypeCode code = Type.GetTypeCode(v.GetType());
+            // NaN and infinity have no numeric cell form: they are written as text.
+            if (v is double || v is float) return !double.IsNaN(Convert.ToDouble(v)) && !double.IsInfinity(Convert.ToDouble(v));
             return !(v is Enum) && code >= TypeCode.SByte && code <= TypeCode.Decimal;
         }
 

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Globalization;
 using Melvalix.Core;
 using stockManagement.Properties;
 
@@ -181,7 +182,7 @@ ORDER BY SM.SaleId DESC";
                         for (int i = 0; i < 10; i++)
                         {
                             string op = "0." + i.ToString();
-                            gef.Opacity = Convert.ToDouble(op);
+                            gef.Opacity = Convert.ToDouble(op, CultureInfo.InvariantCulture);
                         }
 
                         f2.ShowDialog();
@@ -215,7 +216,7 @@ ORDER BY SM.SaleId DESC";
                 return;
             }
 
-            storage = storage.TrimEnd('\\', '/');
+            if (Path.GetPathRoot(storage) != storage) storage = storage.TrimEnd('\\', '/'); // a drive's root keeps its separator
 
             // --- Validate the storage location before anything else ---
             string writeProbePath;

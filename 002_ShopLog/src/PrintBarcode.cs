@@ -417,12 +417,13 @@ namespace stockManagement
                     // The same code must scan in Sale/Purchase too, otherwise
                     // these stickers would do nothing anywhere in the app.
 
-                    AssignBarcodeFromCode(
+                    if (AssignBarcodeFromCode(
                         Convert.ToInt32(row.Cells["ProductId"].Value),
-                        barcode);
-
-                    row.Cells["Barcode"].Value = barcode;
-                    assignedCount++;
+                        barcode))
+                    {
+                        row.Cells["Barcode"].Value = barcode;
+                        assignedCount++;
+                    }
                 }
 
                 for (int i = 0; i < copies; i++)
@@ -449,9 +450,9 @@ namespace stockManagement
         }
 
         // Write the product code back as its barcode, but only when the code
-        // isn't already someone else's barcode.
+        // isn't already someone else's barcode. True when it was saved.
 
-        void AssignBarcodeFromCode(int productId, string code)
+        bool AssignBarcodeFromCode(int productId, string code)
         {
             try
             {
@@ -469,13 +470,14 @@ WHERE ProductId = @ProductId
                     {
                         cmd.Parameters.AddWithValue("@Code", code);
                         cmd.Parameters.AddWithValue("@ProductId", productId);
-                        cmd.ExecuteNonQuery();
+                        return cmd.ExecuteNonQuery() == 1;
                     }
                 }
             }
             catch (Exception)
             {
                 // Best effort - the sticker still prints with the code.
+                return false;
             }
         }
 

@@ -26,6 +26,7 @@ namespace ShopLog.Tests
             details.Columns.Add("ProductName");
             foreach (var c in new[] { "Quantity", "MRP", "SalePrice", "TotalAmount" }) details.Columns.Add(c, typeof(decimal));
             details.Rows.Add("Soap", 2m, 60m, 50m, 100m);
+            details.Rows.Add("Phone", 1m, 12345.50m, 12000.75m, 12000.75m);
 
             byte[] bytes = new SaleEscPosPrint(shop, master, details).BuildReceiptBytes();
             string text = Encoding.ASCII.GetString(bytes);
@@ -33,6 +34,7 @@ namespace ShopLog.Tests
             Assert.Equal(new byte[] { 27, 64 }, new[] { bytes[0], bytes[1] });
             Assert.Contains("Invoice No: INV26-27-000001", text);
             Assert.Contains("Soap" + new string(' ', 18) + "   2     60     50     100", text);
+            Assert.Contains("Phone" + new string(' ', 13) + "   1 12345.5 12000.75 12000.75", text); // wide prices keep every digit
             Assert.Contains("Round Off:" + new string(' ', 48 - 10 - 7) + "Rs.0.50", text);
             Assert.Contains("Payable Amt:", text);
             Assert.Contains("Rs.119.00", text);

@@ -50,14 +50,19 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                 Get<ComboBox>(form, "cmbUnit").Text = unit;
                 Get<TextBox>(form, "txtRetailPrice").Text = "120";
                 Get<ComboBox>(form, "cmbGST").SelectedItem = "18";
+                Get<TextBox>(form, "txtMRP").Text = Get<TextBox>(form, "txtWholesalePrice").Text = ""; // left empty: 0
+                Get<TextBox>(form, "txtCurrentStock").Text = "";
                 var said = Modal.Answer(() => Get<Button>(form, "btnSave").PerformClick(), "Yes", "Yes", "OK");
-                Assert.Equal(3, said.Count);
-                Assert.Equal("Product added successfully.", said[2]);
+                Assert.Equal(3, said.Count); // the empty stock does not convert: the entry stays for the user to mend
+                Assert.Equal(name, Get<TextBox>(form, "txtProductName").Text);
+                Get<TextBox>(form, "txtCurrentStock").Text = "0";
+                Assert.Equal(new[] { "Product added successfully." }, Modal.Answer(() => Get<Button>(form, "btnSave").PerformClick()));
             }
 
             int id = Convert.ToInt32(Scalar("SELECT ProductId FROM Products WHERE ProductName = @p0", name));
             Assert.Equal(category, Scalar("SELECT C.CategoryName FROM Products P JOIN Categories C ON P.CategoryId = C.CategoryId WHERE P.ProductId = @p0", id));
             Assert.Equal(18m, Scalar("SELECT GSTPercentage FROM Products WHERE ProductId = @p0", id));
+            Assert.Equal(0m, Scalar("SELECT MRP + WholesalePrice FROM Products WHERE ProductId = @p0", id));
 
             using (var form = new addEditProduct { ProductId = id })
             {
@@ -128,13 +133,15 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
             int category = NewLookup("Categories", "Category", tag), unit = NewLookup("Units", "Unit", tag);
             int withBarcode = NewProduct(tag + " A", tag + "A", tag + "-BC", category, unit);
             int withoutBarcode = NewProduct(tag + " B", tag + "B", "", category, unit);
+            int codeTaken = NewProduct(tag + " C", tag + "-BC", "", category, unit); // its code is A's barcode: not saved
             string report = null;
+            object codeTakenInGrid = null;
 
             using (var products = new AlIProducts())
             {
                 Open(products);
                 Get<TextBox>(products, "txtSearch").Text = tag;
-                Assert.Equal(2, Get<DataGridView>(products, "dgProducts").Rows.Count);
+                Assert.Equal(3, Get<DataGridView>(products, "dgProducts").Rows.Count);
 
                 var said = Modal.Answer(() => Get<Button>(products, "btnBarcode").PerformClick(), (Action<Form>)(pb =>
                 {
@@ -147,6 +154,7 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
                         row.Cells["colCopies"].Value = copies++;
                     }
                     Get<Button>(pb, "btnPreview").PerformClick();
+                    codeTakenInGrid = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["ProductName"].Value == tag + " C").Cells["Barcode"].Value;
                     report = Get<TextBox>(pb, "reportText").Text;
                     Get<Button>(pb, "btnPrint").PerformClick();
                     Get<Button>(pb, "btnClose").PerformClick();
@@ -158,10 +166,11 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
             Assert.Contains("Report: stockManagement.PrintTemplates.Barcode38x25.rdlc", report);
             Assert.Contains("ShowPrice = True", report);
             Assert.Contains("Data source: DataSet1", report);
-            Assert.Contains("(5 rows)", report);
+            Assert.Contains("(9 rows)", report);
             Assert.Equal(2, report.Split('\n').Count(l => l.Contains(tag + " A\t" + tag + "-BC\t")));
             Assert.Equal(3, report.Split('\n').Count(l => l.Contains(tag + " B\t" + tag + "B\t")));
             Assert.Equal(tag + "B", Scalar("SELECT Barcode FROM Products WHERE ProductId = @p0", withoutBarcode));
+            Assert.Equal(new object[] { "", "" }, new[] { codeTakenInGrid, Scalar("SELECT Barcode FROM Products WHERE ProductId = @p0", codeTaken) });
         }
 
         [Fact]
@@ -225,6 +234,11 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
             using (var form = new addEditQuotation())
             {
                 Open(form);
+                Modal.Answer(() =>
+                {
+                    Get<Button>(form, "btnAddCustomer").PerformClick();
+                    Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Name == "GrayEffectForm"); // the overlay goes with the dialog
+                });
                 Get<ComboBox>(form, "cmbCustomer").SelectedValue = customer;
                 foreach (string barcode in new[] { tag + "-K", tag + "-K", tag + "-G" })
                 {
@@ -256,8 +270,9 @@ OUTPUT INSERTED.ProductId VALUES (@p0, @p1, @p2, @p3, @p4, 5, 250, 1, 1, GETDATE
             {
                 Open(form);
                 var said = Modal.Answer(() => Get<Button>(form, "btnConvertToSale").PerformClick(), "Yes", "OK");
-                Assert.StartsWith("Sale created successfully.", said[1]);
-                Assert.Equal("addEditSale", said[2]);
+                Assert.Equal("Quotation updated successfully.", said[1]); // the sale is made from the quotation as stored
+                Assert.StartsWith("Sale created successfully.", said[2]);
+                Assert.Equal("addEditSale", said[3]);
             }
             object sale = Scalar("SELECT ConvertedSaleId FROM QuotationMaster WHERE QuotationId = @p0", id);
             Assert.Equal("Converted from Quotation " + number, Scalar("SELECT Remark FROM SaleMaster WHERE SaleId = @p0", sale));

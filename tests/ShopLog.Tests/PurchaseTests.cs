@@ -165,6 +165,7 @@ WHERE PS.ProductId = @p0 AND PS.Status = 'Available' AND PS.WarrantyMonths = 12 
             int supplier = NewSupplier(Unique("Sup"));
             var a = NewProduct(10, 0);
             int id = SavePurchase(supplier, DateTime.Today, "20", (a.Barcode, "5"));
+            int other = NewSupplier(Unique("Sup"));
 
             var form = new addEditPurchase { IsEdit = true, PurchaseId = id };
             form.Show();
@@ -172,7 +173,9 @@ WHERE PS.ProductId = @p0 AND PS.Status = 'Available' AND PS.WarrantyMonths = 12 
             form.dgPurchase.Rows[0].Cells["Quantity"].Value = "1";
             Assert.Equal(new[] { "Paid amount cannot be greater than payable amount." }, Modal.Answer(() => form.btnSave.PerformClick()));
             form.dgPurchase.Rows[0].Cells["Quantity"].Value = "3";
+            Find<ComboBox>(form, "cmbSupplier").SelectedValue = other; // the bill moves, and what was paid with it
             Assert.Equal(new[] { "Purchase updated successfully." }, Modal.Answer(() => form.btnSave.PerformClick()));
+            Assert.Equal(20m, Scalar("SELECT SUM(Amount) FROM SupplierPayments WHERE SupplierId = @p0", other));
 
             Assert.Equal(3m, Scalar("SELECT Quantity FROM PurchaseDetails WHERE PurchaseId = @p0", id));
             Assert.Equal(13m, Scalar("SELECT CurrentStock FROM Products WHERE ProductId = @p0", a.Id));
@@ -190,7 +193,11 @@ WHERE PS.ProductId = @p0 AND PS.Status = 'Available' AND PS.WarrantyMonths = 12 
             list.Show();
             Find<TextBox>(list, "txtSearch").Text = name;
             Raise(Find<DataGridView>(list, "dgSuppliers"), "OnCellClick", new DataGridViewCellEventArgs(1, 0));
-            Assert.Equal(new[] { "SupplierPayment", "Payment saved successfully." }, Modal.Answer(() => Find<Button>(list, "btnPay").PerformClick(),
+            Assert.Equal(new[] { "SupplierPayment", "Payment saved successfully." }, Modal.Answer(() =>
+                {
+                    Find<Button>(list, "btnPay").PerformClick();
+                    Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Name == "GrayEffectForm"); // the overlay goes with the dialog
+                },
                 (Action<Form>)(pay => { Find<TextBox>(pay, "txtAmount").Text = "40"; Find<Button>(pay, "btnSave").PerformClick(); })));
             list.Close();
             Assert.Equal(40m, Scalar("SELECT PaidAmount FROM PurchaseMaster WHERE PurchaseId = @p0 AND BalanceAmount = 60", id));

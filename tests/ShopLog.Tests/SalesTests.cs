@@ -256,6 +256,22 @@ WHERE CP.CustomerId = @p0 AND CP.Amount = 10 AND A.SaleId = @p1", customer, sale
                     serials.Select(id => (string)Scalar("SELECT Status FROM ProductSerials WHERE SerialId = @p0", id)));
                 Assert.Equal(new[] { detailId, DBNull.Value, detailId },
                     serials.Select(id => Scalar("SELECT SaleDetailId FROM ProductSerials WHERE SerialId = @p0", id)));
+
+                // An edit takes that line off and adds one unit with the other serial: the two are back in stock, the other is sold.
+                int saleId = Convert.ToInt32(Scalar("SELECT SaleId FROM SaleDetails WHERE SaleDetailId = @p0", detailId));
+                var edit = new UpdateSaleData
+                {
+                    SaleId = saleId, CustomerId = Convert.ToInt32(Scalar("SELECT CustomerId FROM SaleMaster WHERE SaleId = @p0", saleId)), SaleDate = DateTime.Today,
+                    NetAmount = 1000, PaymentMode = "Cash", PaidAmount = Dec("SELECT PaidAmount FROM SaleMaster WHERE SaleId = @p0", saleId)
+                };
+                edit.OriginalSaleDetailIds.Add(Convert.ToInt32(detailId));
+                edit.LineItems.Add(new SaleLineItem { ProductId = p, Quantity = 1, SalePrice = 1000, SerialIds = new List<int> { serials[1] } });
+                Assert.Equal(UpdateSaleOutcome.Success, SaleRepository.UpdateSale(edit).Outcome);
+                object newDetailId = Scalar("SELECT SaleDetailId FROM SaleDetails WHERE ProductId = @p0", p);
+                Assert.Equal(new[] { "Available", "Sold", "Available" },
+                    serials.Select(id => (string)Scalar("SELECT Status FROM ProductSerials WHERE SerialId = @p0", id)));
+                Assert.Equal(new[] { DBNull.Value, newDetailId, DBNull.Value },
+                    serials.Select(id => Scalar("SELECT SaleDetailId FROM ProductSerials WHERE SerialId = @p0", id)));
             }
             finally
             {

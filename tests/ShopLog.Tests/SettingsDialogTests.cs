@@ -86,16 +86,24 @@ namespace ShopLog.Tests
                 Assert.Equal(new object[] { "Anand Stores", "33ABCDE1234F1Z5", "Thank you, visit again", "Counter Printer", "A4" },
                     new[] { bill["ShopName"], bill["GSTIN"], bill["InvoiceFooter"], bill["BillPrinterName"], bill["BillPrintFormat"] });
                 Assert.Equal("Electronics", ShopVertical.Current);
+
+                // With no shop row yet, the save makes it.
+                Exec("DELETE FROM ShopDetails");
+                shop = new addEditShopDetails();
+                shop.Show();
+                Get<TextBox>(shop, "txtShopName").Text = "Anand Stores";
+                Assert.Equal(new[] { "Shop details saved successfully." }, Click(shop, "btnSave"));
+                Assert.Equal("Anand Stores", Scalar("SELECT ShopName FROM ShopDetails"));
             }
             finally
             {
                 DataRow b = before.Rows[0];
                 using (var con = new SqlConnection(ConnectionHelper.GetConnectionString()))
                 using (var cmd = new SqlCommand("UPDATE ShopDetails SET ShopName = @n, GSTIN = @g, InvoiceFooter = @f, "
-                    + "BillPrinterName = @p, BillPrintFormat = @b, ShopVertical = @v WHERE ShopId = @id", con))
+                    + "BillPrinterName = @p, BillPrintFormat = @b, ShopVertical = @v", con))
                 {
                     foreach (var (p, c) in new[] { ("@n", "ShopName"), ("@g", "GSTIN"), ("@f", "InvoiceFooter"), ("@p", "BillPrinterName"),
-                        ("@b", "BillPrintFormat"), ("@v", "ShopVertical"), ("@id", "ShopId") })
+                        ("@b", "BillPrintFormat"), ("@v", "ShopVertical") })
                         cmd.Parameters.AddWithValue(p, b[c]);
                     con.Open();
                     cmd.ExecuteNonQuery();

@@ -348,7 +348,7 @@ ORDER BY
             // then try the real Exports subfolder. Anything that fails here is a recoverable
             // condition (folder deleted, external drive unplugged, ACLs changed, no write
             // permission), so it gets a clear "choose a different location" message.
-            location = location.TrimEnd('\\', '/');
+            if (Path.GetPathRoot(location) != location) location = location.TrimEnd('\\', '/'); // a drive's root keeps its separator
 
             try
             {

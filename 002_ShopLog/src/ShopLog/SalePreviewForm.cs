@@ -549,13 +549,13 @@ namespace stockManagement
             float y = 15f;
             float contentWidth = width - 30f;
 
-            Font font = new Font("Arial", 9f);
-            Font boldFont = new Font("Arial", 9f, FontStyle.Bold);
+            using Font font = new Font("Arial", 9f);
+            using Font boldFont = new Font("Arial", 9f, FontStyle.Bold);
             Brush brush = Brushes.Black;
-            StringFormat center = new StringFormat();
+            using StringFormat center = new StringFormat();
             center.Alignment = StringAlignment.Center;
 
-            StringFormat left = new StringFormat();
+            using StringFormat left = new StringFormat();
             left.Alignment = StringAlignment.Near;
 
             string header =
@@ -1597,6 +1597,8 @@ namespace stockManagement
             {
                 components.Dispose();
             }
+            if (disposing)
+                thermalPreviewBitmap?.Dispose();
             base.Dispose(disposing);
         }
 

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using Melvalix.Core;
 
@@ -121,7 +122,7 @@ ORDER BY P.ProductName";
 
             for (int i = 0; i < 10; i++)
             {
-                gray.Opacity = Convert.ToDouble("0." + i.ToString());
+                gray.Opacity = Convert.ToDouble("0." + i.ToString(), CultureInfo.InvariantCulture);
             }
         }
 

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using Melvalix.Core;
 
@@ -116,7 +117,7 @@ ORDER BY CustomerName";
             gray.Show();
             for (int i = 0; i < 10; i++)
             {
-                gray.Opacity = Convert.ToDouble("0." + i.ToString());
+                gray.Opacity = Convert.ToDouble("0." + i.ToString(), CultureInfo.InvariantCulture);
             }
         }
 

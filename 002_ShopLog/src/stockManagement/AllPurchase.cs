@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using System.Data.SqlClient;
 using System.IO;
+using System.Globalization;
 using Melvalix.Core;
 
 
@@ -222,7 +223,7 @@ ORDER BY PM.PurchaseId DESC";
 
             // Strip any trailing separators so Path.Combine doesn't produce
             // a double-slash path like "C:\Foo\\Bar".
-            parentDirectory = parentDirectory.TrimEnd('\\', '/');
+            if (Path.GetPathRoot(parentDirectory) != parentDirectory) parentDirectory = parentDirectory.TrimEnd('\\', '/'); // a drive's root keeps its separator
 
             // The storage location must already exist - we never create it
             // automatically. The only thing ShopLog creates itself is the
@@ -380,7 +381,7 @@ WHERE PurchaseId = @PurchaseId";
                                 "0." + i.ToString();
 
                             gray.Opacity =
-                                Convert.ToDouble(opacityText);
+                                Convert.ToDouble(opacityText, CultureInfo.InvariantCulture);
                         }
 
                         frm.ShowDialog();

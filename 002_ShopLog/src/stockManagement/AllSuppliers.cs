@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace stockManagement
@@ -239,7 +240,7 @@ VALUES
             gray.Show();
             for (int i = 0; i < 10; i++)
             {
-                gray.Opacity = Convert.ToDouble("0." + i.ToString());
+                gray.Opacity = Convert.ToDouble("0." + i.ToString(), CultureInfo.InvariantCulture);
             }
 
             using (SupplierPayment frm = new SupplierPayment())
@@ -247,6 +248,7 @@ VALUES
                 frm.PreselectedSupplierId = selectedSupplierId;
                 frm.ShowDialog();
             }
+            gray.Dispose();
             FillGrid();
         }
 

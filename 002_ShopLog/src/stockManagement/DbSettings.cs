@@ -97,6 +97,7 @@ namespace stockManagement
         private void SetupServer()
         {
             txtLog.Clear();
+            txtSaPassword.Clear(); // only a password this setup sets is announced
             RunStep("Enable SQL Server logins (mixed mode)", SqlServerSetup.EnableMixedMode);
             RunStep("Set a new sa password", () => txtSaPassword.Text = SqlServerSetup.ResetSaPassword());
             RunStep("Enable TCP/IP on port 1433", () => SqlServerSetup.EnableTcpIp(Environment.Is64BitOperatingSystem ? "64bit" : "32bit"));

@@ -64,7 +64,11 @@ namespace stockManagement
                     cmd.Parameters.AddWithValue("@BillPrintFormat", cmbFormat.Text);
                     cmd.Parameters.AddWithValue("@ShopId", shopId);
                     con.Open();
-                    cmd.ExecuteNonQuery();
+                    if (cmd.ExecuteNonQuery() == 0) // no shop row yet: this is the first
+                    {
+                        cmd.CommandText = "INSERT INTO ShopDetails (BillPrinterName, BillPrintFormat) VALUES (@BillPrinterName, @BillPrintFormat)";
+                        cmd.ExecuteNonQuery();
+                    }
                 }
                 MessageBox.Show(AppLanguage.T("Print settings saved successfully."), AppLanguage.T("Print Settings"),
                     MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -102,7 +102,7 @@ namespace stockManagement
 
             if (grid.Rows.Count == 0) { MessageBox.Show(AppLanguage.T("No records available to export.")); return; }
 
-            root = root.TrimEnd('\\', '/');
+            if (Path.GetPathRoot(root) != root) root = root.TrimEnd('\\', '/'); // a drive's root keeps its separator
             try
             {
                 if (!Directory.Exists(root))

@@ -637,6 +637,17 @@ VALUES (@PaymentId, @PurchaseId, @Amount)", con, tran);
                         cmd.Parameters.AddWithValue("@Amount", paid);
                         cmd.ExecuteNonQuery();
                     }
+                    else if (IsEdit)
+                    {
+                        // It stays with the bill when the bill moves to another supplier.
+                        cmd = new SqlCommand(@"
+UPDATE SupplierPayments SET SupplierId = @SupplierId
+WHERE Notes = @Notes AND PaymentId IN (SELECT PaymentId FROM SupplierPaymentAllocations WHERE PurchaseId = @PurchaseId)", con, tran);
+                        cmd.Parameters.AddWithValue("@SupplierId", supplierId);
+                        cmd.Parameters.AddWithValue("@Notes", PurchaseTimePayment);
+                        cmd.Parameters.AddWithValue("@PurchaseId", PurchaseId);
+                        cmd.ExecuteNonQuery();
+                    }
 
                     tran.Commit();
                     lblPurchaseNo.Text = purchaseNo;

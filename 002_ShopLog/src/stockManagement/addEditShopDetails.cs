@@ -94,7 +94,12 @@ WHERE ShopId = @ShopId";
                     cmd.Parameters.AddWithValue("@ShopVertical", cmbShopVertical.Text);
                     cmd.Parameters.AddWithValue("@ShopId", shopId);
                     con.Open();
-                    cmd.ExecuteNonQuery();
+                    if (cmd.ExecuteNonQuery() == 0) // no shop row yet: this is the first
+                    {
+                        cmd.CommandText = @"INSERT INTO ShopDetails (ShopName, ShopAddress, Mobile1, Mobile2, Email, GSTIN, InvoiceHeader, InvoiceFooter, PaymentDetails, ShopVertical)
+VALUES (@ShopName, @ShopAddress, @Mobile1, @Mobile2, @Email, @GSTIN, @InvoiceHeader, @InvoiceFooter, @PaymentDetails, @ShopVertical)";
+                        cmd.ExecuteNonQuery();
+                    }
                 }
                 MessageBox.Show(AppLanguage.T("Shop details saved successfully."), AppLanguage.T("Shop Details"),
                     MessageBoxButtons.OK, MessageBoxIcon.Information);

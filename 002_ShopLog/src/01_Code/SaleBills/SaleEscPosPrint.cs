@@ -169,8 +169,10 @@ namespace stockManagement
             string mrp = FormatDecimal(GetDecimal(row, "MRP"));
             string srate = FormatDecimal(GetDecimal(row, "SalePrice"));
             string total = FormatDecimal(GetDecimal(row, "TotalAmount"));
+            // An amount wider than its column takes the room from the name column: no digit is cut off.
+            string amounts = PadLeft(qty, 4) + PadLeft(mrp, 7) + PadLeft(srate, 7) + PadLeft(total, 8);
 
-            List<string> lines = WrapText(name, 22);
+            List<string> lines = WrapText(name, LineWidth - amounts.Length);
 
             if (lines.Count == 0)
                 lines.Add("");
@@ -182,11 +184,8 @@ namespace stockManagement
                 if (i == 0)
                 {
                     string amountLine =
-                        PadRight(nameLine, 22) +
-                        PadLeft(qty, 4) +
-                        PadLeft(mrp, 7) +
-                        PadLeft(srate, 7) +
-                        PadLeft(total, 8);
+                        PadRight(nameLine, LineWidth - amounts.Length) +
+                        amounts;
 
                     TextLine(bytes, amountLine);
                 }
@@ -460,8 +459,9 @@ namespace stockManagement
         {
             if (text == null) text = "";
 
-            if (text.Length > width)
-                return text.Substring(text.Length - width);
+            // Too wide for the column: kept whole, a space apart from the column before it.
+            if (text.Length >= width)
+                return " " + text;
 
             return text.PadLeft(width);
         }

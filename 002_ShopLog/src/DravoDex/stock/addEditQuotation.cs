@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
+using System.Globalization;
 using Melvalix.Core;
 
 namespace stockManagement
@@ -152,12 +153,13 @@ namespace stockManagement
             for (int i = 0; i < 10; i++)
             {
                 string opacity = "0." + i.ToString();
-                g.Opacity = Convert.ToDouble(opacity);
+                g.Opacity = Convert.ToDouble(opacity, CultureInfo.InvariantCulture);
             }
 
             addEditCustomer frm = new addEditCustomer();
             using (frm)
                 frm.ShowDialog();
+            g.Dispose();
 
             object selectedValue = cmbCustomer.SelectedValue;
             LoadCustomers();
@@ -907,10 +909,10 @@ WHERE P.Barcode = @Barcode";
             return true;
         }
 
-        private void SaveQuotation(bool printAfterSave)
+        private bool SaveQuotation(bool printAfterSave)
         {
             if (!ValidateBeforeSave())
-                return;
+                return false;
 
             try
             {
@@ -995,10 +997,12 @@ WHERE P.Barcode = @Barcode";
                 {
                     PrintQuotation();
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return false;
             }
         }
 
@@ -1070,7 +1074,7 @@ WHERE P.Barcode = @Barcode";
             for (int i = 0; i < 10; i++)
             {
                 string opacity = "0." + i.ToString();
-                grayEffectForm.Opacity = Convert.ToDouble(opacity);
+                grayEffectForm.Opacity = Convert.ToDouble(opacity, CultureInfo.InvariantCulture);
             }
 
             bool completed = true;
@@ -1178,6 +1182,10 @@ WHERE P.Barcode = @Barcode";
                 MessageBoxIcon.Question);
 
             if (result != DialogResult.Yes)
+                return;
+
+            // The sale is made from the quotation as stored: changes in the grid are saved first.
+            if (!SaveQuotation(false))
                 return;
 
             if (ShopVertical.Current == "Electronics")

@@ -999,7 +999,13 @@ WHERE ProductId = @ProductId";
                             restoreCmd.ExecuteNonQuery();
                         }
 
+                        // Its serials are back in stock too.
                         string deleteQuery = @"
+UPDATE ProductSerials
+SET Status = 'Available',
+    SaleDetailId = NULL
+WHERE SaleDetailId = @SaleDetailId;
+
 DELETE FROM SaleDetails
 WHERE SaleDetailId = @SaleDetailId
   AND SaleId = @SaleId";
@@ -1126,7 +1132,11 @@ VALUES
     @GSTPercent,
     @GSTAmount,
     @TotalAmount
-)";
+);
+
+SELECT CAST(SCOPE_IDENTITY() AS INT);";
+
+                    int saleDetailId;
 
                     using (SqlCommand detailCmd = new SqlCommand(detailSql, con, tran))
                     {
@@ -1138,7 +1148,25 @@ VALUES
                         detailCmd.Parameters.AddWithValue("@GSTPercent", gstPercent);
                         detailCmd.Parameters.AddWithValue("@GSTAmount", gstAmount);
                         detailCmd.Parameters.AddWithValue("@TotalAmount", totalAmount);
-                        detailCmd.ExecuteNonQuery();
+                        saleDetailId = Convert.ToInt32(detailCmd.ExecuteScalar());
+                    }
+
+                    // Electronics: the serials picked for the new line are sold, as in SaveSale.
+                    if (ShopVertical.Current == "Electronics" && item.SerialIds != null && item.SerialIds.Count > 0)
+                    {
+                        foreach (int serialId in item.SerialIds)
+                        {
+                            using (SqlCommand serialCmd = new SqlCommand(@"
+UPDATE ProductSerials
+SET Status = 'Sold',
+    SaleDetailId = @SaleDetailId
+WHERE SerialId = @SerialId", con, tran))
+                            {
+                                serialCmd.Parameters.AddWithValue("@SaleDetailId", saleDetailId);
+                                serialCmd.Parameters.AddWithValue("@SerialId", serialId);
+                                serialCmd.ExecuteNonQuery();
+                            }
+                        }
                     }
                 }
 

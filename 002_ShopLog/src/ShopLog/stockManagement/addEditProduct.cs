@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using Melvalix.Core;
 using stockManagement.Properties;
@@ -232,7 +233,7 @@ namespace stockManagement
             for (int i = 0; i < 10; i++)
             {
                 string a = "0." + i.ToString();
-                gr.Opacity = Convert.ToDouble(a);
+                gr.Opacity = Convert.ToDouble(a, CultureInfo.InvariantCulture);
             }
 
             GenerateVariantProducts gv =
@@ -264,7 +265,7 @@ namespace stockManagement
             for (int i = 0; i < 10; i++)
             {
                 string a = "0." + i.ToString();
-                gr.Opacity = Convert.ToDouble(a);
+                gr.Opacity = Convert.ToDouble(a, CultureInfo.InvariantCulture);
             }
 
             ViewStyleVariants vv =
@@ -967,7 +968,7 @@ namespace stockManagement
                 return false;
             }
         }
-        private void InsertProduct()
+        private bool InsertProduct()
         {
             try
             {
@@ -1065,11 +1066,11 @@ namespace stockManagement
 
                     cmd.Parameters.AddWithValue(
                         "@WholesalePrice",
-                        Convert.ToDecimal(txtWholesalePrice.Text));
+                        string.IsNullOrWhiteSpace(txtWholesalePrice.Text) ? 0 : Convert.ToDecimal(txtWholesalePrice.Text));
 
                     cmd.Parameters.AddWithValue(
                         "@MRP",
-                        Convert.ToDecimal(txtMRP.Text));
+                        string.IsNullOrWhiteSpace(txtMRP.Text) ? 0 : Convert.ToDecimal(txtMRP.Text));
 
                     cmd.Parameters.AddWithValue(
                         "@CurrentStock",
@@ -1104,10 +1105,12 @@ namespace stockManagement
 
                     Properties.Settings.Default.datagridreadytorefresh = 1;
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return false;
             }
         }
         private string GenerateProductCode()
@@ -1140,7 +1143,7 @@ namespace stockManagement
                 return "";
             }
         }
-        private void UpdateProduct()
+        private bool UpdateProduct()
         {
             try
             {
@@ -1214,11 +1217,11 @@ namespace stockManagement
 
                     cmd.Parameters.AddWithValue(
                         "@WholesalePrice",
-                        Convert.ToDecimal(txtWholesalePrice.Text));
+                        string.IsNullOrWhiteSpace(txtWholesalePrice.Text) ? 0 : Convert.ToDecimal(txtWholesalePrice.Text));
 
                     cmd.Parameters.AddWithValue(
                         "@MRP",
-                        Convert.ToDecimal(txtMRP.Text));
+                        string.IsNullOrWhiteSpace(txtMRP.Text) ? 0 : Convert.ToDecimal(txtMRP.Text));
 
                     cmd.Parameters.AddWithValue(
                         "@MinimumStock",
@@ -1249,10 +1252,12 @@ namespace stockManagement
 
                     Properties.Settings.Default.datagridreadytorefresh = 1;
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return false;
             }
         }
         private void btnSave_Click(object sender, EventArgs e)
@@ -1264,14 +1269,15 @@ namespace stockManagement
             if (!ValidateForm())
                 return;
 
+            // A failed save keeps what the user entered.
             if (ProductId == 0)
             {
-                InsertProduct();
+                if (!InsertProduct()) return;
                 Properties.Settings.Default.datagridreadytorefresh = 1;
             }
             else
             {
-                UpdateProduct();
+                if (!UpdateProduct()) return;
                 Properties.Settings.Default.datagridreadytorefresh = 1;
             }
             ClearForm();

@@ -205,7 +205,7 @@ ORDER BY PM.PurchaseId DESC";
 
             if (dgPurchase.Rows.Count == 0) { MessageBox.Show(AppLanguage.T("No records available to export.")); return; }
 
-            root = root.TrimEnd('\\', '/');
+            if (Path.GetPathRoot(root) != root) root = root.TrimEnd('\\', '/'); // a drive's root keeps its separator
             try
             {
                 if (!Directory.Exists(root))

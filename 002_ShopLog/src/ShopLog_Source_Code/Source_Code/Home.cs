@@ -12,6 +12,8 @@ namespace stockManagement
 {
     public partial class Home : Form
     {
+        private bool dashboardFailed;
+
         public Home()
         {
             InitializeComponent();
@@ -299,11 +301,15 @@ namespace stockManagement
 
                     dgLowStock.DataSource = lowStockResult;
                 }
+                dashboardFailed = false;
             }
             catch (Exception ex)
             {
-                MessageBox.Show(AppLanguage.T("Dashboard loading failed.") + "\n\n" + ex.Message,
-                    AppLanguage.T("Dashboard"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // Shown once: closing the box activates this form again, which loads again.
+                if (!dashboardFailed)
+                    MessageBox.Show(AppLanguage.T("Dashboard loading failed.") + "\n\n" + ex.Message,
+                        AppLanguage.T("Dashboard"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                dashboardFailed = true;
             }
         }
 

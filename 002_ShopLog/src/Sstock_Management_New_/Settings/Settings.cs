@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.Reporting.WinForms;
@@ -408,7 +409,7 @@ namespace stockManagement
             for (int i = 0; i < 10; i++)
             {
                 string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac);
+                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
             }
             addEditShopDetails Detsils = new addEditShopDetails();
             using (Detsils)
@@ -424,7 +425,7 @@ namespace stockManagement
             for (int i = 0; i < 10; i++)
             {
                 string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac);
+                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
             }
             PrintSettings Setting = new PrintSettings();
             using (Setting)
@@ -440,7 +441,7 @@ namespace stockManagement
             for (int i = 0; i < 10; i++)
             {
                 string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac);
+                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
             }
             addEditUsers Users = new addEditUsers();
             using (Users)
@@ -463,7 +464,7 @@ namespace stockManagement
             for (int i = 0; i < 10; i++)
             {
                 string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac);
+                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
             }
             FormatData formatData = new FormatData();
             using (formatData)
@@ -479,7 +480,7 @@ namespace stockManagement
             for (int i = 0; i < 10; i++)
             {
                 string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac);
+                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
             }
             var t = new Settings_Products { TableName = "Categories", IdColumn = "CategoryId", NameColumn = "CategoryName",
                 HeaderText = "Categories", SingularName = "Category" };
@@ -496,7 +497,7 @@ namespace stockManagement
             for (int i = 0; i < 10; i++)
             {
                 string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac);
+                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
             }
             var t = new Settings_Products { TableName = "Brands", IdColumn = "BrandId", NameColumn = "BrandName",
                 HeaderText = "Brands", SingularName = "Brand" };
@@ -513,7 +514,7 @@ namespace stockManagement
             for (int i = 0; i < 10; i++)
             {
                 string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac);
+                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
             }
             var t = new Settings_Products { TableName = "Units", IdColumn = "UnitId", NameColumn = "UnitName",
                 HeaderText = "Units", SingularName = "Unit" };
@@ -530,7 +531,7 @@ namespace stockManagement
             for (int i = 0; i < 10; i++)
             {
                 string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac);
+                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
             }
             using (var ie = new DataImportExport())
             {

@@ -101,6 +101,7 @@ namespace stockManagement
                 y += 2;
 
                 int rowCount = dtDetails == null ? 0 : dtDetails.Rows.Count;
+                int firstRow = nextRow;
                 while (nextRow < rowCount && y + line <= area.Bottom - 8 * line)
                 {
                     DataRow r = dtDetails.Rows[nextRow];
@@ -118,6 +119,16 @@ namespace stockManagement
                 y += 4;
 
                 if (nextRow < rowCount)
+                {
+                    e.HasMorePages = true;
+                    return;
+                }
+
+                // Totals, payment mode and footers that don't fit below this page's rows go on the next page.
+                float below = 10 * line;
+                foreach (string text in new[] { Value(dtShop, "PaymentDetails"), Value(dtShop, "InvoiceFooter") })
+                    if (text != "") below += g.MeasureString(text, font, area.Width).Height + 4;
+                if (nextRow > firstRow && y + below > area.Bottom)
                 {
                     e.HasMorePages = true;
                     return;

@@ -244,7 +244,7 @@ ORDER BY X.ExpenseDate DESC, X.ExpenseId DESC";
                 return;
             }
 
-            storagePath = storagePath.TrimEnd('\\', '/');
+            if (Path.GetPathRoot(storagePath) != storagePath) storagePath = storagePath.TrimEnd('\\', '/'); // a drive's root keeps its separator
 
             try
             {

@@ -10,6 +10,7 @@ using System.Drawing.Printing;
 using System.Data.SqlClient;
 using System.IO;
 using System.Reflection;
+using System.Globalization;
 using Melvalix.Core;
 
 
@@ -132,7 +133,7 @@ namespace stockManagement
             for (int i = 0; i < 10; i++)
             {
                 string op = "0." + i.ToString();
-                grayForm.Opacity = Convert.ToDouble(op);
+                grayForm.Opacity = Convert.ToDouble(op, CultureInfo.InvariantCulture);
             }
 
 
@@ -379,7 +380,7 @@ namespace stockManagement
             catch (Exception ex)
             {
 
-                ex.ToString();
+                MessageBox.Show(ex.Message);
             }
         }
 

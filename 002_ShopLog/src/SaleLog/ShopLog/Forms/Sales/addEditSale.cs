@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace stockManagement
@@ -326,11 +327,12 @@ namespace stockManagement
             for (int i = 0; i < 10; ++i)
             {
                 String opacity = "0." + i;
-                grayEffectForm.Opacity = Convert.ToDouble(opacity);
+                grayEffectForm.Opacity = Convert.ToDouble(opacity, CultureInfo.InvariantCulture);
             }
             addEditCustomer f = new addEditCustomer();
             using (f)
                 f.ShowDialog();
+            grayEffectForm.Dispose();
             object old = cmbCustomer.SelectedValue;
             LoadCustomers();
             if (old != null)
@@ -376,7 +378,7 @@ namespace stockManagement
             for (int i = 0; i < 10; ++i)
             {
                 String opacity = "0." + i;
-                grayEffectForm.Opacity = Convert.ToDouble(opacity);
+                grayEffectForm.Opacity = Convert.ToDouble(opacity, CultureInfo.InvariantCulture);
             }
             PickVariantProduct form = new PickVariantProduct(this);
             using (form)
@@ -1416,7 +1418,7 @@ AND BalanceAmount > 0";
             for (int i = 0; i < 10; ++i)
             {
                 String opacity = "0." + i;
-                grayEffectForm.Opacity = Convert.ToDouble(opacity);
+                grayEffectForm.Opacity = Convert.ToDouble(opacity, CultureInfo.InvariantCulture);
             }
 
             for (int rowIndex = 0; rowIndex < dgSale.Rows.Count; rowIndex++)
@@ -3279,7 +3281,7 @@ FROM ShopDetails";
                 for (int i = 0; i < 10; i++)
                 {
                     grayEffectForm.Opacity =
-                        Convert.ToDouble("0." + i);
+                        Convert.ToDouble("0." + i, CultureInfo.InvariantCulture);
                 }
 
                 SalePreviewForm preview =

@@ -1068,7 +1068,7 @@ WHERE P.Barcode = @Barcode";
         // -------------------------------------------------------------
         private bool CollectElectronicsQuotationSerials()
         {
-            GrayEffectForm grayEffectForm = new GrayEffectForm();
+            using GrayEffectForm grayEffectForm = new GrayEffectForm();
             grayEffectForm.Opacity = 0;
             grayEffectForm.Show();
             for (int i = 0; i < 10; i++)

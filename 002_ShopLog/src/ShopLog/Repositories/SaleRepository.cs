@@ -486,13 +486,15 @@ WHERE ProductId = @ProductId
 UPDATE ProductSerials
 SET Status = 'Sold',
     SaleDetailId = @SaleDetailId
-WHERE SerialId = @SerialId",
+WHERE SerialId = @SerialId
+  AND Status = 'Available'",
                                 con,
                                 tran);
 
                             serialCmd.Parameters.AddWithValue("@SaleDetailId", saleDetailId);
                             serialCmd.Parameters.AddWithValue("@SerialId", serialId);
-                            serialCmd.ExecuteNonQuery();
+                            if (serialCmd.ExecuteNonQuery() == 0)
+                                throw new Exception($"Serial Id {serialId} is no longer available: it has been sold.");
                         }
                     }
                 }
@@ -1160,11 +1162,13 @@ SELECT CAST(SCOPE_IDENTITY() AS INT);";
 UPDATE ProductSerials
 SET Status = 'Sold',
     SaleDetailId = @SaleDetailId
-WHERE SerialId = @SerialId", con, tran))
+WHERE SerialId = @SerialId
+  AND Status = 'Available'", con, tran))
                             {
                                 serialCmd.Parameters.AddWithValue("@SaleDetailId", saleDetailId);
                                 serialCmd.Parameters.AddWithValue("@SerialId", serialId);
-                                serialCmd.ExecuteNonQuery();
+                                if (serialCmd.ExecuteNonQuery() == 0)
+                                    throw new Exception($"Serial Id {serialId} is no longer available: it has been sold.");
                             }
                         }
                     }

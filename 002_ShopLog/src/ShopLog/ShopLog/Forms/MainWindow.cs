@@ -114,7 +114,7 @@ namespace stockManagement
         {
             String[] Files;
 
-            Files = System.IO.Directory.GetFileSystemEntries(Src);
+            Files = System.IO.Directory.GetFiles(Src);
 
             foreach (string Element in Files)
                 // Files in directory
@@ -347,14 +347,14 @@ namespace stockManagement
         private void ApplyUserPermissions()
         {
 
-            SqlConnection conn = new SqlConnection(ConnectionHelper.GetConnectionString());
+            using SqlConnection conn = new SqlConnection(ConnectionHelper.GetConnectionString());
             try
             {
 
                 string query = "select * from Users where Username=@Username";
-                SqlCommand cmd = new SqlCommand(query, conn);
+                using SqlCommand cmd = new SqlCommand(query, conn);
                 cmd.Parameters.AddWithValue("@Username", lblUser.Text);
-                SqlDataAdapter sda = new SqlDataAdapter();
+                using SqlDataAdapter sda = new SqlDataAdapter();
                 sda.SelectCommand = cmd;
                 DataTable dbdataset = new DataTable();
                 sda.Fill(dbdataset);

@@ -1412,7 +1412,7 @@ AND BalanceAmount > 0";
 
         private bool CollectElectronicsSaleSerials()
         {
-            GrayEffectForm grayEffectForm = new GrayEffectForm();
+            using GrayEffectForm grayEffectForm = new GrayEffectForm();
             grayEffectForm.Opacity = 0;
             grayEffectForm.Show();
             for (int i = 0; i < 10; ++i)

@@ -70,12 +70,12 @@ GO";
             else if (architecture == "32bit")
                 managedComputer.ConnectionSettings.ProviderArchitecture = ProviderArchitecture.Use32bit;
 
-            var s = managedComputer.Services["MSSQL$SQLEXPRESS"];
-            if (s.ServiceState == ServiceState.Running)
+            var service = managedComputer.Services["MSSQL$SQLEXPRESS"];
+            if (service.ServiceState == ServiceState.Running)
             {
-                s.Stop();
-                s.Alter();
-                WaitForState(s, ServiceState.Stopped);
+                service.Stop();
+                service.Alter();
+                WaitForState(service, ServiceState.Stopped);
             }
 
             ServerInstance serverInstance = managedComputer.ServerInstances["SQLEXPRESS"];
@@ -86,9 +86,9 @@ GO";
             prot.IPAddresses["IPAll"].IPAddressProperties["TcpPort"].Value = "1433";
             prot.Alter();
 
-            s.Start();
-            s.Alter();
-            WaitForState(s, ServiceState.Running);
+            service.Start();
+            service.Alter();
+            WaitForState(service, ServiceState.Running);
         }
 
         private static void WaitForState(Service svc, ServiceState wanted)

@@ -244,7 +244,7 @@ namespace ShopLog.Tests
             using (var settings = new stockManagement.Settings())
             {
                 settings.Show();
-                foreach (string button in new[] { "btnShopDetails", "btnUsers", "btnStorage", "btnPrintSettings", "btnDBsettings", "btnFormat", "btnCategories", "btnMinimize" })
+                foreach (string button in new[] { "btnShopDetails", "btnUsers", "btnStorage", "btnPrintSettings", "btnDBsettings", "btnFormat", "btnCategories", "btnAboutUs" })
                     Modal.Answer(() => Get<Button>(settings, button).PerformClick(), close);
             }
             // a dialog left to the finalizer is disposed there, which lays out its owner off the UI thread and ends the process

@@ -45,7 +45,7 @@ namespace stockManagement
         {
             try
             {
-                SqlConnection con1 = new SqlConnection(ConnectionHelper.GetConnectionString());
+                SqlConnection con = new SqlConnection(ConnectionHelper.GetConnectionString());
 
                 string sql = @"
 SELECT
@@ -70,14 +70,14 @@ CAST(SM.SaleDate AS DATE)
 BETWEEN @FromDate AND @ToDate
 ORDER BY SM.SaleId DESC";
 
-                SqlDataAdapter cmd1 = new SqlDataAdapter(sql, con1);
+                SqlDataAdapter da = new SqlDataAdapter(sql, con);
 
-                cmd1.SelectCommand.Parameters.AddWithValue("@Search", txtSearch.Text.Trim());
-                cmd1.SelectCommand.Parameters.AddWithValue("@FromDate", dtFrom.Value.Date);
-                cmd1.SelectCommand.Parameters.AddWithValue("@ToDate", dtTo.Value.Date);
+                da.SelectCommand.Parameters.AddWithValue("@Search", txtSearch.Text.Trim());
+                da.SelectCommand.Parameters.AddWithValue("@FromDate", dtFrom.Value.Date);
+                da.SelectCommand.Parameters.AddWithValue("@ToDate", dtTo.Value.Date);
 
                 DataTable dt = new DataTable();
-                cmd1.Fill(dt);
+                da.Fill(dt);
 
                 dgSales.DataSource = dt;
 
@@ -181,8 +181,7 @@ ORDER BY SM.SaleId DESC";
 
                         for (int i = 0; i < 10; i++)
                         {
-                            string op = "0." + i.ToString();
-                            gef.Opacity = Convert.ToDouble(op, CultureInfo.InvariantCulture);
+                            gef.Opacity = Convert.ToDouble("0." + i.ToString(), CultureInfo.InvariantCulture);
                         }
 
                         f2.ShowDialog();

@@ -377,11 +377,8 @@ WHERE PurchaseId = @PurchaseId";
 
                         for (int i = 0; i < 10; i++)
                         {
-                            string opacityText =
-                                "0." + i.ToString();
-
                             gray.Opacity =
-                                Convert.ToDouble(opacityText, CultureInfo.InvariantCulture);
+                                Convert.ToDouble("0." + i.ToString(), CultureInfo.InvariantCulture);
                         }
 
                         frm.ShowDialog();

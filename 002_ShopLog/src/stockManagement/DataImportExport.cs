@@ -262,12 +262,11 @@ namespace stockManagement
                                     object unitId = CatalogImportRepository.GetOrCreateUnit(conn, tran, unitName);
                                     decimal retailPrice = ExcelHelper.GetDecimalValue(workbook, row, colMap, "RetailPrice");
                                     decimal mrp = ExcelHelper.GetDecimalValue(workbook, row, colMap, "MRP");
-                                    decimal purchasePrice = ExcelHelper.GetDecimalValueNullable(workbook, row, colMap, "PurchasePrice");
-                                    decimal wholesalePrice = ExcelHelper.GetDecimalValueNullable(workbook, row, colMap, "WholesalePrice");
-                                    decimal gstPercentage = ExcelHelper.GetDecimalValueNullable(workbook, row, colMap, "GSTPercentage");
+                                    decimal purchasePrice = ExcelHelper.GetDecimalValue(workbook, row, colMap, "PurchasePrice");
+                                    decimal wholesalePrice = ExcelHelper.GetDecimalValue(workbook, row, colMap, "WholesalePrice");
+                                    decimal gstPercentage = ExcelHelper.GetDecimalValue(workbook, row, colMap, "GSTPercentage");
                                     decimal currentStock = ExcelHelper.GetDecimalValue(workbook, row, colMap, "CurrentStock");
                                     decimal minimumStock = ExcelHelper.GetDecimalValue(workbook, row, colMap, "MinimumStock");
-                                    string productCode2 = ExcelHelper.GetExcelValue(workbook, row, colMap, "ProductCode");
                                     string hsnCode = ExcelHelper.GetExcelValue(workbook, row, colMap, "HSNCode");
                                     string barcode = ExcelHelper.GetExcelValue(workbook, row, colMap, "Barcode");
                                     string description = ExcelHelper.GetExcelValue(workbook, row, colMap, "Description");
@@ -275,7 +274,7 @@ namespace stockManagement
                                     bool isActive = ExcelHelper.GetBoolValue(workbook, row, colMap, "IsActive", true);
                                     var productImport = new ProductImportRow
                                     {
-                                        ProductCode = productCode2, ProductName = productName,
+                                        ProductCode = productCode, ProductName = productName,
                                         CategoryId = catId, BrandId = brandId, UnitId = unitId,
                                         HsnCode = hsnCode, Gst = gstPercentage,
                                         PurchasePrice = purchasePrice, RetailPrice = retailPrice, WholesalePrice = wholesalePrice, Mrp = mrp,

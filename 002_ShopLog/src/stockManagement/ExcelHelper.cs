@@ -38,21 +38,6 @@ namespace stockManagement
             throw new Exception("Invalid number in column '" + columnName + "' at Excel row " + row);
         }
 
-        public static decimal GetDecimalValueNullable(XlsxReader worksheet, int row,
-            Dictionary<string, int> columns, string columnName)
-        {
-            string text = GetExcelValue(worksheet, row, columns, columnName);
-            if (text == "") return 0;
-
-            decimal value;
-            if (decimal.TryParse(text, out value))
-            {
-                return value;
-            }
-
-            throw new Exception("Invalid number in column '" + columnName + "' at Excel row " + row);
-        }
-
         public static bool GetBoolValue(XlsxReader worksheet, int row,
             Dictionary<string, int> columns, string columnName, bool defaultValue)
         {

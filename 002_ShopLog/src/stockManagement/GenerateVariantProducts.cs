@@ -325,7 +325,7 @@ namespace stockManagement
             }
         }
 
-        private void NoSpaces_KeyPress(
+        private void NoSpaceAfterComma_KeyPress(
             object sender,
             KeyPressEventArgs e)
         {
@@ -827,7 +827,7 @@ VALUES
 
                     // Base fields identical for every generated product.
                     object categoryId = cmbCategory.SelectedValue;
-                    object brandId = cmbBrand.SelectedIndex == 0 ? (object)DBNull.Value : cmbBrand.SelectedValue;
+                    object brandId = cmbBrand.SelectedIndex == 0 ? DBNull.Value : cmbBrand.SelectedValue;
                     object unitId = cmbUnit.SelectedValue;
                     string hsnCode = txtHSNCode.Text.Trim();
                     decimal gstPercentage = Convert.ToDecimal(cmbGST.Text);
@@ -1392,7 +1392,7 @@ VALUES
             this.txtSizes.Name = "txtSizes";
             this.txtSizes.Size = new System.Drawing.Size(774, 32);
             this.txtSizes.TabIndex = 13;
-            this.txtSizes.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.NoSpaces_KeyPress);
+            this.txtSizes.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.NoSpaceAfterComma_KeyPress);
             //
             // lblColors
             //
@@ -1411,7 +1411,7 @@ VALUES
             this.txtColors.Name = "txtColors";
             this.txtColors.Size = new System.Drawing.Size(774, 32);
             this.txtColors.TabIndex = 14;
-            this.txtColors.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.NoSpaces_KeyPress);
+            this.txtColors.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.NoSpaceAfterComma_KeyPress);
             //
             // lblHint
             //

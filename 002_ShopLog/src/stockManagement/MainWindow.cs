@@ -132,8 +132,7 @@ namespace stockManagement
             //FOR FADING EFFECT
             for (int i = 0; i < 10; i++)
             {
-                string op = "0." + i.ToString();
-                grayForm.Opacity = Convert.ToDouble(op, CultureInfo.InvariantCulture);
+                grayForm.Opacity = Convert.ToDouble("0." + i.ToString(), CultureInfo.InvariantCulture);
             }
 
 
@@ -193,8 +192,8 @@ namespace stockManagement
         {
             if (lblBattery.Visible) try
             {
-                double getpow = Convert.ToDouble(SystemInformation.PowerStatus.BatteryLifePercent) * 100;
-                lblBattery.Text = Convert.ToString(Convert.ToInt32(getpow)) + " %";
+                double batteryPercent = Convert.ToDouble(SystemInformation.PowerStatus.BatteryLifePercent) * 100;
+                lblBattery.Text = Convert.ToString(Convert.ToInt32(batteryPercent)) + " %";
             }
             catch (Exception ex)
             {
@@ -219,7 +218,7 @@ namespace stockManagement
                 exitmsg.ShowDialog();
         }
 
-        private void btnminimiz_Click(object sender, EventArgs e)
+        private void btnMinimize_Click(object sender, EventArgs e)
         {
             this.WindowState = FormWindowState.Minimized;
         }
@@ -443,7 +442,7 @@ namespace stockManagement
         private System.Windows.Forms.Timer DateTimeTimer;
         private System.Windows.Forms.ToolTip toolTip2;
         private System.Windows.Forms.ToolTip toolTip1;
-        private System.Windows.Forms.Button btnminimiz;
+        private System.Windows.Forms.Button btnMinimize;
         private System.Windows.Forms.ToolTip toolTip3;
         private PictureBox pictureBox3;
         private Label label6;
@@ -472,7 +471,7 @@ namespace stockManagement
             lblAppName = new System.Windows.Forms.Label();
             lblVersion = new System.Windows.Forms.Label();
             pictureBox1 = new System.Windows.Forms.PictureBox();
-            btnminimiz = new System.Windows.Forms.Button();
+            btnMinimize = new System.Windows.Forms.Button();
             btnClose = new System.Windows.Forms.Button();
             panel2 = new System.Windows.Forms.Panel();
             lblTrial = new System.Windows.Forms.Label();
@@ -611,24 +610,24 @@ namespace stockManagement
             pictureBox1.TabIndex = 40;
             pictureBox1.TabStop = false;
             // 
-            // btnminimiz
+            // btnMinimize
             // 
-            btnminimiz.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            btnminimiz.BackColor = System.Drawing.Color.FromArgb(35, 47, 62);
-            btnminimiz.Cursor = System.Windows.Forms.Cursors.Hand;
-            btnminimiz.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            btnminimiz.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
-            btnminimiz.ForeColor = System.Drawing.Color.FromArgb(143, 160, 176);
-            btnminimiz.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            btnminimiz.Location = new System.Drawing.Point(1141, 5);
-            btnminimiz.Name = "btnminimiz";
-            btnminimiz.Size = new System.Drawing.Size(65, 32);
-            btnminimiz.TabIndex = 0;
-            btnminimiz.Text = "-";
-            btnminimiz.TextAlign = System.Drawing.ContentAlignment.TopCenter;
-            toolTip3.SetToolTip(btnminimiz, "Minimize Application");
-            btnminimiz.UseVisualStyleBackColor = false;
-            btnminimiz.Click += btnminimiz_Click;
+            btnMinimize.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            btnMinimize.BackColor = System.Drawing.Color.FromArgb(35, 47, 62);
+            btnMinimize.Cursor = System.Windows.Forms.Cursors.Hand;
+            btnMinimize.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            btnMinimize.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
+            btnMinimize.ForeColor = System.Drawing.Color.FromArgb(143, 160, 176);
+            btnMinimize.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            btnMinimize.Location = new System.Drawing.Point(1141, 5);
+            btnMinimize.Name = "btnMinimize";
+            btnMinimize.Size = new System.Drawing.Size(65, 32);
+            btnMinimize.TabIndex = 0;
+            btnMinimize.Text = "-";
+            btnMinimize.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            toolTip3.SetToolTip(btnMinimize, "Minimize Application");
+            btnMinimize.UseVisualStyleBackColor = false;
+            btnMinimize.Click += btnMinimize_Click;
             // 
             // btnClose
             // 
@@ -656,7 +655,7 @@ namespace stockManagement
             panel2.Controls.Add(lblTrial);
             panel2.Controls.Add(lblBattery);
             panel2.Controls.Add(pictureBox2);
-            panel2.Controls.Add(btnminimiz);
+            panel2.Controls.Add(btnMinimize);
             panel2.Controls.Add(labelDate);
             panel2.Controls.Add(label4);
             panel2.Controls.Add(labelTime);

@@ -181,9 +181,8 @@ ORDER BY P.ProductId";
                 dgVariantGrid.Rows.Clear();
                 dgVariantGrid.Columns.Clear();
 
-                foreach (string c in colors)
+                foreach (string color in colors)
                 {
-                    string color = c;
                     DataGridViewTextBoxColumn col = new DataGridViewTextBoxColumn();
                     col.HeaderText = color;
                     col.Name = "col_" + color;
@@ -192,9 +191,8 @@ ORDER BY P.ProductId";
                     dgVariantGrid.Columns.Add(col);
                 }
 
-                foreach (string s in sizes)
+                foreach (string size in sizes)
                 {
-                    string size = s;
                     int rowIdx = dgVariantGrid.Rows.Add();
                     DataGridViewRow row = dgVariantGrid.Rows[rowIdx];
                     row.HeaderCell.Value = size;

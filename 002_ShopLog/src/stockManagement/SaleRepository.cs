@@ -1297,17 +1297,17 @@ WHERE CustomerId = @CustomerId";
                     decimal projectedOutstanding = existingOutstanding + newBalanceAmount;
                     if (projectedOutstanding > creditLimit)
                     {
-                        decimal overLimitAmount = creditLimit - existingOutstanding;
+                        decimal availableCredit = creditLimit - existingOutstanding;
                         // Clamp to non-negative
-                        if (overLimitAmount < 0)
-                            overLimitAmount = 0;
+                        if (availableCredit < 0)
+                            availableCredit = 0;
 
                         tran.Rollback();
 
                         result.Outcome = UpdateSaleOutcome.CreditLimitExceeded;
                         result.CreditLimit = creditLimit;
                         result.CurrentOutstanding = existingOutstanding;
-                        result.AvailableCredit = overLimitAmount;
+                        result.AvailableCredit = availableCredit;
                         result.NewCredit = newBalanceAmount;
                         result.NewOutstanding = projectedOutstanding;
 

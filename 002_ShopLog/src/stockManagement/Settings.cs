@@ -52,7 +52,7 @@ namespace stockManagement
                     g.DrawRectangle(pen, 0, 0, bounds.Width - 1, bounds.Height - 1);
             }
             // Text colour depends on whether the fill is dark or light.
-            Color dt = fill.GetBrightness() < 0.5f
+            Color textColor = fill.GetBrightness() < 0.5f
                 ? Color.FromArgb(150, 148, 142)
                 : Color.FromArgb(140, 130, 110);
 
@@ -138,7 +138,7 @@ namespace stockManagement
                         break;
                 }
                 using (var strike = new Font(btn.Font, btn.Font.Style | FontStyle.Strikeout))
-                    TextRenderer.DrawText(g, btn.Text, strike, content, dt,
+                    TextRenderer.DrawText(g, btn.Text, strike, content, textColor,
                         flags | TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix);
             }
         }
@@ -172,7 +172,7 @@ namespace stockManagement
             if (AppLanguage.IsEnglish) return;
 
             header.Text = AppLanguage.T("Settings");
-            btnMinimize.Text = AppLanguage.T("ABOUT US");
+            btnAboutUs.Text = AppLanguage.T("ABOUT US");
             btnShopDetails.Text = AppLanguage.T("SHOP DETAILS");
             btnPrintSettings.Text = AppLanguage.T("PRINT SETTINGS");
             btnDBsettings.Text = AppLanguage.T("DB SETTINGS");
@@ -368,11 +368,11 @@ namespace stockManagement
             }
         }
 
-        private void btnMinimize_Click(object sender, EventArgs e)
+        private void btnAboutUs_Click(object sender, EventArgs e)
         {
-            Melvalix.Core.AboutUs AboutUs = new Melvalix.Core.AboutUs();
-            using (AboutUs)
-                AboutUs.ShowDialog();
+            Melvalix.Core.AboutUs aboutUs = new Melvalix.Core.AboutUs();
+            using (aboutUs)
+                aboutUs.ShowDialog();
         }
 
         private void btnHelp_Click(object sender, EventArgs e)
@@ -382,9 +382,9 @@ namespace stockManagement
 
         private void btnStorage_Click(object sender, EventArgs e)
         {
-            Melvalix.Core.Storage Storage1 = new Melvalix.Core.Storage();
-            using (Storage1)
-                Storage1.ShowDialog();
+            Melvalix.Core.Storage storage = new Melvalix.Core.Storage();
+            using (storage)
+                storage.ShowDialog();
         }
 
         private void btnActivateLicense_Click(object sender, EventArgs e)
@@ -400,7 +400,7 @@ namespace stockManagement
             Close();
         }
 
-        private void btnShop_Click(object sender, EventArgs e)
+        private void btnShopDetails_Click(object sender, EventArgs e)
         {
             Melvalix.Core.GrayEffectForm grayForm = new Melvalix.Core.GrayEffectForm();
             grayForm.Opacity = 0;
@@ -408,12 +408,11 @@ namespace stockManagement
 
             for (int i = 0; i < 10; i++)
             {
-                string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
+                grayForm.Opacity = Convert.ToDouble("0." + i, CultureInfo.InvariantCulture);
             }
-            addEditShopDetails Detsils = new addEditShopDetails();
-            using (Detsils)
-                Detsils.ShowDialog();
+            addEditShopDetails shopDetails = new addEditShopDetails();
+            using (shopDetails)
+                shopDetails.ShowDialog();
         }
 
         private void btnPrintSettings_Click(object sender, EventArgs e)
@@ -424,15 +423,14 @@ namespace stockManagement
 
             for (int i = 0; i < 10; i++)
             {
-                string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
+                grayForm.Opacity = Convert.ToDouble("0." + i, CultureInfo.InvariantCulture);
             }
-            PrintSettings Setting = new PrintSettings();
-            using (Setting)
-                Setting.ShowDialog();
+            PrintSettings printSettings = new PrintSettings();
+            using (printSettings)
+                printSettings.ShowDialog();
         }
 
-        private void btnCredentials_Click(object sender, EventArgs e)
+        private void btnUsers_Click(object sender, EventArgs e)
         {
             Melvalix.Core.GrayEffectForm grayForm = new Melvalix.Core.GrayEffectForm();
             grayForm.Opacity = 0;
@@ -440,12 +438,11 @@ namespace stockManagement
 
             for (int i = 0; i < 10; i++)
             {
-                string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
+                grayForm.Opacity = Convert.ToDouble("0." + i, CultureInfo.InvariantCulture);
             }
-            addEditUsers Users = new addEditUsers();
-            using (Users)
-                Users.ShowDialog();
+            addEditUsers users = new addEditUsers();
+            using (users)
+                users.ShowDialog();
         }
 
         private void btnDBsettings_Click(object sender, EventArgs e)
@@ -463,8 +460,7 @@ namespace stockManagement
 
             for (int i = 0; i < 10; i++)
             {
-                string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
+                grayForm.Opacity = Convert.ToDouble("0." + i, CultureInfo.InvariantCulture);
             }
             FormatData formatData = new FormatData();
             using (formatData)
@@ -479,8 +475,7 @@ namespace stockManagement
 
             for (int i = 0; i < 10; i++)
             {
-                string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
+                grayForm.Opacity = Convert.ToDouble("0." + i, CultureInfo.InvariantCulture);
             }
             var t = new Settings_Products { TableName = "Categories", IdColumn = "CategoryId", NameColumn = "CategoryName",
                 HeaderText = "Categories", SingularName = "Category" };
@@ -496,8 +491,7 @@ namespace stockManagement
 
             for (int i = 0; i < 10; i++)
             {
-                string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
+                grayForm.Opacity = Convert.ToDouble("0." + i, CultureInfo.InvariantCulture);
             }
             var t = new Settings_Products { TableName = "Brands", IdColumn = "BrandId", NameColumn = "BrandName",
                 HeaderText = "Brands", SingularName = "Brand" };
@@ -513,8 +507,7 @@ namespace stockManagement
 
             for (int i = 0; i < 10; i++)
             {
-                string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
+                grayForm.Opacity = Convert.ToDouble("0." + i, CultureInfo.InvariantCulture);
             }
             var t = new Settings_Products { TableName = "Units", IdColumn = "UnitId", NameColumn = "UnitName",
                 HeaderText = "Units", SingularName = "Unit" };
@@ -530,8 +523,7 @@ namespace stockManagement
 
             for (int i = 0; i < 10; i++)
             {
-                string opac = "0." + i;
-                grayForm.Opacity = Convert.ToDouble(opac, CultureInfo.InvariantCulture);
+                grayForm.Opacity = Convert.ToDouble("0." + i, CultureInfo.InvariantCulture);
             }
             using (var ie = new DataImportExport())
             {
@@ -594,7 +586,7 @@ namespace stockManagement
             this.lblPlanCardValue = new System.Windows.Forms.Label();
             this.lblPlanCardSub = new System.Windows.Forms.Label();
             this.btnViewPlans = new System.Windows.Forms.Button();
-            this.btnMinimize = new System.Windows.Forms.Button();
+            this.btnAboutUs = new System.Windows.Forms.Button();
             this.btnShopDetails = new System.Windows.Forms.Button();
             this.btnDBsettings = new System.Windows.Forms.Button();
             this.btnUsers = new System.Windows.Forms.Button();
@@ -632,7 +624,7 @@ namespace stockManagement
             this.tlpTabs.Controls.Add(this.btnFormat, 8, 0);
             this.tlpTabs.Controls.Add(this.btnActivateLicense, 9, 0);
             this.tlpTabs.Controls.Add(this.btnHelp, 10, 0);
-            this.tlpTabs.Controls.Add(this.btnMinimize, 11, 0);
+            this.tlpTabs.Controls.Add(this.btnAboutUs, 11, 0);
             this.tlpTabs.BackColor = System.Drawing.Color.Transparent;
             this.tlpTabs.ColumnCount = 12;
             this.tlpTabs.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 8.26F));
@@ -830,27 +822,27 @@ namespace stockManagement
             this.btnViewPlans.UseVisualStyleBackColor = false;
             this.btnViewPlans.Click += new System.EventHandler(this.btnViewPlans_Click);
             // 
-            // btnMinimize
+            // btnAboutUs
             // 
-            this.btnMinimize.BackColor = System.Drawing.Color.White;
-            this.btnMinimize.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.btnMinimize.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(227, 230, 234);
-            this.btnMinimize.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(255, 241, 226);
-            this.btnMinimize.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(255, 246, 235);
-            this.btnMinimize.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.btnMinimize.Font = new System.Drawing.Font("Calibri Light", 15F);
-            this.btnMinimize.ForeColor = System.Drawing.Color.FromArgb(52, 58, 64);
-            this.btnMinimize.Image = global::stockManagement.Properties.Resources.melvalix_bw;
-            this.btnMinimize.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
-            this.btnMinimize.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.btnMinimize.Margin = new System.Windows.Forms.Padding(0);
-            this.btnMinimize.Name = "btnMinimize";
-            this.btnMinimize.Size = new System.Drawing.Size(81, 94);
-            this.btnMinimize.TabIndex = 8;
-            this.btnMinimize.Text = "ABOUT US";
-            this.btnMinimize.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
-            this.btnMinimize.UseVisualStyleBackColor = false;
-            this.btnMinimize.Click += new System.EventHandler(this.btnMinimize_Click);
+            this.btnAboutUs.BackColor = System.Drawing.Color.White;
+            this.btnAboutUs.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.btnAboutUs.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(227, 230, 234);
+            this.btnAboutUs.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(255, 241, 226);
+            this.btnAboutUs.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(255, 246, 235);
+            this.btnAboutUs.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnAboutUs.Font = new System.Drawing.Font("Calibri Light", 15F);
+            this.btnAboutUs.ForeColor = System.Drawing.Color.FromArgb(52, 58, 64);
+            this.btnAboutUs.Image = global::stockManagement.Properties.Resources.melvalix_bw;
+            this.btnAboutUs.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.btnAboutUs.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.btnAboutUs.Margin = new System.Windows.Forms.Padding(0);
+            this.btnAboutUs.Name = "btnAboutUs";
+            this.btnAboutUs.Size = new System.Drawing.Size(81, 94);
+            this.btnAboutUs.TabIndex = 8;
+            this.btnAboutUs.Text = "ABOUT US";
+            this.btnAboutUs.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
+            this.btnAboutUs.UseVisualStyleBackColor = false;
+            this.btnAboutUs.Click += new System.EventHandler(this.btnAboutUs_Click);
             // 
             // btnShopDetails
             // 
@@ -872,7 +864,7 @@ namespace stockManagement
             this.btnShopDetails.Text = "SHOP DETAILS";
             this.btnShopDetails.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
             this.btnShopDetails.UseVisualStyleBackColor = false;
-            this.btnShopDetails.Click += new System.EventHandler(this.btnShop_Click);
+            this.btnShopDetails.Click += new System.EventHandler(this.btnShopDetails_Click);
             // 
             // btnDBsettings
             // 
@@ -916,7 +908,7 @@ namespace stockManagement
             this.btnUsers.Text = "USERS";
             this.btnUsers.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
             this.btnUsers.UseVisualStyleBackColor = false;
-            this.btnUsers.Click += new System.EventHandler(this.btnCredentials_Click);
+            this.btnUsers.Click += new System.EventHandler(this.btnUsers_Click);
             // 
             // btnHelp
             // 
@@ -1201,7 +1193,7 @@ namespace stockManagement
         private System.Windows.Forms.TableLayoutPanel tlpTabs;
         private System.Windows.Forms.Button btnBackup;
         private System.Windows.Forms.Button btnHelp;
-        private System.Windows.Forms.Button btnMinimize;
+        private System.Windows.Forms.Button btnAboutUs;
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.Panel panelReports;
         private System.Windows.Forms.Button btnStorage;

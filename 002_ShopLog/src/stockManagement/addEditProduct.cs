@@ -232,8 +232,7 @@ namespace stockManagement
 
             for (int i = 0; i < 10; i++)
             {
-                string a = "0." + i.ToString();
-                gr.Opacity = Convert.ToDouble(a, CultureInfo.InvariantCulture);
+                gr.Opacity = Convert.ToDouble("0." + i.ToString(), CultureInfo.InvariantCulture);
             }
 
             GenerateVariantProducts gv =
@@ -264,8 +263,7 @@ namespace stockManagement
 
             for (int i = 0; i < 10; i++)
             {
-                string a = "0." + i.ToString();
-                gr.Opacity = Convert.ToDouble(a, CultureInfo.InvariantCulture);
+                gr.Opacity = Convert.ToDouble("0." + i.ToString(), CultureInfo.InvariantCulture);
             }
 
             ViewStyleVariants vv =
@@ -299,12 +297,10 @@ namespace stockManagement
         {
             if (txtBarcodeValue.Text != "")
             {
-                ZXing.BarcodeWriter barcode;
-                ZXing.BarcodeWriter barcodeWriter1 = new ZXing.BarcodeWriter
+                ZXing.BarcodeWriter barcode = new ZXing.BarcodeWriter
                 {
                     Format = ZXing.BarcodeFormat.CODE_128,
                 };
-                barcode = barcodeWriter1;
                 pictureBarcode.Image = barcode.Write(txtBarcodeValue.Text);
                 txtBarcode.Text = txtBarcodeValue.Text;
             }

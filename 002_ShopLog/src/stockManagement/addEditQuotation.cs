@@ -152,8 +152,7 @@ namespace stockManagement
             g.Show();
             for (int i = 0; i < 10; i++)
             {
-                string opacity = "0." + i.ToString();
-                g.Opacity = Convert.ToDouble(opacity, CultureInfo.InvariantCulture);
+                g.Opacity = Convert.ToDouble("0." + i.ToString(), CultureInfo.InvariantCulture);
             }
 
             addEditCustomer frm = new addEditCustomer();
@@ -1073,8 +1072,7 @@ WHERE P.Barcode = @Barcode";
             grayEffectForm.Show();
             for (int i = 0; i < 10; i++)
             {
-                string opacity = "0." + i.ToString();
-                grayEffectForm.Opacity = Convert.ToDouble(opacity, CultureInfo.InvariantCulture);
+                grayEffectForm.Opacity = Convert.ToDouble("0." + i.ToString(), CultureInfo.InvariantCulture);
             }
 
             bool completed = true;

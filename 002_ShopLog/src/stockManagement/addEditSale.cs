@@ -326,8 +326,7 @@ namespace stockManagement
             grayEffectForm.Show();
             for (int i = 0; i < 10; ++i)
             {
-                String opacity = "0." + i;
-                grayEffectForm.Opacity = Convert.ToDouble(opacity, CultureInfo.InvariantCulture);
+                grayEffectForm.Opacity = Convert.ToDouble("0." + i, CultureInfo.InvariantCulture);
             }
             addEditCustomer f = new addEditCustomer();
             using (f)
@@ -377,8 +376,7 @@ namespace stockManagement
             grayEffectForm.Show();
             for (int i = 0; i < 10; ++i)
             {
-                String opacity = "0." + i;
-                grayEffectForm.Opacity = Convert.ToDouble(opacity, CultureInfo.InvariantCulture);
+                grayEffectForm.Opacity = Convert.ToDouble("0." + i, CultureInfo.InvariantCulture);
             }
             PickVariantProduct form = new PickVariantProduct(this);
             using (form)
@@ -1417,8 +1415,7 @@ AND BalanceAmount > 0";
             grayEffectForm.Show();
             for (int i = 0; i < 10; ++i)
             {
-                String opacity = "0." + i;
-                grayEffectForm.Opacity = Convert.ToDouble(opacity, CultureInfo.InvariantCulture);
+                grayEffectForm.Opacity = Convert.ToDouble("0." + i, CultureInfo.InvariantCulture);
             }
 
             for (int rowIndex = 0; rowIndex < dgSale.Rows.Count; rowIndex++)
@@ -1565,12 +1562,12 @@ WHERE CustomerId = @CustomerId";
 
             decimal roundedNetAmount = Math.Round(GrandTotal, 0, MidpointRounding.AwayFromZero);
 
-            decimal manualBalance = roundedNetAmount - paidAmount;
+            decimal balance = roundedNetAmount - paidAmount;
 
-            if (manualBalance < 0)
-                manualBalance = 0;
+            if (balance < 0)
+                balance = 0;
 
-            sale.BalanceAmount = manualBalance;
+            sale.BalanceAmount = balance;
             sale.Remark = "";
             foreach (DataGridViewRow row in dgSale.Rows)
             {
@@ -2824,11 +2821,11 @@ ORDER BY SD.SaleDetailId";
                 x += buttonWidth;
             }
 
-            int lastButtonWidth = saleDrafts.Count > 0
-    ? ((saleDrafts.Count - 1) * 164) + 154 + 10
+            int totalButtonsWidth = saleDrafts.Count > 0
+    ? ((saleDrafts.Count - 1) * buttonWidth) + 154 + 10
     : 0;
 
-            bool needScroll = lastButtonWidth > pnlBills.Width;
+            bool needScroll = totalButtonsWidth > pnlBills.Width;
 
             pnlBills.Height = needScroll ? 55 : 41;
         }

@@ -183,11 +183,7 @@ namespace stockManagement
 
                 if (i == 0)
                 {
-                    string amountLine =
-                        PadRight(nameLine, LineWidth - amounts.Length) +
-                        amounts;
-
-                    TextLine(bytes, amountLine);
+                    TextLine(bytes, PadRight(nameLine, LineWidth - amounts.Length) + amounts);
                 }
                 else
                 {
@@ -208,8 +204,7 @@ namespace stockManagement
 
         private void AddAmount(List<byte> bytes, string label, decimal amount)
         {
-            string amountText = "Rs." + amount.ToString("N2");
-            AddTwoColumnLine(bytes, label, amountText);
+            AddTwoColumnLine(bytes, label, "Rs." + amount.ToString("N2"));
         }
 
         private void AddAmountText(List<byte> bytes, string label, string value)
@@ -229,15 +224,13 @@ namespace stockManagement
         {
             if (text == null) text = "";
 
-            byte[] data = Encoding.ASCII.GetBytes(text);
-            bytes.AddRange(data);
+            bytes.AddRange(Encoding.ASCII.GetBytes(text));
             bytes.Add(10);
         }
 
         private void TextWrapped(List<byte> bytes, string text, int width)
         {
-            List<string> lines = WrapText(text, width);
-            foreach (string l in lines)
+            foreach (string l in WrapText(text, width))
             {
                 TextLine(bytes, l);
             }
@@ -341,8 +334,7 @@ namespace stockManagement
 
         public void SaveBin(string filePath)
         {
-            byte[] data = BuildReceiptBytes();
-            File.WriteAllBytes(filePath, data);
+            File.WriteAllBytes(filePath, BuildReceiptBytes());
         }
 
         private string GetShopValue(string column)

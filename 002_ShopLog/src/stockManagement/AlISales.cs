@@ -116,7 +116,7 @@ ORDER BY SM.SaleId DESC";
         }
 
         bool IsLoading = true;
-        private void AllItems_Load(object sender, EventArgs e)
+        private void AlISales_Load(object sender, EventArgs e)
         {
             dtFrom.Value = DateTime.Today;
             dtTo.Value = DateTime.Today;
@@ -678,7 +678,7 @@ ORDER BY SM.SaleId DESC";
             this.Name = "AlISales";
             this.Text = "AlIProducts";
             this.FormClosing += new FormClosingEventHandler(this.AlISales_FormClosing);
-            this.Load += new EventHandler(this.AllItems_Load);
+            this.Load += new EventHandler(this.AlISales_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dgSales)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxCancel)).EndInit();
             this.panel3.ResumeLayout(false);

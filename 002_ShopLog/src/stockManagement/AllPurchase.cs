@@ -65,7 +65,7 @@ namespace stockManagement
             label6.Text = AppLanguage.T("Total Purchase :");
         }
 
-        private void addItem_Load(object sender, EventArgs e)
+        private void AllPurchase_Load(object sender, EventArgs e)
         {
             dtFrom.Value = DateTime.Today;
             dtTo.Value = DateTime.Today;
@@ -790,7 +790,7 @@ WHERE PurchaseId = @PurchaseId";
             this.Name = "AllPurchase";
             this.Text = "AllCustomers";
             this.FormClosing += new FormClosingEventHandler(this.AllPurchase_FormClosing);
-            this.Load += new EventHandler(this.addItem_Load);
+            this.Load += new EventHandler(this.AllPurchase_Load);
             ((ISupportInitialize)(this.pictureBoxCancel)).EndInit();
             this.panel3.ResumeLayout(false);
             this.panel3.PerformLayout();

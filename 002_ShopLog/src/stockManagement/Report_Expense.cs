@@ -292,9 +292,9 @@ ORDER BY X.ExpenseDate DESC, X.ExpenseId DESC";
                 XlsxWriter workbook = new XlsxWriter("Expense_Report");
                 WriteGridToSheet(workbook.FirstSheet, dgExpense);
                 XlsxSheet summarySheet = workbook.AddSheet("Category_Summary");
-                int totalRow = WriteGridToSheet(summarySheet, dgSummary);
-                summarySheet.Set(totalRow + 1, 1, AppLanguage.T("Total Expense :"));
-                summarySheet.Set(totalRow + 1, 3, lblTotalExpense.Text);
+                int lastRow = WriteGridToSheet(summarySheet, dgSummary);
+                summarySheet.Set(lastRow + 1, 1, AppLanguage.T("Total Expense :"));
+                summarySheet.Set(lastRow + 1, 3, lblTotalExpense.Text);
                 workbook.Save(file);
 
                 MessageBox.Show(

@@ -1574,7 +1574,7 @@ namespace stockManagement
             }
         }
 
-        private void SalePrintForm_Load(object sender, EventArgs e)
+        private void SalePreviewForm_Load(object sender, EventArgs e)
         {
             reportViewer1.RefreshReport();
         }
@@ -1779,7 +1779,7 @@ namespace stockManagement
             this.Name = "SalePreviewForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "SalePrintForm";
-            this.Load += new System.EventHandler(this.SalePrintForm_Load);
+            this.Load += new System.EventHandler(this.SalePreviewForm_Load);
 
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();

@@ -130,7 +130,7 @@ namespace stockManagement
             btnViewVariants.Text = AppLanguage.T("VIEW ALL VARIANTS");
         }
 
-        private void addItem_Load(object sender, EventArgs e)
+        private void addEditProduct_Load(object sender, EventArgs e)
         {
             LoadCategories();
             LoadBrands();
@@ -2294,7 +2294,7 @@ namespace stockManagement
             Name = "addEditProduct";
             StartPosition = FormStartPosition.CenterScreen;
             Text = "addProduct";
-            Load += addItem_Load;
+            Load += addEditProduct_Load;
             panel1.ResumeLayout(false);
             panel1.PerformLayout();
             tabControlBarcode.ResumeLayout(false);
